@@ -1,0 +1,9 @@
+using System;
+
+namespace Draberen.XC.Core
+{
+    public interface IErrorSource
+    {
+        event EventHandler<ErrorEventArgs> ErrorReported;
+    }
+}
