@@ -10,14 +10,10 @@ using MvvmCross.Platform.Platform;
 using MvvmCross.Plugins.Messenger;
 using SolteVan.Common.Models;
 using SolteVan.Common.Models.DTO;
-using Draberen.XC.Core.Storage;
 using Draberen.XC.Core.Models;
 using System.Collections.Generic;
 using System.ComponentModel;
-using Draberen.XC.Core.Services.EventHandlers;
 using Draberen.XC.Core.Interfaces.Services;
-using Draberen.XC.Core.Enums;
-using Draberen.XC.Core.FileStorage;
 using Draberen.XC.Core.Helpers;
 using Draberen.XC.Core.Interfaces.Models;
 using Draberen.XC.Core.Services;
@@ -160,7 +156,7 @@ namespace Draberen.XC.Core
             if (ski == null)
                 return string.Empty;
 
-            return System.IO.Path.Combine("icons", Helpers.ConverterUtils.GetSkiIconImageName(ski.ArticleNumber, isWebImage: true));
+            return System.IO.Path.Combine("icons", Helpers.ConverterUtils.GetSkiIconImageName(ski.ArticleNumber, isDroid: true));
         }
     }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using MvvmCross.Core.ViewModels;
-using XC.Enums;
 
 namespace Draberen.XC.Core.Models
 {

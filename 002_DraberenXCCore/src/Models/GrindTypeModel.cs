@@ -1,8 +1,5 @@
 using System;
 using MvvmCross.Core.ViewModels;
-using XC.Enums;
-using XC.Extensions;
-using XC.Resources;
 
 namespace Draberen.XC.Core.Models
 {

@@ -1,7 +1,6 @@
 using MvvmCross.Core.ViewModels;
 using System;
 using System.Collections.Generic;
-using XC.Resources;
 
 namespace Draberen.XC.Core.Models
 {

@@ -8,7 +8,6 @@ using Draberen.XC.Core.Models;
 using MvvmCross.Platform;
 using Newtonsoft.Json;
 using MvvmCross.Plugins.File;
-using SolteVan.Common.WebService;
 
 namespace Draberen.XC.Core.Persistence
 {

@@ -1,8 +1,6 @@
 using Draberen.XC.Core.Helpers;
 using Draberen.XC.Core.Interfaces;
 using Draberen.XC.Core.Network;
-using Draberen.XC.Core.Providers;
-using Draberen.XC.Core.Security;
 using Draberen.XC.Core.Stores;
 using SolteVan.Common.Models.DTO;
 using MvvmCross.Platform;

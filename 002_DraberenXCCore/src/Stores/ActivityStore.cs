@@ -2,12 +2,10 @@ using System;
 using System.Linq;
 using Draberen.XC.Core.Helpers;
 using Draberen.XC.Core.Models;
-using Draberen.XC.Core.Models.Projectables;
 using SolteVan.Common.Models.DTO;
 using MvvmCross.Platform;
 using MvvmCross.Platform.Platform;
 using Draberen.XC.Core.Services;
-using Draberen.XC.Core.Services.Api;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Draberen.XC.Core.Interfaces.Models;
@@ -324,7 +322,7 @@ namespace Draberen.XC.Core.Stores
 			if (string.IsNullOrEmpty(CurrentPreparingActivity.ActivityName))
 			{
 				CurrentPreparingActivity.ActivityName =
-					$"{CurrentPreparingActivity.StartDate.TimeOfDayText()} {CurrentPreparingActivity.ActivityType.ToLower()}";
+					$"{StringUtilities.TimeOfDayText(CurrentPreparingActivity.StartDate)} {CurrentPreparingActivity.ActivityType.ToLower()}";
 			}
 
 			// Inserting at 0 keeps the newest-first order, because this activity is the latest.

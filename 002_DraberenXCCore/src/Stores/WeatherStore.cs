@@ -10,7 +10,6 @@ using System.Globalization;
 using Draberen.XC.Core.Interfaces;
 using Draberen.XC.Core.Persistence;
 using MvvmCross.Platform;
-using SolteVan.Common.WebService;
 
 namespace Draberen.XC.Core.Stores
 {

@@ -13,7 +13,6 @@ using FluentValidation.Results;
 using MvvmCross.Plugins.Messenger;
 using System.Collections.Generic;
 using System.Linq;
-using Draberen.XC.Core.Interfaces.Rss;
 
 namespace Draberen.XC.Core.ViewModels
 {

@@ -14,7 +14,8 @@ namespace Draberen.XC.Core.ViewModels
 		/// </summary>
 		public override async void Start()
 		{
-			await TypesStore.Init();
+			await Mvx.Resolve<TypesStore>().Init();
+			NavigateNextViewModel();
 		}
 
 		/// <summary>

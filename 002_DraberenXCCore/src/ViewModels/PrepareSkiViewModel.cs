@@ -6,7 +6,6 @@ using System.Windows.Input;
 using Draberen.XC.Core.Helpers;
 using Draberen.XC.Core.Interfaces;
 using Draberen.XC.Core.Models;
-using Draberen.XC.Core.Store;
 using SolteVan.Common.Models;
 using SolteVan.Common.Models.DTO;
 using MvvmCross.Core.ViewModels;

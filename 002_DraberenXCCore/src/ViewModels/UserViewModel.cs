@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using FluentValidation.Results;
 using Draberen.XC.Core.Helpers;
-using Draberen.XC.Core.Interfaces.Handlers;
 using Draberen.XC.Core.Messages;
 using Draberen.XC.Core.Services;
 using SolteVan.Common;

@@ -1,5 +1,4 @@
 using System;
-using Draberen.XC.Core.Constants;
 using Draberen.XC.Core.Interfaces.Models;
 using Draberen.XC.Core.Models;
 using MvvmCross.Platform;

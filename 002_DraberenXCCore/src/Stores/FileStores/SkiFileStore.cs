@@ -8,7 +8,6 @@ using MvvmCross.Plugins.File;
 using MvvmCross.Platform.Platform;
 using Newtonsoft.Json;
 using System.IO;
-using SolteVan.Common.WebService;
 
 namespace Draberen.XC.Core.Stores.FileStores
 {

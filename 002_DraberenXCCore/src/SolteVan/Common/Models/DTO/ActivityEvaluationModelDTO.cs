@@ -1,0 +1,6 @@
+namespace SolteVan.Common.Models.DTO {
+	public class ActivityEvaluationModelDTO {
+		public string ActivityDescription { get; set; }
+		public int Overall { get; set; }
+	}
+}
