@@ -55,7 +55,7 @@ namespace Draberen.XC.Core.Services
 
         #region Public methods
         
-        public const string Baseadress = "https://webapi.rfidservice.example/rfid/v4/prod/";
+        public static readonly string Baseadress = Environment.GetEnvironmentVariable("DRABERENXC_API_URL") ?? "https://webapi.rfidservice.example/rfid/v4/prod/";
         public static string Host => new Uri(Baseadress).Host;
 
         #endregion

@@ -24,7 +24,7 @@ namespace Draberen.XC.Core.Services
             {
                 using (var client = new HttpClient(new NativeMessageHandler()))
                 {
-                    client.BaseAddress = new Uri("http://api.yr.no");
+                    client.BaseAddress = new Uri(Environment.GetEnvironmentVariable("DRABERENXC_WEATHER_URL") ?? "http://api.yr.no");
                     client.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/xml"));
 
                     var api = string.Format(CultureInfo.InvariantCulture, "weatherapi/locationforecast/1.9/?lat={0:0.0000000000};lon={1:0.0000000000};msl={2:0}", lat, lon, msl);

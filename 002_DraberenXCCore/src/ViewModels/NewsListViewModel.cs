@@ -61,7 +61,7 @@ namespace Draberen.XC.Core.ViewModels
                 // Stopped in finally, so the indicator ends even when the fetch or parse throws.
                 NetworkActivity.Instance.Start();
 
-                var result = await RssParser.ParseAsync("http://news.skibrand.example/feed/");
+                var result = await RssParser.ParseAsync(Environment.GetEnvironmentVariable("DRABERENXC_NEWS_URL") ?? "http://news.skibrand.example/feed/");
                 // On failure List keeps its previous items and is not cleared.
                 List = result.Items.ToList();
             }
