@@ -83,12 +83,8 @@ namespace DraberenXC.Server
                 var email = changed.Email.ToLower();
                 if (state.Users.Any(u => u.Email == email && u != user))
                     return Fail(400, $"A user with e-mail '{email}' already exists.", UserAlreadyExist);
-                // The hash includes the e-mail, so a new e-mail without a new password is hashed with the
-                // password the request signed in with.
                 if (!string.IsNullOrEmpty(changed.Password))
                     user.Password = changed.PasswordIsEncrypted ? changed.Password : State.HashPassword(changed.Password, email);
-                else if (email != user.Email)
-                    user.Password = State.HashPassword((string)context.Items["password"], email);
                 user.Email = email;
                 user.FirstName = changed.FirstName;
                 user.LastName = changed.LastName;
@@ -243,7 +239,6 @@ namespace DraberenXC.Server
             var colon = credentials.IndexOf(':');
             if (colon < 0)
                 return null;
-            context.Items["password"] = credentials.Substring(colon + 1);
             return state.FindUser(credentials.Substring(0, colon), credentials.Substring(colon + 1));
         }
 

@@ -185,7 +185,7 @@ namespace DraberenXC.Server
             if (string.IsNullOrEmpty(email) || password == null)
                 return null;
             var user = Users.FirstOrDefault(u => u.Email == email.ToLower());
-            return user != null && user.Password == HashPassword(password, user.Email) ? user : null;
+            return user != null && user.Password == password ? user : null;
         }
 
         // The chip's form (E0-04-...) and the production form (E004...) name the same tag.

@@ -1,13 +1,14 @@
 using System.Threading.Tasks;
 using Draberen.XC.Core.Messages;
 using Draberen.XC.Core.Services;
+using SolteVan.Common;
 using SolteVan.Common.Models.DTO;
 
 namespace Draberen.XC.Core.Stores
 {
     /// <summary>
-    /// Holds the logged-in user in memory only. The user keeps the password it logged in with,
-    /// since every later service call authenticates with it.
+    /// Holds the logged-in user in memory only. The user keeps the password hash it logged in or
+    /// registered with, since every later service call authenticates with it.
     /// </summary>
     public class UserStore : BaseStore
     {
@@ -39,19 +40,21 @@ namespace Draberen.XC.Core.Stores
         /// </summary>
         public async Task<bool> Login(string email, string password)
         {
-            var user = await UserService.GetUser(this, email, password);
+            // The server keeps the hash that registration sends, so logging in sends that hash too.
+            var passwordHash = Encryption.HashPassword(password, email);
+            var user = await UserService.GetUser(this, email, passwordHash);
             if (user == null)
             {
                 return false;
             }
 
-            user.Password = password;
+            user.Password = passwordHash;
             CurrentUser = user;
             return true;
         }
 
         /// <summary>
-        /// A created user becomes the current user, with the password it was registered with.
+        /// A created user becomes the current user, with the password hash it was registered with.
         /// </summary>
         public async Task<ServiceResponseResult<UserModelDTO>> AddUserAsync(UserModelDTO user)
         {
@@ -67,7 +70,8 @@ namespace Draberen.XC.Core.Stores
 
         /// <summary>
         /// The edit form's user has no Id, so the current user's Id is set on it before sending. An
-        /// empty password on the form keeps the current one.
+        /// empty password on the form keeps the current one; a new one is sent as typed and hashed
+        /// by the server.
         /// </summary>
         public async Task<ServiceResponseResult<UserModelDTO>> UpdateCurrentUserAsync(UserModelDTO updatedUser)
         {
@@ -75,7 +79,7 @@ namespace Draberen.XC.Core.Stores
             var result = await UserService.UpdateUserAsync(this, CurrentUser, updatedUser);
             if (result.IsNotNullAndSuccesful())
             {
-                result.Result.Password = string.IsNullOrEmpty(updatedUser.Password) ? CurrentUser.Password : updatedUser.Password;
+                result.Result.Password = string.IsNullOrEmpty(updatedUser.Password) ? CurrentUser.Password : Encryption.HashPassword(updatedUser.Password, result.Result.Email);
                 CurrentUser = result.Result;
             }
 
