@@ -5,6 +5,15 @@ namespace Java.Lang
 {
     public class Object : IDisposable
     {
+        public Object()
+        {
+        }
+
+        public Object(IntPtr handle, Android.Runtime.JniHandleOwnership transfer)
+        {
+            Handle = handle;
+        }
+
         public IntPtr Handle { get; protected set; }
 
         public void Dispose()
@@ -15,6 +24,38 @@ namespace Java.Lang
 
         protected virtual void Dispose(bool disposing)
         {
+        }
+    }
+
+    public interface ICharSequence
+    {
+        int Length();
+        char CharAt(int index);
+        string ToString();
+    }
+
+    public sealed class String : Object, ICharSequence
+    {
+        private readonly string _value;
+
+        public String(string value)
+        {
+            _value = value ?? string.Empty;
+        }
+
+        public int Length()
+        {
+            return _value.Length;
+        }
+
+        public char CharAt(int index)
+        {
+            return _value[index];
+        }
+
+        public override string ToString()
+        {
+            return _value;
         }
     }
 
@@ -36,6 +77,41 @@ namespace Java.Lang
         }
 
         public Exception(string message) : base(message)
+        {
+        }
+    }
+
+    public class RuntimeException : Exception
+    {
+        public RuntimeException(string message) : base(message)
+        {
+        }
+    }
+
+    public class IllegalStateException : RuntimeException
+    {
+        public IllegalStateException(string message) : base(message)
+        {
+        }
+    }
+
+    public class IllegalArgumentException : RuntimeException
+    {
+        public IllegalArgumentException(string message) : base(message)
+        {
+        }
+    }
+
+    public class IndexOutOfBoundsException : RuntimeException
+    {
+        public IndexOutOfBoundsException(string message) : base(message)
+        {
+        }
+    }
+
+    public class NullPointerException : RuntimeException
+    {
+        public NullPointerException(string message) : base(message)
         {
         }
     }
@@ -66,5 +142,13 @@ namespace Java.Net
         public UnknownHostException(string message) : base(message)
         {
         }
+    }
+}
+
+namespace Java.Util
+{
+    /// <summary>java.util.EventListener; the app imports this namespace and uses nothing from it.</summary>
+    public interface IEventListener
+    {
     }
 }
