@@ -10,6 +10,6 @@ namespace draberen.xc.app.droid.Helpers
             return Looper.MyLooper() == Looper.MainLooper;
         }
 
-        public ObservableCollectionStrategies ObservableCollectionStrategy { get { return ObservableCollectionStrategies.ListOfObservables; } }
+        public ObservableCollectionStrategies ObservableCollectionStrategy { get { return ObservableCollectionStrategies.CreateNewInstance; } }
     }
 }

@@ -17,7 +17,7 @@ namespace draberen.xc.app.droid.views.dialogs
         private readonly object _commandParam;
         private readonly string _message;
 
-        public InfoDialogView(string message, System.Windows.Input.ICommand closeCommand, object commandParam)
+        public InfoDialogView(string message, System.Windows.Input.ICommand closeCommand, object commandParam = null)
             : base()
         {
             _message = message;
