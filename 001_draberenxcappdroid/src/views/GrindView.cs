@@ -7,7 +7,6 @@ using Android.Content.PM;
 using MvvmCross.Binding.BindingContext;
 using draberen.xc.app.droid.Helpers;
 using Draberen.XC.Core.ViewModels;
-using Draberen.XC.Core.Validators;
 using draberen.xc.app.droid.Extensions;
 
 namespace draberen.xc.app.droid.views

@@ -16,7 +16,6 @@ using draberen.xc.app.droid.views.dialogs;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Core.ViewModels;
 using Draberen.XC.Core.ViewModels;
-using Draberen.XC.Core.Common;
 using Android.Runtime;
 using Draberen.XC.Core.Interfaces.Presenters;
 using MvvmCross.Platform;

@@ -14,7 +14,6 @@ using Draberen.XC.Core.ViewModels;
 using draberen.xc.app.droid.Extensions;
 using Android.Locations;
 using MvvmCross.Platform;
-using Draberen.XC.Core.Common.Helpers;
 using Android.Support.V4.Widget;
 using MvvmCross.Droid.Support.V4;
 using static Android.Widget.RadioGroup;

@@ -18,7 +18,6 @@ using Draberen.XC.Core.ViewModels;
 using Draberen.XC.Core.Interfaces.Presenters;
 using ModernHttpClient;
 using Android.Graphics;
-using Draberen.XC.Core.Common;
 using MvvmCross.Droid.Support.V4;
 using Java.Util;
 

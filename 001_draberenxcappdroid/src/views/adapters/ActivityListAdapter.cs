@@ -3,7 +3,6 @@ using Android.Content;
 using Android.Graphics;
 using Android.Util;
 using Android.Views;
-using Draberen.XC.Core.Models.Interfaces;
 using ModernHttpClient;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Binding.Droid.BindingContext;

@@ -8,7 +8,6 @@ using Android.Views;
 using Chance.MvvmCross.Plugins.UserInteraction;
 using Chance.MvvmCross.Plugins.UserInteraction.Droid;
 using MvvmCross.Plugins.DownloadCache;
-using Draberen.XC.Core.Models.Interfaces;
 using draberen.xc.app.droid.views.baseviews;
 using Android.Text;
 using Java.Lang;

@@ -7,8 +7,6 @@ using Android.Views;
 using MvvmCross.Plugins.DownloadCache;
 using System;
 using ModernHttpClient;
-using Draberen.XC.Core.Repositories;
-using Draberen.XC.Core.Models.Interfaces;
 
 namespace draberen.xc.app.droid.views.adapters
 {

@@ -6,8 +6,6 @@ using MvvmCross.Binding.Droid.Views;
 using Android.Views;
 using MvvmCross.Plugins.DownloadCache;
 using ModernHttpClient;
-using Draberen.XC.Core.Repositories;
-using Draberen.XC.Core.Models.Interfaces;
 using Android.Content.Res;
 using Android.Util;
 
