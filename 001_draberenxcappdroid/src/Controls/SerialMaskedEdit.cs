@@ -15,6 +15,7 @@ namespace Controls
     {
         public SerialMaskedEdit(Context context, IAttributeSet attrs) : base(context, attrs)
         {
+            AddTextChangedListener(this);
         }
 
         public SerialMaskedEdit(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
