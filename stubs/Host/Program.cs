@@ -8,6 +8,8 @@ using System.Diagnostics.Metrics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Metadata;
+using System.Reflection.PortableExecutable;
 using System.Threading;
 using System.Xml.Linq;
 using Android.App;
@@ -41,16 +43,8 @@ namespace DraberenXC.Host
                 Console.WriteLine("error: the manifest names no launcher activity");
                 return 1;
             }
-            foreach (var file in Directory.GetFiles(appDirectory, "*.dll"))
-            {
-                try
-                {
-                    Assembly.Load(AssemblyName.GetAssemblyName(file));
-                }
-                catch (Exception)
-                {
-                }
-            }
+            foreach (var file in Directory.GetFiles(appDirectory, "*.dll").Where(UsesAndroid))
+                Assembly.Load(AssemblyName.GetAssemblyName(file));
 
             Looper.PrepareMainLooper();
             var applicationClass = ClassName(package, (string)application.Attribute(XName.Get("name", AndroidNamespace)));
@@ -99,6 +93,18 @@ namespace DraberenXC.Host
                 Console.WriteLine("crash: " + exception.GetType().FullName + ": " + exception.Message);
                 Console.WriteLine(exception.StackTrace);
                 return 2;
+            }
+        }
+
+        /// <summary>True for the app's assemblies: those built against Mono.Android.</summary>
+        private static bool UsesAndroid(string file)
+        {
+            using (var reader = new PEReader(File.OpenRead(file)))
+            {
+                if (!reader.HasMetadata)
+                    return false;
+                var metadata = reader.GetMetadataReader();
+                return metadata.AssemblyReferences.Any(r => metadata.GetString(metadata.GetAssemblyReference(r).Name) == "Mono.Android");
             }
         }
 

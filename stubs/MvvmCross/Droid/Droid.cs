@@ -142,7 +142,8 @@ namespace MvvmCross.Droid.Platform
         {
             if (_instance != null)
                 return _instance;
-            var types = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(SafeTypes)
+            var mvvmCross = typeof(MvxAndroidSetup).Assembly.GetName().Name;
+            var types = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic && a.GetReferencedAssemblies().Any(r => r.Name == mvvmCross)).SelectMany(SafeTypes)
                 .Where(t => typeof(MvxAndroidSetup).IsAssignableFrom(t) && !t.IsAbstract).ToList();
             var type = types.FirstOrDefault(t => t.Name == "Setup") ?? types.FirstOrDefault()
                 ?? throw new InvalidOperationException("Could not find a Setup class for the application");
