@@ -131,6 +131,7 @@ namespace Android.Gms.Maps
     }
 
     /// <summary>The view a map fragment shows; it holds the map.</summary>
+    [Runtime.Register("com/google/android/gms/maps/MapView")]
     public class MapView : Widget.FrameLayout
     {
         public MapView(Context context) : base(context)
@@ -141,6 +142,7 @@ namespace Android.Gms.Maps
         internal GoogleMap Map { get; private set; }
     }
 
+    [Runtime.Register("com/google/android/gms/maps/SupportMapFragment")]
     public class SupportMapFragment : Support.V4.App.Fragment
     {
         private MapView _mapView;
