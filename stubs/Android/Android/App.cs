@@ -292,6 +292,7 @@ namespace Android.App
         {
             OnResume();
             State = ActivityState.Resumed;
+            Window.Attached = true;
             Dispatch(ActivityState.Resumed);
         }
 
@@ -314,6 +315,7 @@ namespace Android.App
             Dispatch(ActivityState.Destroyed);
             OnDestroy();
             State = ActivityState.Destroyed;
+            Window.Attached = false;
         }
 
         private void Dispatch(ActivityState state)

@@ -92,7 +92,7 @@ namespace Android.App
                 _created = true;
                 OnCreate(null);
             }
-            IsShowing = _added = true;
+            IsShowing = _added = Window.Attached = true;
             ActivityThread.AddWindow(this);
         }
 
@@ -105,7 +105,7 @@ namespace Android.App
         {
             if (!_added)
                 return;
-            IsShowing = _added = false;
+            IsShowing = _added = Window.Attached = false;
             ActivityThread.RemoveWindow(this);
             DismissEvent?.Invoke(this, EventArgs.Empty);
             Dismissed?.Invoke(this, EventArgs.Empty);

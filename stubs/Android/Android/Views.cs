@@ -71,6 +71,9 @@ namespace Android.Views
 
         public View CurrentFocus { get; internal set; }
 
+        /// <summary>True while the window is on screen: an activity's from its first resume, a dialog's while it shows.</summary>
+        internal bool Attached { get; set; }
+
         public SoftInput SoftInputMode { get; private set; }
 
         internal bool HasContent
@@ -216,7 +219,7 @@ namespace Android.Views
                     if (view.Visibility != ViewStates.Visible)
                         return false;
                     if (view.Parent == null)
-                        return view.AttachedTo != null;
+                        return view.AttachedTo != null && view.AttachedTo.Attached;
                 }
                 return false;
             }
@@ -317,7 +320,7 @@ namespace Android.Views
         protected internal void CheckThread()
         {
             var main = Looper.MainLooper;
-            if (main != null && !main.IsCurrentThread && AttachedWindow != null)
+            if (main != null && !main.IsCurrentThread && AttachedWindow != null && AttachedWindow.Attached)
                 throw new CalledFromWrongThreadException();
         }
 
