@@ -141,6 +141,7 @@ namespace Android.Gms.Maps
         internal GoogleMap Map { get; private set; }
     }
 
+    [Runtime.Register("com/google/android/gms/maps/SupportMapFragment")]
     public class SupportMapFragment : Support.V4.App.Fragment
     {
         private MapView _mapView;
