@@ -78,7 +78,7 @@ namespace Android.Graphics
         {
             var header = new byte[24];
             using (var stream = File.OpenRead(path))
-                stream.Read(header, 0, header.Length);
+                stream.ReadAtLeast(header, header.Length, false);
             if (header[1] != 'P' || header[2] != 'N' || header[3] != 'G')
                 return new Bitmap(1, 1);
             return new Bitmap(header[16] << 24 | header[17] << 16 | header[18] << 8 | header[19], header[20] << 24 | header[21] << 16 | header[22] << 8 | header[23]);
@@ -230,6 +230,7 @@ namespace Android.Webkit
 {
     public class WebViewClient : Java.Lang.Object
     {
+        [Obsolete("deprecated")]
         public virtual bool ShouldOverrideUrlLoading(WebView view, string url)
         {
             return false;
