@@ -3,8 +3,14 @@ using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Text;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.Hosting;
+using Newtonsoft.Json;
+using SolteVan.Common;
+using SolteVan.Common.Models.DTO;
 using Xunit;
 
 namespace DraberenXC.Tests
@@ -34,6 +40,51 @@ namespace DraberenXC.Tests
             app.Start();
             return app.Urls.First().TrimEnd('/');
         });
+
+        /// <summary>The replacement server's address, for a test that sets up state there as another device would.</summary>
+        public static string ServerUrl
+        {
+            get { return Server.Value; }
+        }
+
+        /// <summary>Registers a user on the server as the app's registration does (the password hashed); returns the user's id.</summary>
+        public static int RegisterUser(string email, string password, int weight = 70)
+        {
+            var user = new UserModelDTO
+            {
+                FirstName = "Kari", LastName = "Nordmann", Email = email, BirthDate = new DateTime(1990, 5, 1), Height = 170, Weight = weight,
+                Password = Encryption.HashPassword(password, email), PasswordIsEncrypted = true
+            };
+            return Call<UserModelDTO>(HttpMethod.Post, "api/user/post", null, null, user).Id;
+        }
+
+        /// <summary>Adds the factory pair with that tag to the user on the server; returns the pair's id.</summary>
+        public static int AddSkiPair(string email, string password, string rfid)
+        {
+            return Call<SkiPairModelDTO>(HttpMethod.Post, "api/ski/AddSkiPair", email, password, rfid).Id;
+        }
+
+        /// <summary>The commands that log the user in from the first-open prompt.</summary>
+        public static string[] LogIn(string email, string password)
+        {
+            return new[] { "press Log in", "type email " + email, "type password " + password, "press OK" };
+        }
+
+        private static T Call<T>(HttpMethod method, string path, string email, string password, object body)
+        {
+            using (var client = new HttpClient { BaseAddress = new Uri(Server.Value + "/") })
+            {
+                var request = new HttpRequestMessage(method, path);
+                if (email != null)
+                    request.Headers.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes(email + ":" + Encryption.HashPassword(password, email))));
+                if (body != null)
+                    request.Content = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json");
+                var response = client.SendAsync(request).Result;
+                var text = response.Content.ReadAsStringAsync().Result;
+                Assert.True(response.IsSuccessStatusCode, path + ": " + text);
+                return JsonConvert.DeserializeObject<ResponseMessageDTO<T>>(text).Data.First();
+            }
+        }
 
         /// <summary>Feeds the host the commands, then the end of its input; its output and the server requests it made.</summary>
         public static (string Output, string[] Requests) Run(params string[] commands)
