@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -40,6 +41,29 @@ namespace DraberenXC.Tests
             app.Start();
             return app.Urls.First().TrimEnd('/');
         });
+
+        /// <summary>
+        /// Points the settings of this process at the replacement server too, before any test touches the
+        /// app's services, so in-process tests call it as the host does.
+        /// </summary>
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void PointTheSettingsAtTheServer()
+        {
+            foreach (var setting in Settings())
+                Environment.SetEnvironmentVariable(setting.Key, setting.Value);
+        }
+
+        private static Dictionary<string, string> Settings()
+        {
+            var server = Server.Value;
+            return new Dictionary<string, string>
+            {
+                ["DRABERENXC_API_URL"] = server + "/",
+                ["DRABERENXC_WEATHER_URL"] = server,
+                ["DRABERENXC_NEWS_URL"] = server + "/feed/",
+                ["DRABERENXC_YOUTUBE_URL"] = server + "/youtube/v3/"
+            };
+        }
 
         /// <summary>The replacement server's address, for a test that sets up state there as another device would.</summary>
         public static string ServerUrl
@@ -89,7 +113,6 @@ namespace DraberenXC.Tests
         /// <summary>Feeds the host the commands, then the end of its input; its output and the server requests it made.</summary>
         public static (string Output, string[] Requests) Run(params string[] commands)
         {
-            var server = Server.Value;
             var skip = Requests.Count;
             var data = Path.Combine(Path.GetTempPath(), "draberenxc-test-" + Guid.NewGuid().ToString("N"));
             var dotnet = Path.GetFileNameWithoutExtension(Environment.ProcessPath) == "dotnet" ? Environment.ProcessPath : "dotnet";
@@ -100,10 +123,8 @@ namespace DraberenXC.Tests
                 RedirectStandardError = true,
                 UseShellExecute = false
             };
-            start.Environment["DRABERENXC_API_URL"] = server + "/";
-            start.Environment["DRABERENXC_WEATHER_URL"] = server;
-            start.Environment["DRABERENXC_NEWS_URL"] = server + "/feed/";
-            start.Environment["DRABERENXC_YOUTUBE_URL"] = server + "/youtube/v3/";
+            foreach (var setting in Settings())
+                start.Environment[setting.Key] = setting.Value;
             start.Environment["DRABERENXC_DATA"] = data;
             try
             {
