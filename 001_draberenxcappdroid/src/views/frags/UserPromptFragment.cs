@@ -32,7 +32,7 @@ namespace draberen.xc.app.droid.views.frags
 
             AlertDialog dialog = builder.Create();
             CustomFontTextView title = new CustomFontTextView(Activity, true);
-            title.Text = "Welcome";
+            title.Text = "Log in or register";
             title.SetPadding(10, 10, 10, 10);
 
             dialog.SetCustomTitle(title);
