@@ -49,6 +49,8 @@ namespace Android.Content.Res
     /// <summary>The app's resources, looked up through its Resource class and its Resources folder.</summary>
     public class Resources : Java.Lang.Object
     {
+        public DisplayMetrics DisplayMetrics { get; } = new DisplayMetrics();
+
         public string GetResourceEntryName(int resid)
         {
             var name = ResourceTable.NameOf(resid);

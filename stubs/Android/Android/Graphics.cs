@@ -76,9 +76,14 @@ namespace Android.Graphics
         /// <summary>Reads the size from a PNG file's header; other images count as 1x1.</summary>
         internal static Bitmap FromFile(string path)
         {
-            var header = new byte[24];
             using (var stream = File.OpenRead(path))
-                stream.ReadAtLeast(header, header.Length, false);
+                return FromStream(stream);
+        }
+
+        internal static Bitmap FromStream(Stream stream)
+        {
+            var header = new byte[24];
+            stream.ReadAtLeast(header, header.Length, false);
             if (header[1] != 'P' || header[2] != 'N' || header[3] != 'G')
                 return new Bitmap(1, 1);
             return new Bitmap(header[16] << 24 | header[17] << 16 | header[18] << 8 | header[19], header[20] << 24 | header[21] << 16 | header[22] << 8 | header[23]);
@@ -108,6 +113,12 @@ namespace Android.Graphics.Drawables
     {
         /// <summary>The resource name the drawable came from, if any.</summary>
         public string Name { get; internal set; }
+
+        /// <summary>The image read from the stream, named after its source (e.g. an asset's path).</summary>
+        public static Drawable CreateFromStream(Stream @is, string srcName)
+        {
+            return new BitmapDrawable(App.ActivityThread.Resources, Bitmap.FromStream(@is)) { Name = srcName };
+        }
     }
 
     public class BitmapDrawable : Drawable

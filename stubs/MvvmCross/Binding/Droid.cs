@@ -46,6 +46,31 @@ namespace MvvmCross.Binding.Droid.Target
             ((View)target).Visibility = (bool)value != _hidden ? ViewStates.Visible : ViewStates.Gone;
         }
     }
+
+    /// <summary>"AssetImagePath": an image view shows the app's asset at that path, or nothing for none.</summary>
+    public class MvxAssetImageTargetBinding : MvxAndroidTargetBinding
+    {
+        public MvxAssetImageTargetBinding(ImageView target) : base(target)
+        {
+        }
+
+        public override Type TargetType
+        {
+            get { return typeof(string); }
+        }
+
+        protected override void SetValueImpl(object target, object value)
+        {
+            var imageView = (ImageView)target;
+            if (string.IsNullOrEmpty((string)value))
+            {
+                imageView.SetImageDrawable(null);
+                return;
+            }
+            using (var stream = imageView.Context.Assets.Open((string)value))
+                imageView.SetImageDrawable(Android.Graphics.Drawables.Drawable.CreateFromStream(stream, (string)value));
+        }
+    }
 }
 
 namespace MvvmCross.Binding.Droid.BindingContext

@@ -88,7 +88,7 @@ namespace MvvmCross.Droid.Platform
             Mvx.RegisterSingleton(new MvxValueConverterRegistry(ValueConverterAssemblies));
         }
 
-        /// <summary>The Android targets: Text, Checked, Progress, Rating two-way, Visible/Hidden, Click to commands.</summary>
+        /// <summary>The Android targets: Text, Checked, Progress, Rating two-way, Visible/Hidden, Click to commands, AssetImagePath.</summary>
         protected virtual void FillTargetFactories(IMvxTargetBindingFactoryRegistry registry)
         {
             registry.RegisterFactory(new MvxCustomBindingFactory<TextView>("Text", view => new MvxPropertyTargetBinding(view, typeof(TextView).GetProperty("Text"),
@@ -99,6 +99,7 @@ namespace MvvmCross.Droid.Platform
             registry.RegisterFactory(new MvxCustomBindingFactory<View>("Visible", view => new MvxVisibilityTargetBinding(view, false)));
             registry.RegisterFactory(new MvxCustomBindingFactory<View>("Hidden", view => new MvxVisibilityTargetBinding(view, true)));
             registry.RegisterFactory(new MvxCustomBindingFactory<View>("Click", view => new MvxEventCommandTargetBinding(view, typeof(View).GetEvent("Click"), enabled => view.Enabled = enabled)));
+            registry.RegisterFactory(new MvxCustomBindingFactory<ImageView>("AssetImagePath", view => new MvxAssetImageTargetBinding(view)));
         }
 
         private static IMvxTargetBinding TwoWay(object view, string property, string changed)
