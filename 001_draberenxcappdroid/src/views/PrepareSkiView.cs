@@ -132,6 +132,7 @@ namespace draberen.xc.app.droid.views
 
         private void weatherButton_Click(object sender, EventArgs e)
         {
+            ViewModel.WeatherMenuClickCommand.Execute(null);
         }
 
         public override bool OnCreateOptionsMenu(IMenu menu)

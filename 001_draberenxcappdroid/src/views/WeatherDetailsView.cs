@@ -11,7 +11,7 @@ using Android.Locations;
 
 namespace draberen.xc.app.droid.views
 {
-    [Activity(Label = "My Activity", ScreenOrientation = ScreenOrientation.Portrait)]
+    [Activity(Label = "Weather", ScreenOrientation = ScreenOrientation.Portrait)]
     public class WeatherDetailsView : BaseView<WeatherDetailsViewModel>
     {
         /// <summary>

@@ -11,7 +11,7 @@ namespace Draberen.XC.Core.ViewModels
 		/// The store is resolved again on every access.
 		/// </summary>
 		private IWeatherDataStore WeatherDataStore{ get{ return Mvx.Resolve<IWeatherDataStore> (); }}
-        public void Init(DateTime date)
+        public void Init(DateTime forecastDate)
 		{
 			// This shifts the temperature up by 50, so -10 gives 40.
 			WeatherDataStore.CurrentWeather.AdjustableTemperature = 50 + WeatherDataStore.CurrentWeather.Temperature;
