@@ -553,7 +553,9 @@ namespace MvvmCross.Binding.Bindings
                     notifying.PropertyChanged += handler;
                     _subscriptions.Add(Tuple.Create(notifying, handler));
                 }
-                current = MvxBindingValues.FindProperty(current.GetType(), step)?.GetValue(current);
+                // The last step's value is read by the binding alone, which reports a getter that fails.
+                if (i + 1 < _steps.Length)
+                    current = MvxBindingValues.FindProperty(current.GetType(), step)?.GetValue(current);
             }
         }
 
