@@ -330,7 +330,7 @@ namespace Draberen.XC.Core
                 var timeSpan = System.Xml.XmlConvert.ToTimeSpan(durationString);
                 var s = @"m\:ss";
                 if (timeSpan.Hours > 0) 
-                    s = @"h\:m\:ss";
+                    s = @"h\:mm\:ss";
                 
                 return timeSpan.ToString(s);
             }

@@ -3,6 +3,7 @@
 //   type <id> <text>         type into a text field (a date picker takes yyyy-mm-dd, a seek or rating bar a number)
 //   pick <id> <position>     choose a list or spinner item
 //   press <button text>      press a button of the open dialog
+//   link <id> <text>         tap the link with that text in a web view
 //   back                     the Back key
 //   launch                   open the app from the home screen
 //   nfc <hex tag id>         hold an NFC tag to the phone
@@ -17,9 +18,11 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using Android.App;
 using Android.Content;
 using Android.Gms.Maps;
+using Android.Graphics.Drawables;
 using Android.Locations;
 using Android.Nfc;
 using Android.Text;
@@ -70,6 +73,10 @@ namespace DraberenXC.Host
                     break;
                 case "press":
                     Press(argument);
+                    break;
+                case "link":
+                    var gap = argument.IndexOf(' ');
+                    Link(gap < 0 ? argument : argument.Substring(0, gap), gap < 0 ? string.Empty : argument.Substring(gap + 1));
                     break;
                 case "back":
                     ActivityThread.PressBack();
@@ -165,6 +172,17 @@ namespace DraberenXC.Host
                 return;
             view.RequestFocus();
             view.PerformClick();
+        }
+
+        private static void Link(string name, string text)
+        {
+            var view = Find(name) as WebView;
+            var link = view == null ? null : Regex.Matches(view.Data ?? string.Empty, "<a\\s[^>]*href=\"([^\"]*)\"[^>]*>(.*?)</a>", RegexOptions.IgnoreCase | RegexOptions.Singleline)
+                .FirstOrDefault(m => Html.FromHtml(m.Groups[2].Value).ToString().Trim() == text);
+            if (link == null)
+                Console.WriteLine("error: no link \"" + text + "\" on #" + name);
+            else
+                view.FollowLink(new Uri(new Uri(view.Url), Html.FromHtml(link.Groups[1].Value).ToString()).ToString());
         }
 
         private static void Type(string name, string text)
@@ -370,6 +388,8 @@ namespace DraberenXC.Host
                     var password = (textView.InputType & (InputTypes.TextVariationPassword | InputTypes.NumberVariationPassword)) != 0;
                     return "\"" + (password ? new string('*', textView.Text.Length) : textView.Text.Replace("\n", "\\n")) + "\"";
                 case ImageView imageView:
+                    if (imageView.Drawable is BitmapDrawable picture && imageView.Drawable.Name == null)
+                        return "picture " + picture.Bitmap.Width + "x" + picture.Bitmap.Height;
                     return imageView.Drawable?.Name != null ? "@" + imageView.Drawable.Name : null;
                 case RatingBar ratingBar:
                     return "rating " + ratingBar.Rating.ToString(CultureInfo.InvariantCulture) + "/" + ratingBar.NumStars;

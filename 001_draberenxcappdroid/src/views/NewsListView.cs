@@ -20,6 +20,9 @@ using Draberen.XC.Core.Interfaces.Presenters;
 using MvvmCross.Platform;
 using MvvmCross.Droid.Support.V4;
 using Android.Support.V4.App;
+using MvvmCross.Binding.Droid.BindingContext;
+using MvvmCross.Binding.Droid.Views;
+using draberen.xc.app.droid.views.adapters;
 
 namespace draberen.xc.app.droid.views
 {
@@ -45,6 +48,18 @@ namespace draberen.xc.app.droid.views
             OverridePendingTransition(Resource.Animation.xc_fade_appear, Resource.Animation.xc_fade_disappear);
 
             return base.OnCreateView(parent, name, context, attrs);
+        }
+
+        protected override void OnViewModelSet()
+        {
+            base.OnViewModelSet();
+            SetContentView(Resource.Layout.newslist);
+
+            // The adapter strips the HTML from the headings; the feed is read each time a view
+            // model is set.
+            var listView = FindViewById<MvxListView>(Resource.Id.newslist);
+            listView.Adapter = new NewsListAdapter(this, (IMvxAndroidBindingContext)BindingContext);
+            ViewModel.LoadList.Execute();
         }
     }
 }

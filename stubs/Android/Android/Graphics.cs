@@ -1,5 +1,5 @@
 // Stand-in for Mono.Android's Android.Graphics (typefaces, colours, bitmaps by size), Android.Graphics.Drawables,
-// Android.Text (text watchers, editables, HTML to text) and Android.Webkit. Nothing is drawn.
+// Android.Text (text watchers, editables, HTML to text) and Android.Webkit (a page and its links). Nothing is drawn.
 using System;
 using System.IO;
 using System.Net;
@@ -98,6 +98,14 @@ namespace Android.Graphics
             if (y + height > source.Height)
                 throw new Java.Lang.IllegalArgumentException("y + height must be <= bitmap.height()");
             return new Bitmap(width, height);
+        }
+    }
+
+    public static class BitmapFactory
+    {
+        public static Bitmap DecodeFile(string pathName)
+        {
+            return Bitmap.FromFile(pathName);
         }
     }
 }
@@ -265,6 +273,15 @@ namespace Android.Webkit
         public void SetWebViewClient(WebViewClient client)
         {
             Client = client;
+        }
+
+        /// <summary>A tap on a link of the page: the client may keep the view where it is; without a client a browser opens it.</summary>
+        internal void FollowLink(string url)
+        {
+            if (Client == null)
+                Context.StartActivity(new Intent(Intent.ActionView, Net.Uri.Parse(url)));
+            else if (!Client.ShouldOverrideUrlLoading(this, url))
+                LoadUrl(url);
         }
     }
 }

@@ -1,13 +1,18 @@
 // Stand-in for MvvmCross 4.x Android binding (MvvmCross.Binding.Droid): Android binding contexts,
 // BindingInflate through an inflater that binds each view's MvxBind attribute, Android target bindings,
-// MvxListView, MvxSpinner and MvxAdapter with item templates; and the library's Resource class.
+// MvxListView, MvxSpinner and MvxAdapter with item templates, MvxImageView (pictures through the
+// DownloadCache plugin's downloader); and the library's Resource class.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.IO;
+using System.Security.Cryptography;
+using System.Text;
 using System.Linq;
 using System.Windows.Input;
 using Android.Content;
+using Android.Graphics;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
@@ -16,6 +21,9 @@ using MvvmCross.Binding.BindingContext;
 using MvvmCross.Binding.Bindings.Target;
 using MvvmCross.Binding.Droid.BindingContext;
 using MvvmCross.Platform;
+using MvvmCross.Platform.Core;
+using MvvmCross.Platform.Platform;
+using MvvmCross.Plugins.DownloadCache;
 
 namespace MvvmCross.Binding.Droid.Target
 {
@@ -427,6 +435,46 @@ namespace MvvmCross.Binding.Droid.Views
         public event EventHandler SelectedItemChanged;
 
         public ICommand HandleItemSelected { get; set; }
+    }
+
+    /// <summary>
+    /// Shows the picture at ImageUrl: fetched once through the registered IMvxHttpFileDownloader into the
+    /// picture cache of the files folder, then shown on the main thread if the address has not changed.
+    /// </summary>
+    public class MvxImageView : ImageView
+    {
+        private string _imageUrl;
+
+        public MvxImageView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        public string ImageUrl
+        {
+            get { return _imageUrl; }
+            set
+            {
+                if (_imageUrl == value)
+                    return;
+                _imageUrl = value;
+                SetImageDrawable(null);
+                if (string.IsNullOrEmpty(value))
+                    return;
+                var path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "_Caches", "Pictures.MvvmCross",
+                    Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(value))));
+                if (File.Exists(path))
+                    Show(value, path);
+                else
+                    Mvx.Resolve<IMvxHttpFileDownloader>().RequestDownload(value, path, () => MvxMainThreadDispatcher.Run(() => Show(value, path)),
+                        error => Mvx.Trace(MvxTraceLevel.Warning, "MvxImageView: {0} not loaded: {1}", value, error.Message));
+            }
+        }
+
+        private void Show(string url, string path)
+        {
+            if (url == _imageUrl)
+                SetImageBitmap(BitmapFactory.DecodeFile(path));
+        }
     }
 }
 
