@@ -118,7 +118,7 @@ namespace DraberenXC.Tests
         }
 
         /// <summary>Runs main-thread actions inline; the network indicator asks the view dispatcher for them.</summary>
-        private class InlineViewDispatcher : IMvxViewDispatcher
+        internal class InlineViewDispatcher : IMvxViewDispatcher
         {
             public bool RequestMainThreadAction(Action action, bool maskExceptions = true)
             {
