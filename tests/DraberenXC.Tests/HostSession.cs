@@ -110,18 +110,28 @@ namespace DraberenXC.Tests
             }
         }
 
+        private static Action<string> _prepare;
+
+        /// <summary>As Run, with the app's data folder filled first by prepare, as an earlier use of the phone left it.</summary>
+        public static (string Output, string[] Requests) Run(Action<string> prepare, params string[] commands)
+        {
+            _prepare = prepare;
+            try
+            {
+                return Run(commands);
+            }
+            finally
+            {
+                _prepare = null;
+            }
+        }
+
         /// <summary>Feeds the host the commands, then the end of its input; its output and the server requests it made.</summary>
         public static (string Output, string[] Requests) Run(params string[] commands)
         {
-            return Run(null, commands);
-        }
-
-        /// <summary>The same, with the app's data folder filled first by prepare, as an earlier use of the phone left it.</summary>
-        public static (string Output, string[] Requests) Run(Action<string> prepare, params string[] commands)
-        {
             var skip = Requests.Count;
             var data = Path.Combine(Path.GetTempPath(), "draberenxc-test-" + Guid.NewGuid().ToString("N"));
-            prepare?.Invoke(data);
+            _prepare?.Invoke(data);
             var dotnet = Path.GetFileNameWithoutExtension(Environment.ProcessPath) == "dotnet" ? Environment.ProcessPath : "dotnet";
             var start = new ProcessStartInfo(dotnet, "\"" + Path.Combine(AppContext.BaseDirectory, "Host.dll") + "\"")
             {
