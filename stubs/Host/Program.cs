@@ -28,7 +28,9 @@ namespace DraberenXC.Host
             Console.OutputEncoding = System.Text.Encoding.UTF8;
             var appDirectory = AppContext.BaseDirectory;
             var data = Environment.GetEnvironmentVariable("DRABERENXC_DATA") ?? Path.Combine(Directory.GetCurrentDirectory(), "draberenxc-data");
-            Directory.CreateDirectory(data);
+            // The app keeps its files in MyDocuments, which is $HOME/Documents here and, as the app's files folder
+            // on a phone, always there.
+            Directory.CreateDirectory(Path.Combine(data, "Documents"));
             Environment.SetEnvironmentVariable("HOME", Path.GetFullPath(data));
             CountHttpRequests();
 
