@@ -11,6 +11,7 @@ using MvvmCross.Core.ViewModels;
 using MvvmCross.Droid.Support.V4;
 using MvvmCross.Platform;
 using MvvmCross.Plugins.Messenger;
+using Draberen.XC.Core.Helpers;
 using Draberen.XC.Core.Messages;
 using Draberen.XC.Core.ViewModels;
 using draberen.xc.app.droid.views.baseviews;
@@ -20,13 +21,14 @@ using Android.Support.V4.App;
 namespace draberen.xc.app.droid.views
 {
     /// <summary>
-    /// Base for fragment screens: routes every ErrorMessage to an error popup and swaps in the app
+    /// Base for fragment screens: routes every ErrorMessage to an error popup, every AlertMessage to an alert, and swaps in the app
     /// typeface for plain TextView, EditText and Button tags.
     /// </summary>
     public abstract class BaseFragmentActivity<TViewModel> : MvxFragmentActivity where TViewModel : BaseNavigationViewModel
     {
         private ErrorMessageFragment _errorDialog;
         private MvxSubscriptionToken _errorToken;
+        private MvxSubscriptionToken _alertToken;
 
         /// <summary>
         /// Guards the _showingInfo check-and-set so two callers cannot both open an info dialog.
@@ -56,6 +58,7 @@ namespace draberen.xc.app.droid.views
         {
             // listen for errors
             _errorToken = Messenger.SubscribeOnMainThread<ErrorMessage>(OnError);
+            _alertToken = Messenger.SubscribeOnMainThread<AlertMessage>(OnAlert);
         }
 
         public override View OnCreateView(View parent, string name, Context context, IAttributeSet attrs)
@@ -118,6 +121,7 @@ namespace draberen.xc.app.droid.views
             {
                 Messenger.Unsubscribe<ErrorMessage>(_errorToken);
                 _errorToken = null;
+                Messenger.Unsubscribe<AlertMessage>(_alertToken);
             }
 
             base.OnDestroy();
@@ -129,6 +133,14 @@ namespace draberen.xc.app.droid.views
 			// row stack several popups.
 			_errorDialog = new ErrorMessageFragment(this, message);
             _errorDialog.Show(SupportFragmentManager, "ErrorMessageDialog");
+        }
+
+        /// <summary>
+        /// Every open screen gets the message; HandleMessage lets only the first show the alert.
+        /// </summary>
+        private void OnAlert(AlertMessage message)
+        {
+            message.HandleMessage(() => GuiUtils.Alert(message.Text, message.Title));
         }
 
         public override bool OnCreateOptionsMenu(IMenu menu)

@@ -103,7 +103,7 @@ namespace draberen.xc.app.droid.views
                 var result = UserViewModel.Result;
                 if (!result.IsSuccess)
                 {
-                    await GuiUtils.Alert(string.Empty, result.Message);
+                    await GuiUtils.Alert(result.Message);
                 }
             }
         }

@@ -10,8 +10,8 @@ using MvvmCross.Binding.Droid.BindingContext;
 namespace draberen.xc.app.droid.views.frags
 {
     /// <summary>
-    /// First dialog when there is no current user: log in or register. It stays open under the
-    /// dialog it opens, until MyDraberenView dismisses it once a user is logged in.
+    /// First dialog when there is no current user: log in or register. Either choice closes it and
+    /// opens the dialog chosen.
     /// </summary>
     [Register("draberen.xc.app.droid.views.frags.UserPromptFragment")]
     public class UserPromptFragment : UserFragment
@@ -26,9 +26,8 @@ namespace draberen.xc.app.droid.views.frags
             builder.SetView(view);
             builder.SetCancelable(false);
 
-            // The actions are set after Show, so the buttons do not close the prompt.
-            builder.SetPositiveButton("Log in", (EventHandler<DialogClickEventArgs>)null);
-            builder.SetNegativeButton("Register", (EventHandler<DialogClickEventArgs>)null);
+            builder.SetPositiveButton("Log in", (s, a) => UserViewModel.DoLogonRequested());
+            builder.SetNegativeButton("Register", (s, a) => UserViewModel.DoRegisterPrimaryRequested());
 
             AlertDialog dialog = builder.Create();
             CustomFontTextView title = new CustomFontTextView(Activity, true);
@@ -36,14 +35,6 @@ namespace draberen.xc.app.droid.views.frags
             title.SetPadding(10, 10, 10, 10);
 
             dialog.SetCustomTitle(title);
-            dialog.Show();
-
-            Button logonButton = dialog.GetButton(-1);
-            logonButton.Click += (sender, args) => UserViewModel.DoLogonRequested();
-
-            Button registerButton = dialog.GetButton(-2);
-            registerButton.Click += (sender, args) => UserViewModel.DoRegisterPrimaryRequested();
-
             return dialog;
         }
     }
