@@ -22,7 +22,7 @@ namespace DraberenXC.Tests
 
             var (output, _) = HostSession.Run(HostSession.LogIn("start@example.com", "secret123"));
 
-            Assert.DoesNotContain("dialog \"Welcome\"", After(output, "press Log in"));
+            Assert.DoesNotContain("dialog \"Log in or register\"", After(output, "press Log in"));
             Assert.Contains("toast: Welcome Kari Nordmann", output);
             Assert.Contains("[0] \"Race Classic\" | \"40213_07", output);
         }
@@ -48,7 +48,7 @@ namespace DraberenXC.Tests
                 "tap edit_birthdate", "type date_entry 1985-03-04", "press Done", "press Next",
                 "type password secret123", "type password_retyped secret123", "type height 180", "type weight 75", "press OK");
 
-            Assert.DoesNotContain("dialog \"Welcome\"", After(output, "press Register"));
+            Assert.DoesNotContain("dialog \"Log in or register\"", After(output, "press Register"));
             Assert.Contains("POST /api/user/post 200", requests);
             Assert.Contains("toast: Welcome Ola Hansen", output);
             Assert.Contains("toast: Welcome Ola Hansen", HostSession.Run(HostSession.LogIn("j7-new@example.com", "secret123")).Output);
