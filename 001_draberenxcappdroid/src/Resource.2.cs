@@ -219,6 +219,8 @@ namespace draberen.xc.app.droid
 			public const int waxhelper_weather_list_row = 2130903137;
 			// resource value: 0x7f030062
 			public const int waxhelper_weather_select_station_list_row = 2130903138;
+			// resource value: 0x7f030801
+			public const int listitem_statistics = 2130905089;
 		}
 
 		public partial class Style

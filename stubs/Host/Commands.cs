@@ -2,6 +2,7 @@
 //   tap <id>                 click a view (in the open dialog first, else the activity)
 //   type <id> <text>         type into a text field (a date picker takes yyyy-mm-dd, a seek or rating bar a number)
 //   pick <id> <position>     choose a list or spinner item
+//   hold <id> [position]     a long press on a view, or on a list's item
 //   press <button text>      press a button of the open dialog
 //   back                     the Back key
 //   launch                   open the app from the home screen
@@ -65,8 +66,9 @@ namespace DraberenXC.Host
                     Type(space < 0 ? argument : argument.Substring(0, space), space < 0 ? string.Empty : argument.Substring(space + 1));
                     break;
                 case "pick":
+                case "hold":
                     var pick = argument.Split(' ');
-                    Pick(pick[0], pick.Length > 1 ? int.Parse(pick[1]) : -1);
+                    Pick(pick[0], pick.Length > 1 ? int.Parse(pick[1]) : -1, parts[0] == "hold");
                     break;
                 case "press":
                     Press(argument);
@@ -200,9 +202,15 @@ namespace DraberenXC.Host
             }
         }
 
-        private static void Pick(string name, int position)
+        private static void Pick(string name, int position, bool hold = false)
         {
-            var view = Find(name) as AdapterView;
+            var found = Find(name);
+            if (hold && position < 0)
+            {
+                found?.PerformLongClick();
+                return;
+            }
+            var view = found as AdapterView;
             if (view == null)
                 return;
             if (position < 0 || position >= view.Count)
@@ -210,7 +218,9 @@ namespace DraberenXC.Host
                 Console.WriteLine("error: #" + name + " has no item " + position);
                 return;
             }
-            if (view is Spinner spinner)
+            if (hold)
+                view.PerformItemLongClick(view.GetChildAt(position), position, position);
+            else if (view is Spinner spinner)
                 spinner.SetSelection(position);
             else
                 view.PerformItemClick(view.GetChildAt(position), position, position);

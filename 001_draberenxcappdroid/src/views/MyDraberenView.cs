@@ -163,6 +163,20 @@ namespace draberen.xc.app.droid.views
             _serialNumberDialog.Show(this.SupportFragmentManager, "SerialNumberDialog");
         }
 
+        public override void OnCreateContextMenu(IContextMenu menu, View v, IContextMenuContextMenuInfo menuInfo)
+        {
+            base.OnCreateContextMenu(menu, v, menuInfo);
+            menu.Add(0, Resource.Id.deleteSki, 0, "Delete");
+        }
+
+        public override bool OnContextItemSelected(IMenuItem item)
+        {
+            // The pair held in the list; SkiStore asks for confirmation before removing it.
+            var position = ((AdapterView.AdapterContextMenuInfo)item.MenuInfo).Position;
+            Messenger.Publish(new DeleteSkiMessage(this, ViewModel.SkiStore.Skis[position]));
+            return true;
+        }
+
         protected override void OnNewIntent(Intent intent)
         {
             // Any failure while handling an NFC intent is swallowed here, so a bad tag read leaves

@@ -226,6 +226,7 @@ namespace Draberen.XC.Core.Stores
 				// Grinds are ordered newest first before the pair is selected, since selecting it
 				// copies them into CurrentGrinds.
 				result.Result.Grinds = result.Result.Grinds.OrderByDescending(g => g.AppliedDate).ToList();
+				Skis[Skis.IndexOf(skiPairToBeUpdated)] = result.Result;
 				SaveToLocalStore(Skis);
 				CurrentSki = result.Result;
 			}

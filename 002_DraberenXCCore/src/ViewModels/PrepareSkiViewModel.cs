@@ -330,8 +330,8 @@ namespace Draberen.XC.Core.ViewModels
         /// <param name="serial">The serial.</param>
         private void DoAddSkiAndNavigate(string serial)
         {
-            // The serial is passed on as the skiToBeAddedId navigation parameter.
-            ShowViewModel<MyDraberenViewModel>(new { skiToBeAddedId = serial });
+            // The serial is passed on as the serialOfSkiToAdd navigation parameter.
+            ShowViewModel<MyDraberenViewModel>(new { serialOfSkiToAdd = serial });
         }
 
         public ICommand UserUpdatedCurrentWeatherCommand

@@ -533,7 +533,7 @@ namespace Draberen.XC.Core.ViewModels
 
         private void DoAddSkiAndNavigate(string serial)
         {
-            ShowViewModel<MyDraberenViewModel>(new { skiSerial = serial });
+            ShowViewModel<MyDraberenViewModel>(new { serialOfSkiToAdd = serial });
         }
 
         public ICommand SkiSelectedCommand

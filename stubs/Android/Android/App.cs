@@ -243,9 +243,19 @@ namespace Android.App
         {
         }
 
-        /// <summary>Long presses are not given, so no context menu opens.</summary>
+        /// <summary>A long press on the view, or on an item of a list, then opens its context menu.</summary>
         public void RegisterForContextMenu(View view)
         {
+            view.ContextMenuOwner = this;
+        }
+
+        public virtual void OnCreateContextMenu(IContextMenu menu, View v, IContextMenuContextMenuInfo menuInfo)
+        {
+        }
+
+        public virtual bool OnContextItemSelected(IMenuItem item)
+        {
+            return false;
         }
 
         public void RunOnUiThread(Action action)

@@ -118,6 +118,45 @@ namespace Android.App
         }
     }
 
+    /// <summary>A context menu, shown as a dialog with a button for each item; choosing one tells the activity.</summary>
+    internal class ContextMenuDialog : Dialog, IContextMenu
+    {
+        private readonly LinearLayout _items;
+        private readonly IContextMenuContextMenuInfo _menuInfo;
+
+        internal ContextMenuDialog(Activity activity, IContextMenuContextMenuInfo menuInfo) : base(activity)
+        {
+            _menuInfo = menuInfo;
+            _items = new LinearLayout(activity);
+            SetContentView(_items);
+        }
+
+        internal bool HasItems
+        {
+            get { return _items.ChildCount > 0; }
+        }
+
+        public IMenuItem Add(int groupId, int itemId, int order, string title)
+        {
+            var item = new MenuItem { ItemId = itemId, MenuInfo = _menuInfo };
+            var button = new Button(Context) { Text = title };
+            button.Click += (sender, e) =>
+            {
+                Dismiss();
+                Owner.OnContextItemSelected(item);
+            };
+            _items.AddView(button);
+            return item;
+        }
+
+        private class MenuItem : Java.Lang.Object, IMenuItem
+        {
+            public int ItemId { get; set; }
+
+            public IContextMenuContextMenuInfo MenuInfo { get; set; }
+        }
+    }
+
     public class AlertDialog : Dialog
     {
         public const int ButtonPositive = -1;

@@ -35,9 +35,21 @@ namespace Android.Views
 
     public interface IMenu
     {
+        IMenuItem Add(int groupId, int itemId, int order, string title);
     }
 
     public interface IMenuItem
+    {
+        int ItemId { get; }
+
+        IContextMenuContextMenuInfo MenuInfo { get; }
+    }
+
+    public interface IContextMenu : IMenu
+    {
+    }
+
+    public interface IContextMenuContextMenuInfo
     {
     }
 
@@ -263,14 +275,28 @@ namespace Android.Views
             return true;
         }
 
+        /// <summary>Calls the long-click handlers; a press they leave unhandled opens the view's context menu.</summary>
         public bool PerformLongClick()
         {
             var handler = LongClick;
-            if (handler == null)
-                return false;
             var args = new LongClickEventArgs(true);
-            handler(this, args);
-            return args.Handled;
+            handler?.Invoke(this, args);
+            return handler != null && args.Handled || ShowContextMenu(null);
+        }
+
+        /// <summary>The activity that registered this view for a context menu.</summary>
+        internal App.Activity ContextMenuOwner { get; set; }
+
+        /// <summary>Asks the activity for the menu's items and shows the menu when it has any.</summary>
+        internal bool ShowContextMenu(IContextMenuContextMenuInfo menuInfo)
+        {
+            if (ContextMenuOwner == null)
+                return false;
+            var menu = new App.ContextMenuDialog(ContextMenuOwner, menuInfo);
+            ContextMenuOwner.OnCreateContextMenu(menu, this, menuInfo);
+            if (menu.HasItems)
+                menu.Show();
+            return true;
         }
 
         public bool RequestFocus()

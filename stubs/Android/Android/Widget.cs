@@ -890,14 +890,19 @@ namespace Android.Widget
             return true;
         }
 
+        /// <summary>Calls the item long-click handlers; a press they leave unhandled opens the list's context menu for that item.</summary>
         public bool PerformItemLongClick(View view, int position, long id)
         {
             var handler = ItemLongClick;
-            if (handler == null)
-                return false;
             var args = new ItemLongClickEventArgs(true, this, view, position, id);
-            handler(this, args);
-            return args.Handled;
+            handler?.Invoke(this, args);
+            return handler != null && args.Handled || ShowContextMenu(new AdapterContextMenuInfo { Position = position });
+        }
+
+        /// <summary>The item a list's context menu was opened on.</summary>
+        public class AdapterContextMenuInfo : Java.Lang.Object, IContextMenuContextMenuInfo
+        {
+            public int Position { get; internal set; }
         }
 
         protected void RaiseItemSelected(int position)

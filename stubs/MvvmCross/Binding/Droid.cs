@@ -328,7 +328,6 @@ namespace MvvmCross.Binding.Droid.Views
             adapter.ItemTemplateId = MvxAttributeHelpers.ReadTemplateId(attrs, "MvxItemTemplate");
             Adapter = adapter;
             base.ItemClick += (sender, e) => Execute(ItemClick, e.Position);
-            base.ItemLongClick += (sender, e) => Execute(ItemLongClick, e.Position);
         }
 
         /// <summary>A new adapter takes over the items and the template of the one before.</summary>
@@ -363,7 +362,19 @@ namespace MvvmCross.Binding.Droid.Views
 
         public new ICommand ItemClick { get; set; }
 
-        public new ICommand ItemLongClick { get; set; }
+        private ICommand _itemLongClick;
+
+        /// <summary>Takes the long press only once a command is bound, so that otherwise a context menu can open.</summary>
+        public new ICommand ItemLongClick
+        {
+            get { return _itemLongClick; }
+            set
+            {
+                if (_itemLongClick == null && value != null)
+                    base.ItemLongClick += (sender, e) => Execute(_itemLongClick, e.Position);
+                _itemLongClick = value;
+            }
+        }
 
         private void Execute(ICommand command, int position)
         {
