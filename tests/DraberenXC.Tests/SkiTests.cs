@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Text;
 using Draberen.XC.Core;
 using Draberen.XC.Core.Droid.Bootstrap;
 using Draberen.XC.Core.Interfaces;
@@ -9,6 +12,7 @@ using Draberen.XC.Core.ViewModels;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;
 using MvvmCross.Platform.Core;
+using SolteVan.Common;
 using SolteVan.Common.Models.DTO;
 using Xunit;
 
@@ -82,14 +86,24 @@ namespace DraberenXC.Tests
         [Fact]
         public void ChosenPairOpensSkiDetailsWithItsStatisticsAndBackReturns()
         {
-            Register("ski-details@example.com", "E00401508A3C217F");
+            const string email = "ski-details@example.com";
+            HostSession.RegisterUser(email, "secret123");
+            var id = HostSession.AddSkiPair(email, "secret123", "E00401508A3C217F");
+            // A grind recorded on another device.
+            var grind = new HttpRequestMessage(HttpMethod.Put, HostSession.ServerUrl + "/api/ski/UpdateSkiPair")
+            {
+                Content = new StringContent("{\"Id\":" + id + ",\"Grinds\":[{\"Name\":\"Spring\",\"AppliedDate\":\"2024-03-01T10:00:00\",\"GrindName\":\"Fine Sharp\"}]}", Encoding.UTF8, "application/json")
+            };
+            grind.Headers.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes(email + ":" + Encryption.HashPassword("secret123", email))));
+            Assert.True(new HttpClient().Send(grind).IsSuccessStatusCode);
 
-            var (output, _) = Run("ski-details@example.com", "pick skilist 0", "back");
+            var (output, _) = Run(email, "pick skilist 0", "back");
 
             var details = After(output, "pick skilist 0");
             Assert.Contains("== SkiDetailsView", details);
+            Assert.Contains("[2] \"Number of Grinds\" | \"1\"", details);
             Assert.Contains("[3] \"Number of activities\" | \"0\"", details);
-            Assert.Contains("MvxListView #grindhistory (0 items)", details);
+            Assert.Contains("[0] \"Spring\" | \"Fine Sharp\" | \"FRI 1 MAR 2024\"", details);
             Assert.Contains("MvxListView #activitieslist (0 items)", details);
             Assert.StartsWith("> back\n== MyDraberenView", After(output, "back"));
         }

@@ -296,7 +296,7 @@ namespace Android.Views
             ContextMenuOwner.OnCreateContextMenu(menu, this, menuInfo);
             if (menu.HasItems)
                 menu.Show();
-            return true;
+            return menu.HasItems;
         }
 
         public bool RequestFocus()
