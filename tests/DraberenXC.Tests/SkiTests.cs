@@ -47,7 +47,9 @@ namespace DraberenXC.Tests
                 "type enter_ski_name Blue", "tap button_ok", "back", "pick skilist 0");
 
             Assert.Contains("\"Your skipair XC Touring Classic(length 202cm) is ready", output);
-            Assert.Contains("CustomFontTextView \"Blue - 202cm (flex 65)\"", After(output, "tap button_ok").Split("> back")[0]);
+            var details = After(output, "tap button_ok").Split("> back")[0];
+            Assert.StartsWith("> tap button_ok\n== SkiDetailsView", details);
+            Assert.Contains("CustomFontTextView \"Blue - 202cm (flex 65)\"", details);
             Assert.Contains("[0] \"Touring Classic\" | \"Blue - 202cm (flex 65)\"", After(output, "back"));
             Assert.StartsWith("> pick skilist 0\n== WaxHelperView", After(output, "pick skilist 0"));
             Assert.Contains("POST /api/ski/AddSkiPair 200", requests);
