@@ -94,7 +94,7 @@ namespace DraberenXC.Tests
             // A grind recorded on another device.
             var grind = new HttpRequestMessage(HttpMethod.Put, HostSession.ServerUrl + "/api/ski/UpdateSkiPair")
             {
-                Content = new StringContent("{\"Id\":" + id + ",\"Grinds\":[{\"Name\":\"Spring\",\"AppliedDate\":\"2024-03-01T10:00:00\",\"GrindName\":\"Fine Sharp\"}]}", Encoding.UTF8, "application/json")
+                Content = new StringContent("{\"Id\":" + id + ",\"Grinds\":[{\"Name\":\"Spring\",\"AppliedDate\":\"2024-03-01T10:00:00\",\"GrindType\":\"FineGrind\"}]}", Encoding.UTF8, "application/json")
             };
             grind.Headers.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes(email + ":" + Encryption.HashPassword("secret123", email))));
             Assert.True(new HttpClient().Send(grind).IsSuccessStatusCode);
@@ -105,7 +105,7 @@ namespace DraberenXC.Tests
             Assert.Contains("== SkiDetailsView", details);
             Assert.Contains("[2] \"Number of Grinds\" | \"1\"", details);
             Assert.Contains("[3] \"Number of activities\" | \"0\"", details);
-            Assert.Contains("[0] \"Spring\" | \"Fine Sharp\" | \"FRI 1 MAR 2024\"", details);
+            Assert.Contains("[0] \"Spring\" | \"FRI 1 MAR 2024\" | \"Fine\"", details);
             Assert.Contains("MvxListView #activitieslist (0 items)", details);
             Assert.StartsWith("> back\n== MyDraberenView", After(output, "back"));
         }
