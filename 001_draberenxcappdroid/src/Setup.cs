@@ -22,6 +22,7 @@ using draberen.xc.app.droid.Presenters;
 using Draberen.XC.Core.Interfaces.Presenters;
 using Draberen.XC.Core.Helpers;
 using draberen.xc.app.droid.services;
+using draberen.xc.app.droid.views.dialogs;
 
 namespace draberen.xc.app.droid
 {
@@ -63,6 +64,9 @@ namespace draberen.xc.app.droid
             Mvx.RegisterSingleton<LocationOrchestratorBase>(() => new LocationOrchestrator());
             Mvx.RegisterSingleton<ILocationProvider>(() => new LocationProvider(ApplicationContext));
             Mvx.RegisterSingleton<IMvxHttpFileDownloader>(() => new MvxFastHttpFileDownloader(30));
+            // Errors reported through IErrorReporter pop up over the activity in front.
+            Mvx.Resolve<IErrorSource>().ErrorReported += (sender, args) =>
+                new ErrorDialogView(args.Message).Show(Mvx.Resolve<IMvxAndroidCurrentTopActivity>().Activity.FragmentManager, "ErrorDialog");
             base.InitializeLastChance();
         }
 
