@@ -155,6 +155,10 @@ namespace draberen.xc.app.droid
 			public const int weather_layout = 2131231055;
 			// resource value: 0x7f080150
 			public const int weight_seekbar = 2131231056;
+			// resource value: 0x7f080e01
+			public const int mainmenu = 2131234305;
+			// resource value: 0x7f080e02
+			public const int menulist = 2131234306;
 		}
 
 		public partial class Layout

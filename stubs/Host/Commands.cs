@@ -11,7 +11,8 @@
 //   sleep <ms>               run the main loop for a time
 //   screen                   print the screen
 //   quit
-// After each command the main loop runs until it is quiet; the screen is printed when it changed.
+// After each command the main loop runs until it is quiet; the screen is printed when it changed, with the
+// toasts shown and the notifications that came and went (gone) since the last print.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -290,7 +291,11 @@ namespace DraberenXC.Host
                 text.AppendLine("toast: " + toast);
             if (takeToasts)
                 _toasts.Clear();
-            foreach (var notification in ActivityThread.NotificationManager.Active)
+            var posted = takeToasts ? ActivityThread.NotificationManager.TakePosted() : new List<Notification>();
+            var active = ActivityThread.NotificationManager.Active;
+            foreach (var notification in posted.Distinct().Except(active))
+                text.AppendLine("notification: " + notification.Title + ": " + notification.Text + " (gone)");
+            foreach (var notification in active)
                 text.AppendLine("notification: " + notification.Title + ": " + notification.Text);
             return text.ToString();
         }

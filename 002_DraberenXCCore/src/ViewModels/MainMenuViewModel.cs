@@ -67,9 +67,7 @@ namespace Draberen.XC.Core.ViewModels
                     }
                 case 1:
                     {
-                        // Menu position 1 opens TrackingViewModel directly, unlike the base
-                        // tracking command, which opens PrepareSkiViewModel first.
-                        this.ShowViewModel<TrackingViewModel>();
+                        this.ShowViewModel<PrepareSkiViewModel>();
                         break;
                     }
                 case 2:

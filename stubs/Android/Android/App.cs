@@ -376,16 +376,29 @@ namespace Android.App
         }
     }
 
-    /// <summary>Keeps the notifications that are showing, by id.</summary>
+    /// <summary>Keeps the notifications that are showing, by id, and those posted since the host last looked.</summary>
     public class NotificationManager : Java.Lang.Object
     {
         private readonly Dictionary<int, Notification> _active = new Dictionary<int, Notification>();
+        private readonly List<Notification> _posted = new List<Notification>();
 
         public void Notify(int id, Notification notification)
         {
             lock (_active)
             {
                 _active[id] = notification;
+                _posted.Add(notification);
+            }
+        }
+
+        /// <summary>The notifications posted since the last call, for the host: one may come and go between two looks.</summary>
+        public IList<Notification> TakePosted()
+        {
+            lock (_active)
+            {
+                var posted = new List<Notification>(_posted);
+                _posted.Clear();
+                return posted;
             }
         }
 
