@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -89,6 +90,12 @@ namespace DraberenXC.Tests
         /// <summary>Feeds the host the commands, then the end of its input; its output and the server requests it made.</summary>
         public static (string Output, string[] Requests) Run(params string[] commands)
         {
+            return Run(new Dictionary<string, string>(), commands);
+        }
+
+        /// <summary>As Run, with some settings changed, e.g. a service pointed at an address where nothing answers.</summary>
+        public static (string Output, string[] Requests) Run(IDictionary<string, string> settings, params string[] commands)
+        {
             var server = Server.Value;
             var skip = Requests.Count;
             var data = Path.Combine(Path.GetTempPath(), "draberenxc-test-" + Guid.NewGuid().ToString("N"));
@@ -105,6 +112,8 @@ namespace DraberenXC.Tests
             start.Environment["DRABERENXC_NEWS_URL"] = server + "/feed/";
             start.Environment["DRABERENXC_YOUTUBE_URL"] = server + "/youtube/v3/";
             start.Environment["DRABERENXC_DATA"] = data;
+            foreach (var setting in settings)
+                start.Environment[setting.Key] = setting.Value;
             try
             {
                 using (var process = Process.Start(start))
