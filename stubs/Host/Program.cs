@@ -28,7 +28,9 @@ namespace DraberenXC.Host
             Console.OutputEncoding = System.Text.Encoding.UTF8;
             var appDirectory = AppContext.BaseDirectory;
             var data = Environment.GetEnvironmentVariable("DRABERENXC_DATA") ?? Path.Combine(Directory.GetCurrentDirectory(), "draberenxc-data");
-            Directory.CreateDirectory(data);
+            // The app's files folder, which Android always has: .NET maps MyDocuments to $HOME/Documents, and to the
+            // current folder while that is missing.
+            Directory.CreateDirectory(Path.Combine(data, "Documents"));
             Environment.SetEnvironmentVariable("HOME", Path.GetFullPath(data));
             CountHttpRequests();
 
