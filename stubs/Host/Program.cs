@@ -28,10 +28,10 @@ namespace DraberenXC.Host
             Console.OutputEncoding = System.Text.Encoding.UTF8;
             var appDirectory = AppContext.BaseDirectory;
             var data = Environment.GetEnvironmentVariable("DRABERENXC_DATA") ?? Path.Combine(Directory.GetCurrentDirectory(), "draberenxc-data");
-            // The app's files folder, which Android always has: .NET maps MyDocuments to $HOME/Documents, and to the
-            // current folder while that is missing.
-            Directory.CreateDirectory(Path.Combine(data, "Documents"));
+            Directory.CreateDirectory(data);
             Environment.SetEnvironmentVariable("HOME", Path.GetFullPath(data));
+            // The app keeps its files in the personal folder, which Android always has; under HOME it must be made.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments, Environment.SpecialFolderOption.DoNotVerify));
             CountHttpRequests();
 
             var manifest = XDocument.Load(Path.Combine(appDirectory, "AndroidManifest.xml")).Root;

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using Xunit;
 
 namespace DraberenXC.Tests
@@ -52,13 +54,17 @@ namespace DraberenXC.Tests
         public void FailedVideoLoadPopsUpItsErrorAndNetworkTrafficShowsOnlyWhileCallsRun()
         {
             HostSession.RegisterUser("nav-error@example.com", "secret123");
-            var settings = new Dictionary<string, string> { ["DRABERENXC_YOUTUBE_URL"] = "http://127.0.0.1:9/youtube/v3/" };
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var settings = new Dictionary<string, string> { ["DRABERENXC_YOUTUBE_URL"] = "http://127.0.0.1:" + port + "/youtube/v3/" };
             var (output, _) = HostSession.Run(settings, HostSession.LogIn("nav-error@example.com", "secret123").Concat(new[] { "tap social", "press OK" }).ToArray());
 
             // The type lists loaded at start: the notification came, and went with the last call.
             Assert.Contains("notification: Draberen: Network traffic (gone)", output);
             Assert.DoesNotContain("notification: Draberen: Network traffic\n", output);
-            Assert.Contains("== dialog \"Error\"\n  Connection refused (127.0.0.1:9)\n  buttons: [OK]", After(output, "tap social"));
+            Assert.Contains("== dialog \"Error\"\n  Connection refused (127.0.0.1:" + port + ")\n  buttons: [OK]", After(output, "tap social"));
             Assert.DoesNotContain("== dialog \"Error\"", After(output, "press OK"));
         }
     }
