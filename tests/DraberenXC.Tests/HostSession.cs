@@ -113,6 +113,12 @@ namespace DraberenXC.Tests
         /// <summary>Feeds the host the commands, then the end of its input; its output and the server requests it made.</summary>
         public static (string Output, string[] Requests) Run(params string[] commands)
         {
+            return Run(new Dictionary<string, string>(), commands);
+        }
+
+        /// <summary>As Run, with some settings changed, e.g. a service pointed at an address where nothing answers.</summary>
+        public static (string Output, string[] Requests) Run(IDictionary<string, string> settings, params string[] commands)
+        {
             var skip = Requests.Count;
             var data = Path.Combine(Path.GetTempPath(), "draberenxc-test-" + Guid.NewGuid().ToString("N"));
             var dotnet = Path.GetFileNameWithoutExtension(Environment.ProcessPath) == "dotnet" ? Environment.ProcessPath : "dotnet";
@@ -126,6 +132,8 @@ namespace DraberenXC.Tests
             foreach (var setting in Settings())
                 start.Environment[setting.Key] = setting.Value;
             start.Environment["DRABERENXC_DATA"] = data;
+            foreach (var setting in settings)
+                start.Environment[setting.Key] = setting.Value;
             try
             {
                 using (var process = Process.Start(start))
