@@ -248,7 +248,8 @@ namespace Draberen.XC.Core.Stores
 				if ( serviceResults.IsNotNullAndSuccesful() )
 				{
 					skiPairMeasures = new SimpleObservableCollection<SkiPairMeasureDTO>(serviceResults.Result);
-					SaveToLocalStore(skiPairMeasures);
+					// The store holds every pair's measures, so the other pairs' are saved again with these.
+					SaveToLocalStore(new SimpleObservableCollection<SkiPairMeasureDTO>(LoadFromLocalStore<SkiPairMeasureDTO>().Where(measure => measure.SkiPairId != CurrentSki.Id).Concat(skiPairMeasures)));
 					SkiPairModelDTO updatedSki = CurrentSki;
 					updatedSki.SkiMeasures = (ICollection<SkiPairMeasureDTO>)skiPairMeasures;
 					// The same object is assigned back, so the setter sees no change and raises no

@@ -346,7 +346,7 @@ namespace Draberen.XC.Core.ViewModels
 
         public List<SkiPairMeasureDTO> GetZones(int weight)
         {
-            if (SkiStore.CurrentSki.SkiMeasures != null && SkiStore.CurrentSki.SkiMeasures.Count > 0)
+            if (SkiStore.CurrentSki?.SkiMeasures != null && SkiStore.CurrentSki.SkiMeasures.Count > 0)
             {
                 return SkiStore.CurrentSki.SkiMeasures.Where(m => m.Weight == weight).ToList();
             }
@@ -356,7 +356,7 @@ namespace Draberen.XC.Core.ViewModels
 
         public decimal GetCamberHeight(int weight)
         {
-            if (SkiStore.CurrentSki.SkiMeasures != null && SkiStore.CurrentSki.SkiMeasures.Count > 0)
+            if (SkiStore.CurrentSki?.SkiMeasures != null && SkiStore.CurrentSki.SkiMeasures.Count > 0)
             {
                 // The Position 0 reading is the camber height; without one the result is 0.
                 SkiPairMeasureDTO skiPair = SkiStore.CurrentSki.SkiMeasures.FirstOrDefault(x => x.Weight == weight && x.Position == 0);

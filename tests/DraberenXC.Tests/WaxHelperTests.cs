@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using Draberen.XC.Core;
+using Draberen.XC.Core.Droid.Bootstrap;
+using Draberen.XC.Core.Stores;
+using Draberen.XC.Core.ViewModels;
+using MvvmCross.Platform;
+using SolteVan.Common.Models.DTO;
+using Xunit;
+
+namespace DraberenXC.Tests
+{
+    [Collection("Host")]
+    public class WaxHelperTests
+    {
+        // The screen after a command: from its echo to the next command's.
+        private static string After(string output, string command)
+        {
+            var start = output.IndexOf("> " + command + "\n", StringComparison.Ordinal);
+            Assert.True(start >= 0, command + " not run:\n" + output);
+            var end = output.IndexOf("\n> ", start + 2, StringComparison.Ordinal);
+            return end < 0 ? output.Substring(start) : output.Substring(start, end - start);
+        }
+
+        [Fact]
+        public void ClassicPairShowsCamberAndZonesForTheWeightAndRemembersTheWaxType()
+        {
+            HostSession.RegisterUser("wax.classic@example.com", "secret123");
+            HostSession.AddSkiPair("wax.classic@example.com", "secret123", "E00401508A3C217F");
+
+            var (output, requests) = HostSession.Run(HostSession.LogIn("wax.classic@example.com", "secret123").Concat(new[]
+            {
+                "tap waxhelper", "type weight_seekbar 75", "type extraweightseekbar 5", "tap klisterbutton",
+                "tap waxhelper_imageViewVideo_button", "back", "tap waxhelper_applyGlider3", "back", "tap profile", "tap waxhelper"
+            }).ToArray());
+
+            Assert.DoesNotContain("crash:", output);
+            Assert.Contains("GET /api/ski/GetSkiPairMeasures 200", requests);
+            // Race Classic 40213_07 in seed.json: 70 kg gives camber 0.40 (0.34 for classic), 35 kg the zones.
+            var screen = After(output, "tap waxhelper");
+            Assert.Contains("SeekBar #weight_seekbar 70/84", screen);
+            Assert.Contains("@seekView_Classic", screen);
+            Assert.Contains("\"Hard wax\" (selected)", screen);
+            foreach (var text in new[] { "\"0.34 mm\"", "\"1.68 mm\"", "#waxleftzone1 \"20 cm\"", "#waxrightzone1 \"36 cm\"", "#waxleftzone2 \"16 cm\"", "#waxrightzone2 \"31 cm\"", "#waxleftzone3 \"11 cm\"", "#waxrightzone3 \"25 cm\"" })
+                Assert.Contains(text, screen);
+            // 75 kg: 0.32 at full weight, 37 and 38 kg averaged for half weight.
+            screen = After(output, "type weight_seekbar 75");
+            Assert.Contains("\"Weight 75kg\"", screen);
+            Assert.Contains("\"0.30 mm\"", screen);
+            Assert.Contains("\"1.52 mm\"", screen);
+            Assert.Contains("#waxleftzone3 \"10.5 cm\"", screen);
+            screen = After(output, "type extraweightseekbar 5");
+            Assert.Contains("TextView \"05\"", screen);
+            Assert.Contains("\"0.26 mm\"", screen);
+            Assert.Contains("\"1.37 mm\"", screen);
+            screen = After(output, "tap klisterbutton");
+            Assert.Contains("@seekView_Klister", screen);
+            Assert.DoesNotContain("#zoneone", screen);
+            Assert.Contains("#zonethree", screen);
+            Assert.Contains("VIEW https://www.youtube.com/watch?v=EXAMPLE_VIDEO_2", After(output, "tap waxhelper_imageViewVideo_button"));
+            Assert.Contains("VIEW https://www.youtube.com/watch?v=EXAMPLE_VIDEO_1&feature=youtube_gdata_player", After(output, "tap waxhelper_applyGlider3"));
+            Assert.Contains("\"Klister\" (selected)", output.Substring(output.LastIndexOf("> tap waxhelper", StringComparison.Ordinal)));
+        }
+
+        [Fact]
+        public void SkatingPairHidesTheWaxZones()
+        {
+            HostSession.RegisterUser("wax.skate@example.com", "secret123");
+            HostSession.AddSkiPair("wax.skate@example.com", "secret123", "E00401509B115E30");
+
+            var (output, _) = HostSession.Run(HostSession.LogIn("wax.skate@example.com", "secret123").Concat(new[] { "tap waxhelper", "tap waxhelper_imageViewVideo_button" }).ToArray());
+
+            var screen = After(output, "tap waxhelper");
+            Assert.Contains("@seekView_Skating", screen);
+            // No classic correction: the 1.14 mm read at 70 kg.
+            Assert.Contains("\"1.14 mm\"", screen);
+            Assert.DoesNotContain("zone", screen);
+            Assert.DoesNotContain("#klisterbutton", screen);
+            Assert.Contains("VIEW https://www.youtube.com/watch?v=EXAMPLE_VIDEO_1&", After(output, "tap waxhelper_imageViewVideo_button"));
+        }
+
+        [Fact]
+        public void WithoutAPairTheInfoDialogLeadsToMyDraberen()
+        {
+            HostSession.RegisterUser("wax.none@example.com", "secret123");
+
+            var (output, requests) = HostSession.Run(HostSession.LogIn("wax.none@example.com", "secret123").Concat(new[] { "tap waxhelper", "tap button_ok" }).ToArray());
+
+            Assert.Contains("You must add at least one skipair to use Wax Helper", After(output, "tap waxhelper"));
+            Assert.StartsWith("> tap button_ok\n== MyDraberenView", After(output, "tap button_ok"));
+            Assert.DoesNotContain(requests, r => r.Contains("GetSkiPairMeasures"));
+        }
+    }
+
+    [Collection("Mvx")]
+    public class WaxZoneTests
+    {
+        // Readings as seed.json writes them: camber (mm), then the pocket edges at positions 1 to 10.
+        private static WaxHelperViewModel ViewModel(params string[] weightAndReadings)
+        {
+            Mvx.Reset();
+            new MessengerPluginBootstrap().Run();
+            new App();
+            Mvx.Resolve<SkiStore>().CurrentSki = weightAndReadings.Length == 0 ? null : new SkiPairModelDTO
+            {
+                ProductModel = "Race Classic",
+                SkiMeasures = weightAndReadings.SelectMany(line =>
+                {
+                    var values = line.Split(' ');
+                    return values.Skip(1).Select((reading, position) => new SkiPairMeasureDTO
+                    {
+                        Weight = int.Parse(values[0]), Position = position, Reading = decimal.Parse(reading, CultureInfo.InvariantCulture)
+                    });
+                }).ToList()
+            };
+            return new WaxHelperViewModel();
+        }
+
+        [Fact]
+        public void ZonesComeFromTheHalfWeightsReadingsAndCamberFromTheFullWeight()
+        {
+            var viewModel = ViewModel(
+                "37 1.5 -20 40 -18 38 -16 36 -14 34 -12 32",
+                "38 1.4 -19 39 -17 37 -15 35 -13 33 -11 31",
+                "75 0.5 0 0 0 0 0 0 0 0 0 0",
+                "45 0.9 -9 9 -9 9 -9 9 -9 9 -9");
+
+            viewModel.UserWeight = 70;
+            viewModel.ExtraWeight = 5;
+
+            // Classic: 0.5 × (1 − (0.5 − 0.25)); half weight: 37 and 38 kg averaged.
+            Assert.Equal(0.375m, viewModel.CamberFull);
+            Assert.Equal("1.45 mm", viewModel.CamberHalfText);
+            Assert.Equal(new[] { 17.5m, 35.5m, 53m }, new[] { viewModel.WaxZoneOne.Left, viewModel.WaxZoneOne.Right, viewModel.WaxZoneOne.Width });
+            Assert.Equal(new[] { 15.5m, 33.5m }, new[] { viewModel.WaxZoneTwo.Left, viewModel.WaxZoneTwo.Right });
+            Assert.Equal(new[] { 13.5m, 31.5m, 45m }, new[] { viewModel.WaxZoneThree.Left, viewModel.WaxZoneThree.Right, viewModel.WaxZoneThree.Width });
+            Assert.Equal("05", viewModel.ExtraWeightText);
+
+            viewModel.IsSkatingSki = true;
+            viewModel.ExtraWeight = -1;
+            Assert.Equal(5, viewModel.ExtraWeight);
+            viewModel.UserWeight = 70;
+            Assert.Equal(0.5m, viewModel.CamberFull);
+
+            // 90 kg has no reading, and 45 kg has only ten: the camber is 0 and the zones stay.
+            viewModel.ExtraWeight = 20;
+            Assert.Equal(0m, viewModel.CamberFull);
+            Assert.Equal("0.9 mm", viewModel.CamberHalfText);
+            Assert.Equal(17.5m, viewModel.WaxZoneOne.Left);
+        }
+
+        [Fact]
+        public void UnusableReadingsAreReportedAndNoPairIsNotAnError()
+        {
+            var viewModel = ViewModel();
+            var errors = new List<string>();
+            Mvx.Resolve<IErrorSource>().ErrorReported += (sender, e) => errors.Add(e.Message);
+
+            viewModel.UserWeight = 70;
+            Assert.Empty(errors);
+
+            viewModel = ViewModel("35 1 0 0 -3000000000 0 0 9 0 0 0 0");
+            Mvx.Resolve<IErrorSource>().ErrorReported += (sender, e) => errors.Add(e.Message);
+            viewModel.UserWeight = 70;
+            Assert.Contains("Int32", Assert.Single(errors));
+            Assert.Null(viewModel.WaxZoneOne);
+        }
+    }
+}
