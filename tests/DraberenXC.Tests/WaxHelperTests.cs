@@ -82,6 +82,18 @@ namespace DraberenXC.Tests
         }
 
         [Fact]
+        public void UnusableReadingsReachTheUser()
+        {
+            // 40299_07 in seed.json has a pocket edge at 35 kg too far out for a zone's width.
+            HostSession.RegisterUser("wax.faulty@example.com", "secret123");
+            HostSession.AddSkiPair("wax.faulty@example.com", "secret123", "E00401508A3C2F01");
+
+            var (output, _) = HostSession.Run(HostSession.LogIn("wax.faulty@example.com", "secret123").Concat(new[] { "tap waxhelper" }).ToArray());
+
+            Assert.Contains("Value was either too large or too small for an Int32.", After(output, "tap waxhelper"));
+        }
+
+        [Fact]
         public void WithoutAPairTheInfoDialogLeadsToMyDraberen()
         {
             HostSession.RegisterUser("wax.none@example.com", "secret123");
