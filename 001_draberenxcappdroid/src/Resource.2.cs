@@ -155,6 +155,10 @@ namespace draberen.xc.app.droid
 			public const int weather_layout = 2131231055;
 			// resource value: 0x7f080150
 			public const int weight_seekbar = 2131231056;
+			// resource value: 0x7f080b01
+			public const int warmbutton = 2131233537;
+			// resource value: 0x7f080b02
+			public const int coldbutton = 2131233538;
 		}
 
 		public partial class Layout
@@ -219,6 +223,8 @@ namespace draberen.xc.app.droid
 			public const int waxhelper_weather_list_row = 2130903137;
 			// resource value: 0x7f030062
 			public const int waxhelper_weather_select_station_list_row = 2130903138;
+			// resource value: 0x7f030b01
+			public const int weather_symbol_row = 2130905857;
 		}
 
 		public partial class Style

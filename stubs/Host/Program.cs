@@ -30,6 +30,8 @@ namespace DraberenXC.Host
             var data = Environment.GetEnvironmentVariable("DRABERENXC_DATA") ?? Path.Combine(Directory.GetCurrentDirectory(), "draberenxc-data");
             Directory.CreateDirectory(data);
             Environment.SetEnvironmentVariable("HOME", Path.GetFullPath(data));
+            // The app keeps its files in the personal folder, which Android always has; under HOME it must be made.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments, Environment.SpecialFolderOption.DoNotVerify));
             CountHttpRequests();
 
             var manifest = XDocument.Load(Path.Combine(appDirectory, "AndroidManifest.xml")).Root;

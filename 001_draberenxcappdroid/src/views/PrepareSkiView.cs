@@ -5,6 +5,7 @@ using global::Android.App;
 using global::Android.Content;
 using global::Android.Views;
 using MvvmCross.Binding.Droid.Views;
+using MvvmCross.Binding.BindingContext;
 using Draberen.XC.Core.Converters;
 using Draberen.XC.Core.Helpers;
 using Draberen.XC.Core.Models;
@@ -80,6 +81,24 @@ namespace draberen.xc.app.droid.views
         {
             this.OverridePendingTransition(Resource.Animation.pull_in_right, Resource.Animation.push_out_left);
             return base.OnCreateView(parent, name, context, attrs);
+        }
+
+        protected override void OnViewModelSet()
+        {
+            SetContentView(Resource.Layout.prepareski);
+            ViewModel.Setup();
+
+            FindViewById<Button>(Resource.Id.waxbutton).Click += waxButton_Click;
+            FindViewById<Button>(Resource.Id.weatherbutton).Click += weatherButton_Click;
+            var spinner = FindViewById<MvxSpinner>(Resource.Id.cmbWeatherSymbol);
+            spinner.ItemSelected += WeatherSymbolSpinner_ItemSelected;
+            spinner.Touch += WeatherSymbol_Touch;
+            FindViewById<CustomFontTextView>(Resource.Id.txtTemperature).Touch += Temperature_Touch;
+
+            // The weather shown follows the store's current weather through CurrentWeatherModel.
+            this.CreateBindingSet<PrepareSkiView, PrepareSkiViewModel>()
+                .Bind(this).For(v => v.CurrentWeatherModel).To(vm => vm.WeatherStore.CurrentWeather)
+                .Apply();
         }
 
         protected override void OnCreate(Bundle bundle)

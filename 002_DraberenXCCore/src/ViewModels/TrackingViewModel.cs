@@ -447,6 +447,12 @@ namespace Draberen.XC.Core.ViewModels
                     EndTime = DateTime.Now;
                     CurrentCoordinate = null;
                     PreviousCoordinate = null;
+                    // The segment in progress keeps its points, as on Pause; after a Pause there
+                    // is none.
+                    if (_currentRouteInfo != null)
+                    {
+                        SaveActivityToLocalStore();
+                    }
                     Coordinates = null;
                     // Clearing the segment makes the next access create a new one.
                     CurrentRouteInfo = null;
