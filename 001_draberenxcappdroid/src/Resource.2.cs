@@ -159,6 +159,10 @@ namespace draberen.xc.app.droid
 			public const int mainmenu = 2131234305;
 			// resource value: 0x7f080e02
 			public const int menulist = 2131234306;
+			// resource value: 0x7f080b01
+			public const int warmbutton = 2131233537;
+			// resource value: 0x7f080b02
+			public const int coldbutton = 2131233538;
 		}
 
 		public partial class Layout
@@ -225,6 +229,8 @@ namespace draberen.xc.app.droid
 			public const int waxhelper_weather_select_station_list_row = 2130903138;
 			// resource value: 0x7f030801
 			public const int listitem_statistics = 2130905089;
+			// resource value: 0x7f030b01
+			public const int weather_symbol_row = 2130905857;
 		}
 
 		public partial class Style
