@@ -28,9 +28,6 @@ namespace DraberenXC.Host
             Console.OutputEncoding = System.Text.Encoding.UTF8;
             var appDirectory = AppContext.BaseDirectory;
             var data = Environment.GetEnvironmentVariable("DRABERENXC_DATA") ?? Path.Combine(Directory.GetCurrentDirectory(), "draberenxc-data");
-            // The app keeps its files in MyDocuments, which is $HOME/Documents here and, as the app's files folder
-            // on a phone, always there.
-            Directory.CreateDirectory(Path.Combine(data, "Documents"));
             Environment.SetEnvironmentVariable("HOME", Path.GetFullPath(data));
             // The app keeps its files in the personal folder, which Android always has; under HOME it must be made.
             Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments, Environment.SpecialFolderOption.DoNotVerify));
