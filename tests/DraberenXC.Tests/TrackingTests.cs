@@ -140,7 +140,9 @@ namespace DraberenXC.Tests
             var (output, _) = HostSession.Run(commands.ToArray());
 
             Assert.Contains("Are you sure you want to permanently discard this activity", output);
-            Assert.StartsWith("== MyActivitiesView", output.Substring(output.IndexOf("> press Confirm") + 16));
+            var activities = output.Substring(output.IndexOf("> press Confirm") + 16);
+            Assert.StartsWith("== MyActivitiesView", activities);
+            Assert.Contains("MvxListView #activitieslist (0 items)", activities);
         }
 
         [Fact]
