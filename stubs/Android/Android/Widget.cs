@@ -453,16 +453,10 @@ namespace Android.Widget
 
         public event EventHandler<ProgressChangedEventArgs> ProgressChanged;
 
-        public event EventHandler<StartTrackingTouchEventArgs> StartTrackingTouch;
-
-        public event EventHandler<StopTrackingTouchEventArgs> StopTrackingTouch;
-
         /// <summary>The user drags the thumb to a value.</summary>
         internal void Drag(int progress)
         {
-            StartTrackingTouch?.Invoke(this, new StartTrackingTouchEventArgs(this));
             SetProgress(progress, true);
-            StopTrackingTouch?.Invoke(this, new StopTrackingTouchEventArgs(this));
         }
 
         internal override void OnProgressChanged(bool fromUser)
@@ -482,26 +476,6 @@ namespace Android.Widget
             public SeekBar SeekBar { get; private set; }
             public int Progress { get; private set; }
             public bool FromUser { get; private set; }
-        }
-
-        public class StartTrackingTouchEventArgs : EventArgs
-        {
-            public StartTrackingTouchEventArgs(SeekBar seekBar)
-            {
-                SeekBar = seekBar;
-            }
-
-            public SeekBar SeekBar { get; private set; }
-        }
-
-        public class StopTrackingTouchEventArgs : EventArgs
-        {
-            public StopTrackingTouchEventArgs(SeekBar seekBar)
-            {
-                SeekBar = seekBar;
-            }
-
-            public SeekBar SeekBar { get; private set; }
         }
     }
 
@@ -575,41 +549,6 @@ namespace Android.Widget
     public class RelativeLayout : ViewGroup
     {
         public RelativeLayout(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-    }
-
-    public class ScrollView : FrameLayout
-    {
-        public ScrollView(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-    }
-
-    public class HorizontalScrollView : FrameLayout
-    {
-        public HorizontalScrollView(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-    }
-
-    public class TableLayout : LinearLayout
-    {
-        public TableLayout(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-    }
-
-    public class TableRow : LinearLayout
-    {
-        public TableRow(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-    }
-
-    public class Space : View
-    {
-        public Space(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
     }
