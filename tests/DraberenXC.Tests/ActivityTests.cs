@@ -67,8 +67,8 @@ namespace DraberenXC.Tests
                 HostSession.LogIn(email, Password).Concat(new[] { "tap activities", "pick activitieslist 1" }).ToArray());
 
             Assert.Equal(new[] { "POST /api/activity/CreateActivity 200" }, requests.Where(r => r.Contains("CreateActivity")));
-            Assert.Contains("MvxListView #activitieslist (2 items)\n        [0] \"Phone only\" | \"MON 15 JAN 2024\" | @icons/ic_menu_save.png\n"
-                + "        [1] \"Evening classic\" | \"FRI 12 JAN 2024\" | @icons/ic_menu_save.png", output);
+            Assert.Contains("MvxListView #activitieslist (2 items)\n        [0] \"Phone only\" | \"MON 15 JAN 2024\" | \"9 km\" | @icons/ic_menu_save.png\n"
+                + "        [1] \"Evening classic\" | \"FRI 12 JAN 2024\" | \"9 km\" | @icons/ic_menu_save.png", output);
             var evaluation = output.Substring(output.LastIndexOf("> pick"));
             Assert.Contains("== PostTrackingView", evaluation);
             Assert.Contains("\"Evening classic\"", evaluation);

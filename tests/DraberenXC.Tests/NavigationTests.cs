@@ -39,6 +39,16 @@ namespace DraberenXC.Tests
         }
 
         [Fact]
+        public void NewsCarriesTheToolbarThatOpensTheVideos()
+        {
+            var (output, _) = HostSession.Run(LoggedInWithAPair("nav-news-toolbar@example.com", "tap news", "tap social"));
+
+            Assert.Contains("ImageButton #news @selector_ic_nav_news (selected)", After(output, "tap news"));
+            Assert.StartsWith("> tap social\n== VideoListView", After(output, "tap social"));
+            Assert.Contains("ImageButton #social @selector_ic_nav_social (selected)", After(output, "tap social"));
+        }
+
+        [Fact]
         public void MainMenuListsItsItemsAndOpensTheChosenOneOverMyDraberenAlone()
         {
             // The presenter finishes a section left for the menu, but keeps My Draberen.

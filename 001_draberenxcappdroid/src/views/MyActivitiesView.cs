@@ -48,6 +48,7 @@ namespace draberen.xc.app.droid.views
                 .Apply();
 
             this.SetFragmentViewModel(Resource.Id.myActivitiesFragment);
+            this.SetFragmentViewModel(Resource.Id.toolbarView);
 
             // set background image
             var backgroundImage = this.FindViewById<View>(Resource.Id.mainview);

@@ -54,6 +54,7 @@ namespace draberen.xc.app.droid.views
         {
             base.OnViewModelSet();
             SetContentView(Resource.Layout.newslist);
+            this.SetFragmentViewModel(Resource.Id.toolbarView);
 
             // The adapter strips the HTML from the headings; the feed is read each time a view
             // model is set.

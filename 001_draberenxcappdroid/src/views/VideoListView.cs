@@ -51,6 +51,7 @@ namespace draberen.xc.app.droid.views
             base.OnViewModelSet();
             SetContentView(Resource.Layout.VideoListView);
             this.SetFragmentViewModel(Resource.Id.videolist_recyclerview_container);
+            this.SetFragmentViewModel(Resource.Id.toolbarView);
             BackgroundHelper.SetBackground(FindViewById(Resource.Id.videolist_layout));
 
             var twitter = FindViewById<ImageView>(Resource.Id.social_twitter_button);
