@@ -55,13 +55,25 @@ namespace DraberenXC.Tests
         }
 
         [Fact]
+        public void RegistrationWithPasswordsThatDifferIsToldAndCreatesTheUserOnlyOnceTheyMatch()
+        {
+            var (output, requests) = HostSession.Run(
+                "press Register", "type firstname Ola", "type lastname Hansen", "type edit_email j18-retyped@example.com", "press Next",
+                "type password skiforeren7", "type password_retyped skiforeren8", "press OK", "press OK", "type password_retyped skiforeren7", "press OK");
+
+            Assert.Contains("== dialog \"Password\"\n  The passwords entered does not match", After(output, "type password_retyped skiforeren8"));
+            Assert.Equal(new[] { "POST /api/user/post 200" }, requests.Where(r => r.StartsWith("POST /api/user/post")));
+            Assert.Contains("toast: Welcome Ola Hansen", After(output, "type password_retyped skiforeren7"));
+        }
+
+        [Fact]
         public void RegistrationStopsAtAnInvalidFirstStepAndTellsWhyTheServerRefused()
         {
             HostSession.RegisterUser("j7-taken@example.com", "secret123");
 
             var (output, requests) = HostSession.Run(
                 "press Register", "press Next", "press OK", "type firstname Ola", "type lastname Hansen", "type edit_email j7-taken@example.com",
-                "press Next", "type password secret123", "press OK");
+                "press Next", "type password secret123", "type password_retyped secret123", "press OK");
 
             var firstNext = output.Substring(output.IndexOf("> press Next", StringComparison.Ordinal));
             Assert.Contains("== dialog\n  Validation error: 'First Name' must not be empty.", firstNext);

@@ -57,6 +57,22 @@ namespace DraberenXC.Tests
         }
 
         [Fact]
+        public void PreparingAgainFollowsTheGpsBeingSwitchedOffAndOn()
+        {
+            HostSession.RegisterUser("prepare-again@example.com", "secret123");
+            HostSession.AddSkiPair("prepare-again@example.com", "secret123", "E00401508A3C217F");
+            var commands = HostSession.LogIn("prepare-again@example.com", "secret123").ToList();
+            commands.AddRange(new[] { "tap tracking", "tap warmbutton", "tap newbutton", "tap waxbutton", "tap tracking", "gps off", "gps on", "gps 59.91 10.75 100 3" });
+
+            var (output, _) = HostSession.Run(commands.ToArray());
+
+            var again = output.Substring(output.LastIndexOf("> tap tracking"));
+            Assert.Contains("\"Enable your GPS to start tracking\"", again.Substring(again.IndexOf("> gps off")));
+            Assert.Contains("\"Waiting for GPS fix\"", again.Substring(again.IndexOf("> gps on")));
+            Assert.Contains("Button #starttrackingbutton \"Start\"\n", again.Substring(again.IndexOf("> gps 59.91")));
+        }
+
+        [Fact]
         public void WithoutAPairPreparingLeadsToMyDraberen()
         {
             HostSession.RegisterUser("prepare-nopair@example.com", "secret123");

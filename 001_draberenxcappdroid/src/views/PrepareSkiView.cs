@@ -104,6 +104,8 @@ namespace draberen.xc.app.droid.views
         protected override void OnCreate(Bundle bundle)
         {
             base.OnCreate(bundle);
+            // The view model is cached and OnDestroy detaches it, so each visit attaches it again.
+            ViewModel.Attach();
             // The orchestrator is resolved from the container and shared; warm-up and location
             // updates start here and are restarted on each resume.
             Orchestrator = Mvx.Resolve<LocationOrchestratorBase>();

@@ -54,7 +54,10 @@ namespace draberen.xc.app.droid.views.frags
 			{
 			    var manager = (InputMethodManager)Activity.GetSystemService(Context.InputMethodService);
 			    manager.HideSoftInputFromWindow(view.WindowToken, HideSoftInputFlags.None);
-                await UserViewModel.DoAddUserAsync();
+                // Passwords that differ are told here; an empty one is left to the validation in
+                // DoAddUserAsync, which tells it.
+                if (UserViewModel.CheckPasswordConformity(false))
+                    await UserViewModel.DoAddUserAsync();
 			};
 
             Button cancelButton = dialog.GetButton(-2);
