@@ -1,6 +1,6 @@
 // The host's commands (one a line on standard input) and its text form of the screen.
 //   tap <id>                 click a view (in the open dialog first, else the activity)
-//   type <id> <text>         type into a text field (a date picker takes yyyy-mm-dd, a seek or rating bar a number)
+//   type <id> <text>         type into a text field (a date picker takes yyyy-mm-dd, a seek bar a number)
 //   pick <id> <position>     choose a list or spinner item
 //   hold <id> [position]     a long press on a view, or on a list's item
 //   press <button text>      press a button of the open dialog
@@ -200,9 +200,6 @@ namespace DraberenXC.Host
                     return;
                 case SeekBar seekBar:
                     seekBar.Drag(int.Parse(text, CultureInfo.InvariantCulture));
-                    return;
-                case RatingBar ratingBar:
-                    ratingBar.SetRating(float.Parse(text, CultureInfo.InvariantCulture), true);
                     return;
                 case TextView textView when textView.EditableText != null:
                     textView.RequestFocus();
@@ -406,8 +403,6 @@ namespace DraberenXC.Host
                     if (imageView.Drawable is BitmapDrawable picture && imageView.Drawable.Name == null)
                         return "picture " + picture.Bitmap.Width + "x" + picture.Bitmap.Height;
                     return imageView.Drawable?.Name != null ? "@" + imageView.Drawable.Name : null;
-                case RatingBar ratingBar:
-                    return "rating " + ratingBar.Rating.ToString(CultureInfo.InvariantCulture) + "/" + ratingBar.NumStars;
                 case ProgressBar progressBar:
                     return progressBar.Indeterminate || view.GetType() == typeof(ProgressBar) ? "busy" : progressBar.Progress + "/" + progressBar.Max;
                 case DatePicker datePicker:

@@ -20,7 +20,6 @@ namespace Android.App
         private static readonly List<string> ToastTexts = new List<string>();
         private static readonly NotificationManager Notifications = new NotificationManager();
         private static readonly Views.InputMethods.InputMethodManager InputMethods = new Views.InputMethods.InputMethodManager();
-        internal static readonly List<Tuple<BroadcastReceiver, IntentFilter, Context>> Receivers = new List<Tuple<BroadcastReceiver, IntentFilter, Context>>();
         private static Type _resourceType;
         private static List<Type> _activityTypes;
         private static LayoutInflater _applicationInflater;

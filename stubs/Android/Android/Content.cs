@@ -11,17 +11,12 @@ namespace Android.Content.PM
 {
     public enum ScreenOrientation
     {
-        Unspecified = -1,
-        Landscape = 0,
         Portrait = 1
     }
 
     public enum LaunchMode
     {
-        Multiple = 0,
-        SingleTop = 1,
-        SingleTask = 2,
-        SingleInstance = 3
+        SingleTop = 1
     }
 }
 
@@ -59,12 +54,6 @@ namespace Android.Content.Res
             return name.Substring(name.IndexOf('/') + 1);
         }
 
-        /// <summary>The type and name, e.g. "id/skilist".</summary>
-        public string GetResourceName(int resid)
-        {
-            return ActivityThread.PackageName + ":" + ResourceTable.NameOf(resid);
-        }
-
         public string GetString(int id)
         {
             return ResourceTable.String(GetResourceEntryName(id));
@@ -88,41 +77,10 @@ namespace Android.Content.Res
             _values = values;
         }
 
-        public int Length()
-        {
-            return _values.Length;
-        }
-
-        public bool HasValue(int index)
-        {
-            return _values[index] != null;
-        }
-
-        public string GetString(int index)
-        {
-            return ResourceTable.ResolveText(_values[index]);
-        }
-
         public int GetResourceId(int index, int defValue)
         {
             var value = _values[index];
             return value != null && value.StartsWith("@") ? ResourceTable.Reference(value) : defValue;
-        }
-
-        public int GetInt(int index, int defValue)
-        {
-            var value = _values[index];
-            return value == null ? defValue : ResourceTable.ParseInt(value, defValue);
-        }
-
-        public bool GetBoolean(int index, bool defValue)
-        {
-            var value = _values[index];
-            return value == null ? defValue : value == "true";
-        }
-
-        public void Recycle()
-        {
         }
     }
 }
@@ -167,11 +125,6 @@ namespace Android.Content
             get { return Application.Context; }
         }
 
-        public string PackageName
-        {
-            get { return ActivityThread.PackageName; }
-        }
-
         public virtual object GetSystemService(string name)
         {
             return ActivityThread.GetSystemService(name, this);
@@ -205,23 +158,10 @@ namespace Android.Content
             return new Res.TypedArray(values);
         }
 
+        /// <summary>Nothing on this host sends a broadcast, so the receiver is not kept.</summary>
         public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter)
         {
-            ActivityThread.Receivers.Add(Tuple.Create(receiver, filter, this));
             return null;
-        }
-
-        public virtual void UnregisterReceiver(BroadcastReceiver receiver)
-        {
-            ActivityThread.Receivers.RemoveAll(r => r.Item1 == receiver);
-        }
-
-        public virtual void SendBroadcast(Intent intent)
-        {
-            foreach (var receiver in ActivityThread.Receivers.Where(r => r.Item2.HasAction(intent.Action)).ToList())
-            {
-                ActivityThread.Post(() => receiver.Item1.OnReceive(receiver.Item3, intent));
-            }
         }
     }
 
@@ -232,9 +172,6 @@ namespace Android.Content
     [Flags]
     public enum ActivityFlags
     {
-        ClearTask = 32768,
-        NoAnimation = 65536,
-        ReorderToFront = 131072,
         ClearTop = 67108864,
         NewTask = 268435456,
         SingleTop = 536870912,
@@ -306,12 +243,6 @@ namespace Android.Content
             return this;
         }
 
-        public Intent PutExtra(string name, int value)
-        {
-            _extras[name] = value;
-            return this;
-        }
-
         public Intent PutExtra(string name, OS.IParcelable value)
         {
             _extras[name] = value;
@@ -322,11 +253,6 @@ namespace Android.Content
         {
             _extras[name] = value;
             return this;
-        }
-
-        public bool HasExtra(string name)
-        {
-            return _extras.ContainsKey(name);
         }
 
         public string GetStringExtra(string name)
@@ -369,11 +295,6 @@ namespace Android.Content
         private readonly List<string> _actions = new List<string>();
 
         public IntentFilter(string action)
-        {
-            _actions.Add(action);
-        }
-
-        public void AddAction(string action)
         {
             _actions.Add(action);
         }

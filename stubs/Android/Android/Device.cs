@@ -13,14 +13,11 @@ namespace Android.Nfc
     public sealed class NfcAdapter : Java.Lang.Object
     {
         public const string ActionNdefDiscovered = "android.nfc.action.NDEF_DISCOVERED";
-        public const string ActionTechDiscovered = "android.nfc.action.TECH_DISCOVERED";
         public const string ActionTagDiscovered = "android.nfc.action.TAG_DISCOVERED";
         public const string ActionAdapterStateChanged = "android.nfc.action.ADAPTER_STATE_CHANGED";
         public const string ExtraTag = "android.nfc.extra.TAG";
         public const string ExtraId = "android.nfc.extra.ID";
         public const string ExtraAdapterState = "android.nfc.extra.ADAPTER_STATE";
-        public const int StateOff = 1;
-        public const int StateOn = 3;
 
         private static readonly NfcAdapter Default = new NfcAdapter();
         private Activity _dispatchActivity;
@@ -102,8 +99,6 @@ namespace Android.Locations
 {
     public enum Availability
     {
-        OutOfService = 0,
-        TemporarilyUnavailable = 1,
         Available = 2
     }
 
@@ -112,7 +107,6 @@ namespace Android.Locations
         void OnLocationChanged(Location location);
         void OnProviderDisabled(string provider);
         void OnProviderEnabled(string provider);
-        void OnStatusChanged(string provider, Availability status, Bundle extras);
     }
 
     public class Location : Java.Lang.Object
@@ -190,7 +184,6 @@ namespace Android.Locations
     public class LocationManager : Java.Lang.Object
     {
         public const string GpsProvider = "gps";
-        public const string NetworkProvider = "network";
         public const string PassiveProvider = "passive";
 
         /// <summary>The accuracy the GPS reports for a fix, in metres.</summary>
@@ -200,7 +193,6 @@ namespace Android.Locations
 
         private readonly Dictionary<ILocationListener, Tuple<string, float, Location>> _listeners = new Dictionary<ILocationListener, Tuple<string, float, Location>>();
         private bool _gpsEnabled = true;
-        private Location _last;
 
         public void RequestLocationUpdates(string provider, long minTime, float minDistance, ILocationListener listener)
         {
@@ -217,11 +209,6 @@ namespace Android.Locations
         public bool IsProviderEnabled(string provider)
         {
             return provider == GpsProvider ? _gpsEnabled : provider == PassiveProvider;
-        }
-
-        public Location GetLastKnownLocation(string provider)
-        {
-            return provider == GpsProvider || provider == PassiveProvider ? _last : null;
         }
 
         /// <summary>The GPS has a fix at this place (speed in metres per second); the time is now.</summary>
@@ -241,7 +228,6 @@ namespace Android.Locations
                 location.Altitude = altitude.Value;
             if (speed.HasValue)
                 location.Speed = speed.Value;
-            manager._last = location;
             foreach (var entry in manager._listeners.ToList())
             {
                 var previous = entry.Value.Item3;

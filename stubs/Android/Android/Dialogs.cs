@@ -22,10 +22,6 @@ namespace Android.App
             Cancelable = true;
         }
 
-        public Dialog(Context context, int themeResId) : this(context)
-        {
-        }
-
         public Context Context { get; private set; }
 
         /// <summary>The activity whose window the dialog is shown over.</summary>
@@ -55,10 +51,6 @@ namespace Android.App
         }
 
         public void SetCanceledOnTouchOutside(bool cancel)
-        {
-        }
-
-        public virtual void SetTitle(string title)
         {
         }
 
@@ -161,7 +153,6 @@ namespace Android.App
     {
         public const int ButtonPositive = -1;
         public const int ButtonNegative = -2;
-        public const int ButtonNeutral = -3;
 
         private readonly Dictionary<int, Tuple<string, EventHandler<DialogClickEventArgs>>> _buttonSpecs = new Dictionary<int, Tuple<string, EventHandler<DialogClickEventArgs>>>();
         private readonly Dictionary<int, Button> _buttons = new Dictionary<int, Button>();
@@ -178,20 +169,10 @@ namespace Android.App
 
         internal View View { get; private set; }
 
-        /// <summary>The positive, negative and neutral buttons that have a text, once the dialog is shown.</summary>
+        /// <summary>The positive and negative buttons that have a text, once the dialog is shown.</summary>
         internal IEnumerable<Button> Buttons
         {
             get { return _buttons.Values; }
-        }
-
-        public override void SetTitle(string title)
-        {
-            Title = title;
-        }
-
-        public void SetMessage(string message)
-        {
-            Message = message;
         }
 
         public void SetCustomTitle(View customTitleView)
@@ -199,17 +180,7 @@ namespace Android.App
             CustomTitle = customTitleView;
         }
 
-        public void SetView(View view)
-        {
-            View = view;
-        }
-
-        public void SetButton(int whichButton, string text, EventHandler<DialogClickEventArgs> handler)
-        {
-            _buttonSpecs[whichButton] = Tuple.Create(text, handler);
-        }
-
-        /// <summary>The button for ButtonPositive (-1), ButtonNegative (-2) or ButtonNeutral (-3); null before Show.</summary>
+        /// <summary>The button for ButtonPositive (-1) or ButtonNegative (-2); null before Show.</summary>
         public Button GetButton(int whichButton)
         {
             Button button;
@@ -221,7 +192,7 @@ namespace Android.App
             var content = new LinearLayout(Context);
             if (View != null)
                 content.AddView(View);
-            foreach (var which in new[] { ButtonPositive, ButtonNegative, ButtonNeutral })
+            foreach (var which in new[] { ButtonPositive, ButtonNegative })
             {
                 Tuple<string, EventHandler<DialogClickEventArgs>> spec;
                 if (!_buttonSpecs.TryGetValue(which, out spec) || spec.Item1 == null)
@@ -260,7 +231,6 @@ namespace Android.App
             private string _title;
             private string _message;
             private View _view;
-            private View _customTitle;
             private bool _cancelable = true;
             private readonly Dictionary<int, Tuple<string, EventHandler<DialogClickEventArgs>>> _buttons = new Dictionary<int, Tuple<string, EventHandler<DialogClickEventArgs>>>();
 
@@ -291,12 +261,6 @@ namespace Android.App
                 return this;
             }
 
-            public Builder SetCustomTitle(View customTitleView)
-            {
-                _customTitle = customTitleView;
-                return this;
-            }
-
             public Builder SetCancelable(bool cancelable)
             {
                 _cancelable = cancelable;
@@ -315,25 +279,12 @@ namespace Android.App
                 return this;
             }
 
-            public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler)
-            {
-                _buttons[ButtonNeutral] = Tuple.Create(text, handler);
-                return this;
-            }
-
             public AlertDialog Create()
             {
-                var dialog = new AlertDialog(_context) { Title = _title, Message = _message, View = _view, CustomTitle = _customTitle };
+                var dialog = new AlertDialog(_context) { Title = _title, Message = _message, View = _view };
                 foreach (var button in _buttons)
                     dialog._buttonSpecs[button.Key] = button.Value;
                 dialog.SetCancelable(_cancelable);
-                return dialog;
-            }
-
-            public AlertDialog Show()
-            {
-                var dialog = Create();
-                dialog.Show();
                 return dialog;
             }
         }

@@ -44,27 +44,6 @@ namespace Android.App
             get { return State == ActivityState.Resumed; }
         }
 
-        public int Id
-        {
-            get { return FragmentId; }
-        }
-
-        public string Tag
-        {
-            get { return FragmentTag; }
-        }
-
-        public Context Context
-        {
-            get { return HostActivity; }
-        }
-
-        public virtual void OnInflate(Context context, IAttributeSet attrs, Bundle savedInstanceState)
-        {
-            if (context is Activity activity)
-                OnInflate(activity, attrs, savedInstanceState);
-        }
-
         [Obsolete("deprecated")]
         public virtual void OnInflate(Activity activity, IAttributeSet attrs, Bundle savedInstanceState)
         {
@@ -137,7 +116,7 @@ namespace Android.App
         internal void ShowCore(FragmentTransactionCore transaction, string tag)
         {
             _dismissed = false;
-            transaction.AddOp(this, 0, tag);
+            transaction.AddOp(this, tag);
             transaction.Commit();
         }
 
@@ -215,8 +194,6 @@ namespace Android.App
                     throw new Java.Lang.IllegalStateException("Fragment " + GetType().FullName + " did not create a view.");
                 if (View != null && FromLayout && FragmentId != 0)
                     View.Id = FragmentId;
-                if (View != null && !FromLayout)
-                    Container?.AddView(View);
             }
             if (View != null)
                 OnViewCreated(View, null);
@@ -246,11 +223,7 @@ namespace Android.App
             if (State == ActivityState.Created)
             {
                 if (View != null)
-                {
                     OnDestroyView();
-                    if (!FromLayout && !ShowsDialog)
-                        (View.Parent as ViewGroup)?.RemoveView(View);
-                }
                 if (ShowsDialog && DialogCore != null)
                 {
                     _dismissed = true;
@@ -299,18 +272,12 @@ namespace Android.App
 
         internal abstract FragmentTransactionCore NewTransaction();
 
-        internal void AddNow(FragmentCore fragment, int containerId, string tag)
+        internal void AddNow(FragmentCore fragment, string tag)
         {
             if (Host.IsDestroyed)
                 return;
             fragment.Manager = this;
             fragment.FragmentTag = tag ?? fragment.FragmentTag;
-            if (containerId != 0)
-            {
-                fragment.FragmentId = containerId;
-                fragment.Container = (Parent != null ? Parent.View : Host.Window.DecorView).FindViewById(containerId) as ViewGroup
-                    ?? throw new Java.Lang.IllegalArgumentException("No view found for id 0x" + containerId.ToString("x") + " for fragment " + fragment.GetType().Name);
-            }
             Added.Add(fragment);
             fragment.MoveTo(CurrentState);
         }
@@ -372,26 +339,15 @@ namespace Android.App
             _manager = manager;
         }
 
-        internal void AddOp(FragmentCore fragment, int containerId, string tag)
+        internal void AddOp(FragmentCore fragment, string tag)
         {
             fragment.Manager = _manager;
-            _operations.Add(() => _manager.AddNow(fragment, containerId, tag));
+            _operations.Add(() => _manager.AddNow(fragment, tag));
         }
 
         internal void RemoveOp(FragmentCore fragment)
         {
             _operations.Add(() => _manager.RemoveNow(fragment));
-        }
-
-        internal void ReplaceOp(int containerId, FragmentCore fragment, string tag)
-        {
-            fragment.Manager = _manager;
-            _operations.Add(() =>
-            {
-                foreach (var old in _manager.Added.Where(f => f.FragmentId == containerId && !f.FromLayout).ToList())
-                    _manager.RemoveNow(old);
-                _manager.AddNow(fragment, containerId, tag);
-            });
         }
 
         /// <summary>The operations run on the main loop, after the current message.</summary>
@@ -411,20 +367,6 @@ namespace Android.App
 
     public class Fragment : FragmentCore
     {
-        public Activity Activity
-        {
-            get { return HostActivity; }
-        }
-
-        public FragmentManager FragmentManager
-        {
-            get { return (FragmentManager)Manager; }
-        }
-
-        public FragmentManager ChildFragmentManager
-        {
-            get { return (FragmentManager)(ChildManager ?? (ChildManager = new FragmentManager(HostActivity, this))); }
-        }
     }
 
     public class DialogFragment : Fragment
@@ -482,11 +424,6 @@ namespace Android.App
             return (Fragment)FindById(id);
         }
 
-        public Fragment FindFragmentByTag(string tag)
-        {
-            return (Fragment)FindByTag(tag);
-        }
-
         internal override FragmentTransactionCore NewTransaction()
         {
             return BeginTransaction();
@@ -497,30 +434,6 @@ namespace Android.App
     {
         internal FragmentTransaction(FragmentManager manager) : base(manager)
         {
-        }
-
-        public FragmentTransaction Add(Fragment fragment, string tag)
-        {
-            AddOp(fragment, 0, tag);
-            return this;
-        }
-
-        public FragmentTransaction Add(int containerViewId, Fragment fragment)
-        {
-            AddOp(fragment, containerViewId, null);
-            return this;
-        }
-
-        public FragmentTransaction Remove(Fragment fragment)
-        {
-            RemoveOp(fragment);
-            return this;
-        }
-
-        public FragmentTransaction Replace(int containerViewId, Fragment fragment)
-        {
-            ReplaceOp(containerViewId, fragment, null);
-            return this;
         }
     }
 }

@@ -155,7 +155,6 @@ namespace Android.Text
     public interface IEditable : Java.Lang.ICharSequence
     {
         IEditable Insert(int where, string text);
-        IEditable Delete(int st, int en);
         IEditable Replace(int st, int en, string text);
         void Clear();
     }
@@ -230,11 +229,6 @@ namespace Android.Text
             public int Length()
             {
                 return _text.Length;
-            }
-
-            public char CharAt(int index)
-            {
-                return _text[index];
             }
 
             public override string ToString()

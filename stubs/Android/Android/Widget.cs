@@ -72,19 +72,9 @@ namespace Android.Widget
             Typeface = tf;
         }
 
-        public void SetTypeface(Typeface tf)
-        {
-            Typeface = tf;
-        }
-
         public void AddTextChangedListener(ITextWatcher watcher)
         {
             _watchers.Add(watcher);
-        }
-
-        public void RemoveTextChangedListener(ITextWatcher watcher)
-        {
-            _watchers.Remove(watcher);
         }
 
         /// <summary>Replaces the text from start over before characters, telling the watchers as Android does.</summary>
@@ -155,19 +145,9 @@ namespace Android.Widget
                 return _view._text.Length;
             }
 
-            public char CharAt(int index)
-            {
-                return _view._text[index];
-            }
-
             public IEditable Insert(int where, string text)
             {
                 return Replace(where, where, text);
-            }
-
-            public IEditable Delete(int st, int en)
-            {
-                return Replace(st, en, string.Empty);
             }
 
             public IEditable Replace(int st, int en, string text)
@@ -190,10 +170,6 @@ namespace Android.Widget
 
     public class EditText : TextView
     {
-        public EditText(Context context) : base(context)
-        {
-        }
-
         public EditText(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
@@ -262,7 +238,6 @@ namespace Android.Widget
                     return;
                 _checked = value;
                 CheckedChange?.Invoke(this, new CheckedChangeEventArgs(value));
-                OnCheckedChanged();
             }
         }
 
@@ -277,10 +252,6 @@ namespace Android.Widget
         {
             Toggle();
             return base.PerformClick();
-        }
-
-        internal virtual void OnCheckedChanged()
-        {
         }
 
         public class CheckedChangeEventArgs : EventArgs
@@ -327,12 +298,6 @@ namespace Android.Widget
             if (!Checked)
                 Checked = true;
         }
-
-        internal override void OnCheckedChanged()
-        {
-            if (Checked)
-                (Parent as RadioGroup)?.OnChildChecked(this);
-        }
     }
 
     public class CheckedTextView : TextView
@@ -340,8 +305,6 @@ namespace Android.Widget
         public CheckedTextView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
-
-        public bool Checked { get; set; }
     }
 
     public class Chronometer : TextView
@@ -360,10 +323,6 @@ namespace Android.Widget
 
     public class ImageView : View
     {
-        public ImageView(Context context) : base(context)
-        {
-        }
-
         public ImageView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
             var src = attrs?.GetAttributeResourceValue(AndroidNamespace, "src", 0) ?? 0;
@@ -479,51 +438,6 @@ namespace Android.Widget
         }
     }
 
-    public class RatingBar : AbsSeekBar
-    {
-        private float _rating;
-
-        public RatingBar(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-            NumStars = attrs?.GetAttributeIntValue(AndroidNamespace, "numStars", 5) ?? 5;
-            float.TryParse(attrs?.GetAttributeValue(AndroidNamespace, "rating"), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out _rating);
-        }
-
-        public int NumStars { get; set; }
-
-        public float Rating
-        {
-            get { return _rating; }
-            set { SetRating(value, false); }
-        }
-
-        public event EventHandler<RatingBarChangeEventArgs> RatingBarChange;
-
-        internal void SetRating(float rating, bool fromUser)
-        {
-            rating = Math.Max(0, Math.Min(NumStars, rating));
-            if (rating == _rating)
-                return;
-            CheckThread();
-            _rating = rating;
-            RatingBarChange?.Invoke(this, new RatingBarChangeEventArgs(this, rating, fromUser));
-        }
-
-        public class RatingBarChangeEventArgs : EventArgs
-        {
-            public RatingBarChangeEventArgs(RatingBar ratingBar, float rating, bool fromUser)
-            {
-                RatingBar = ratingBar;
-                Rating = rating;
-                FromUser = fromUser;
-            }
-
-            public RatingBar RatingBar { get; private set; }
-            public float Rating { get; private set; }
-            public bool FromUser { get; private set; }
-        }
-    }
-
     public class FrameLayout : ViewGroup
     {
         public FrameLayout(Context context) : base(context)
@@ -553,43 +467,9 @@ namespace Android.Widget
         }
     }
 
-    public class RadioGroup : LinearLayout
+    /// <summary>UserView imports its members; no layout has one.</summary>
+    public class RadioGroup
     {
-        public RadioGroup(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-
-        public int CheckedRadioButtonId { get; private set; } = -1;
-
-        public event EventHandler<CheckedChangeEventArgs> CheckedChange;
-
-        public void Check(int id)
-        {
-            var button = FindViewById<RadioButton>(id);
-            if (button != null)
-                button.Checked = true;
-        }
-
-        internal void OnChildChecked(RadioButton button)
-        {
-            for (var i = 0; i < ChildCount; i++)
-            {
-                if (GetChildAt(i) is RadioButton other && other != button)
-                    other.Checked = false;
-            }
-            CheckedRadioButtonId = button.Id;
-            CheckedChange?.Invoke(this, new CheckedChangeEventArgs(button.Id));
-        }
-
-        public class CheckedChangeEventArgs : EventArgs
-        {
-            public CheckedChangeEventArgs(int checkedId)
-            {
-                CheckedId = checkedId;
-            }
-
-            public int CheckedId { get; private set; }
-        }
     }
 
     public class DatePicker : FrameLayout
@@ -608,27 +488,6 @@ namespace Android.Widget
                 CheckThread();
                 _dateTime = value.Date;
             }
-        }
-
-        public int Year
-        {
-            get { return _dateTime.Year; }
-        }
-
-        /// <summary>Zero-based, as on Android.</summary>
-        public int Month
-        {
-            get { return _dateTime.Month - 1; }
-        }
-
-        public int DayOfMonth
-        {
-            get { return _dateTime.Day; }
-        }
-
-        public void UpdateDate(int year, int month, int dayOfMonth)
-        {
-            DateTime = new DateTime(year, month + 1, dayOfMonth);
         }
     }
 
@@ -650,11 +509,6 @@ namespace Android.Widget
             return new Toast { _text = text, Duration = duration };
         }
 
-        public static Toast MakeText(Context context, int resId, ToastLength duration)
-        {
-            return MakeText(context, context.GetString(resId), duration);
-        }
-
         public void Show()
         {
             if (Looper.MyLooper() == null)
@@ -666,8 +520,6 @@ namespace Android.Widget
     public interface IAdapter
     {
         int Count { get; }
-        Java.Lang.Object GetItem(int position);
-        long GetItemId(int position);
         View GetView(int position, View convertView, ViewGroup parent);
         void RegisterDataSetObserver(Database.DataSetObserver observer);
         void UnregisterDataSetObserver(Database.DataSetObserver observer);
@@ -679,7 +531,6 @@ namespace Android.Widget
 
     public interface ISpinnerAdapter : IAdapter
     {
-        View GetDropDownView(int position, View convertView, ViewGroup parent);
     }
 
     public abstract class BaseAdapter : Java.Lang.Object, IListAdapter, ISpinnerAdapter
@@ -688,16 +539,7 @@ namespace Android.Widget
 
         public abstract int Count { get; }
 
-        public abstract Java.Lang.Object GetItem(int position);
-
-        public abstract long GetItemId(int position);
-
         public abstract View GetView(int position, View convertView, ViewGroup parent);
-
-        public virtual View GetDropDownView(int position, View convertView, ViewGroup parent)
-        {
-            return GetView(position, convertView, parent);
-        }
 
         public void RegisterDataSetObserver(Database.DataSetObserver observer)
         {
@@ -716,17 +558,7 @@ namespace Android.Widget
         }
     }
 
-    public abstract class ArrayAdapter : BaseAdapter
-    {
-        public override Java.Lang.Object GetItem(int position)
-        {
-            return new Java.Lang.String(RawItem(position)?.ToString());
-        }
-
-        protected abstract object RawItem(int position);
-    }
-
-    public class ArrayAdapter<T> : ArrayAdapter
+    public class ArrayAdapter<T> : BaseAdapter
     {
         private readonly Context _context;
         private readonly int _resource;
@@ -741,29 +573,9 @@ namespace Android.Widget
             _objects = objects;
         }
 
-        public Context Context
-        {
-            get { return _context; }
-        }
-
         public override int Count
         {
             get { return _objects.Count; }
-        }
-
-        public new T GetItem(int position)
-        {
-            return _objects[position];
-        }
-
-        protected override object RawItem(int position)
-        {
-            return _objects[position];
-        }
-
-        public override long GetItemId(int position)
-        {
-            return position;
         }
 
         public override View GetView(int position, View convertView, ViewGroup parent)
@@ -797,11 +609,7 @@ namespace Android.Widget
 
         public event EventHandler<ItemClickEventArgs> ItemClick;
 
-        public event EventHandler<ItemLongClickEventArgs> ItemLongClick;
-
         public event EventHandler<ItemSelectedEventArgs> ItemSelected;
-
-        public event EventHandler<NothingSelectedEventArgs> NothingSelected;
 
         internal IAdapter RawAdapter
         {
@@ -829,13 +637,10 @@ namespace Android.Widget
             return true;
         }
 
-        /// <summary>Calls the item long-click handlers; a press they leave unhandled opens the list's context menu for that item.</summary>
+        /// <summary>Opens the list's context menu for that item.</summary>
         public bool PerformItemLongClick(View view, int position, long id)
         {
-            var handler = ItemLongClick;
-            var args = new ItemLongClickEventArgs(true, this, view, position, id);
-            handler?.Invoke(this, args);
-            return handler != null && args.Handled || ShowContextMenu(new AdapterContextMenuInfo { Position = position });
+            return ShowContextMenu(new AdapterContextMenuInfo { Position = position });
         }
 
         /// <summary>The item a list's context menu was opened on.</summary>
@@ -846,9 +651,7 @@ namespace Android.Widget
 
         protected void RaiseItemSelected(int position)
         {
-            if (position == InvalidPosition)
-                NothingSelected?.Invoke(this, new NothingSelectedEventArgs(this));
-            else
+            if (position != InvalidPosition)
                 ItemSelected?.Invoke(this, new ItemSelectedEventArgs(this, GetChildAt(0), position, position));
         }
 
@@ -891,31 +694,11 @@ namespace Android.Widget
             public long Id { get; private set; }
         }
 
-        public class ItemLongClickEventArgs : ItemClickEventArgs
-        {
-            public ItemLongClickEventArgs(bool handled, AdapterView parent, View view, int position, long id) : base(parent, view, position, id)
-            {
-                Handled = handled;
-            }
-
-            public bool Handled { get; set; }
-        }
-
         public class ItemSelectedEventArgs : ItemClickEventArgs
         {
             public ItemSelectedEventArgs(AdapterView parent, View view, int position, long id) : base(parent, view, position, id)
             {
             }
-        }
-
-        public class NothingSelectedEventArgs : EventArgs
-        {
-            public NothingSelectedEventArgs(AdapterView parent)
-            {
-                Parent = parent;
-            }
-
-            public AdapterView Parent { get; private set; }
         }
     }
 

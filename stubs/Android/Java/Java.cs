@@ -30,7 +30,6 @@ namespace Java.Lang
     public interface ICharSequence
     {
         int Length();
-        char CharAt(int index);
         string ToString();
     }
 
@@ -46,11 +45,6 @@ namespace Java.Lang
         public int Length()
         {
             return _value.Length;
-        }
-
-        public char CharAt(int index)
-        {
-            return _value[index];
         }
 
         public override string ToString()

@@ -115,36 +115,6 @@ namespace Android.Support.V4.App
         internal FragmentTransaction(FragmentManager manager) : base(manager)
         {
         }
-
-        public FragmentTransaction Add(Fragment fragment, string tag)
-        {
-            AddOp(fragment, 0, tag);
-            return this;
-        }
-
-        public FragmentTransaction Add(int containerViewId, Fragment fragment)
-        {
-            AddOp(fragment, containerViewId, null);
-            return this;
-        }
-
-        public FragmentTransaction Add(int containerViewId, Fragment fragment, string tag)
-        {
-            AddOp(fragment, containerViewId, tag);
-            return this;
-        }
-
-        public FragmentTransaction Remove(Fragment fragment)
-        {
-            RemoveOp(fragment);
-            return this;
-        }
-
-        public FragmentTransaction Replace(int containerViewId, Fragment fragment)
-        {
-            ReplaceOp(containerViewId, fragment, null);
-            return this;
-        }
     }
 }
 
@@ -162,6 +132,7 @@ namespace Android.Support.V4.Content
 
 namespace Android.Support.V4.Widget
 {
+    /// <summary>No layout has one; the app's views import its namespace.</summary>
     public class NestedScrollView : Android.Widget.FrameLayout
     {
         public NestedScrollView(Context context, IAttributeSet attrs) : base(context, attrs)

@@ -222,7 +222,6 @@ namespace MvvmCross.Binding.Droid.Views
     {
         IEnumerable ItemsSource { get; set; }
         int ItemTemplateId { get; set; }
-        int DropDownItemTemplateId { get; set; }
         int GetPosition(object value);
         object GetRawItem(int position);
     }
@@ -255,8 +254,6 @@ namespace MvvmCross.Binding.Droid.Views
         public IMvxAndroidBindingContext BindingContext { get; private set; }
 
         public int ItemTemplateId { get; set; }
-
-        public int DropDownItemTemplateId { get; set; }
 
         public IEnumerable ItemsSource
         {
@@ -296,24 +293,9 @@ namespace MvvmCross.Binding.Droid.Views
             return -1;
         }
 
-        public override Java.Lang.Object GetItem(int position)
-        {
-            return new Java.Lang.String(GetRawItem(position)?.ToString());
-        }
-
-        public override long GetItemId(int position)
-        {
-            return position;
-        }
-
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
             return GetBindableView(convertView, GetRawItem(position), ItemTemplateId);
-        }
-
-        public override View GetDropDownView(int position, View convertView, ViewGroup parent)
-        {
-            return GetBindableView(convertView, GetRawItem(position), DropDownItemTemplateId != 0 ? DropDownItemTemplateId : ItemTemplateId);
         }
 
         /// <summary>Without a template the item is shown as its text.</summary>
@@ -387,27 +369,7 @@ namespace MvvmCross.Binding.Droid.Views
             set { Adapter.ItemsSource = value; }
         }
 
-        public int ItemTemplateId
-        {
-            get { return Adapter.ItemTemplateId; }
-            set { Adapter.ItemTemplateId = value; }
-        }
-
         public new ICommand ItemClick { get; set; }
-
-        private ICommand _itemLongClick;
-
-        /// <summary>Takes the long press only once a command is bound, so that otherwise a context menu can open.</summary>
-        public new ICommand ItemLongClick
-        {
-            get { return _itemLongClick; }
-            set
-            {
-                if (_itemLongClick == null && value != null)
-                    base.ItemLongClick += (sender, e) => Execute(_itemLongClick, e.Position);
-                _itemLongClick = value;
-            }
-        }
 
         private void Execute(ICommand command, int position)
         {
@@ -419,8 +381,6 @@ namespace MvvmCross.Binding.Droid.Views
 
     public class MvxSpinner : Spinner
     {
-        private object _selectedItem;
-
         public MvxSpinner(Context context, IAttributeSet attrs) : this(context, attrs, new MvxAdapter(context))
         {
         }
@@ -428,18 +388,7 @@ namespace MvvmCross.Binding.Droid.Views
         public MvxSpinner(Context context, IAttributeSet attrs, IMvxAdapter adapter) : base(context, attrs)
         {
             adapter.ItemTemplateId = MvxAttributeHelpers.ReadTemplateId(attrs, "MvxItemTemplate");
-            adapter.DropDownItemTemplateId = MvxAttributeHelpers.ReadTemplateId(attrs, "MvxDropDownItemTemplate");
             Adapter = adapter;
-            ItemSelected += (sender, e) =>
-            {
-                var item = Adapter.GetRawItem(e.Position);
-                if (Equals(item, _selectedItem))
-                    return;
-                _selectedItem = item;
-                SelectedItemChanged?.Invoke(this, EventArgs.Empty);
-                if (HandleItemSelected != null && HandleItemSelected.CanExecute(item))
-                    HandleItemSelected.Execute(item);
-            };
         }
 
         public new IMvxAdapter Adapter
@@ -453,24 +402,6 @@ namespace MvvmCross.Binding.Droid.Views
             get { return Adapter.ItemsSource; }
             set { Adapter.ItemsSource = value; }
         }
-
-        public object SelectedItem
-        {
-            get { return _selectedItem; }
-            set
-            {
-                if (Equals(_selectedItem, value))
-                    return;
-                _selectedItem = value;
-                var position = Adapter.GetPosition(value);
-                if (position >= 0)
-                    SetSelection(position);
-            }
-        }
-
-        public event EventHandler SelectedItemChanged;
-
-        public ICommand HandleItemSelected { get; set; }
     }
 
     /// <summary>
