@@ -93,15 +93,6 @@ namespace DraberenXC.Server
                 user.Weight = changed.Weight;
                 return One(user.Public(), "User updated.");
             });
-            Route("GET", "/api/user/deleteuser/{id:int}", true, (context, user, _) =>
-            {
-                if (Id(context) != user.Id)
-                    return Fail(403, "Only the signed-in user can be deleted.", UnknownObject);
-                state.Users.Remove(user);
-                state.SkiPairs.RemoveAll(s => s.UserId == user.Id);
-                state.Activities.RemoveAll(a => Int(a["UserId"]) == user.Id);
-                return One(user.Public(), "User deleted.");
-            });
             // A 200 either way; Success tells whether the e-mail is registered.
             Route("GET", "/api/user/forgotpassword", false, (context, _, _) =>
             {

@@ -18,10 +18,6 @@ namespace Android.App
         {
         }
 
-        public Application(IntPtr javaReference, Runtime.JniHandleOwnership transfer)
-        {
-        }
-
         public static Context Context { get; internal set; }
 
         public static SynchronizationContext SynchronizationContext { get; internal set; }
@@ -35,8 +31,6 @@ namespace Android.App
     public sealed class ActivityAttribute : Attribute
     {
         public string Label { get; set; }
-        public string Name { get; set; }
-        public string Icon { get; set; }
         public string Theme { get; set; }
         public bool MainLauncher { get; set; }
         public bool NoHistory { get; set; }
@@ -55,7 +49,6 @@ namespace Android.App
         public string[] Actions { get; private set; }
         public string[] Categories { get; set; }
         public string DataMimeType { get; set; }
-        public string DataScheme { get; set; }
     }
 
     internal enum ActivityState
@@ -85,11 +78,6 @@ namespace Android.App
         public Intent Intent { get; set; }
 
         public string Title { get; set; }
-
-        public Application Application
-        {
-            get { return (Application)Application.Context; }
-        }
 
         public bool IsFinishing { get; internal set; }
 
@@ -258,14 +246,6 @@ namespace Android.App
             return false;
         }
 
-        public void RunOnUiThread(Action action)
-        {
-            if (Looper.MainLooper.IsCurrentThread)
-                action();
-            else
-                ActivityThread.Post(action);
-        }
-
         internal void Attach(Intent intent)
         {
             Intent = intent;
@@ -338,9 +318,6 @@ namespace Android.App
     [Flags]
     public enum PendingIntentFlags
     {
-        OneShot = 1073741824,
-        NoCreate = 536870912,
-        CancelCurrent = 268435456,
         UpdateCurrent = 134217728
     }
 

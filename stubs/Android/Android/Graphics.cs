@@ -19,8 +19,6 @@ namespace Android.Graphics
 
     public class Typeface : Java.Lang.Object
     {
-        public static readonly Typeface Default = new Typeface(null);
-
         private Typeface(string asset)
         {
             Asset = asset;
@@ -48,14 +46,7 @@ namespace Android.Graphics
 
         public static Color Black { get { return new Color(unchecked((int)0xFF000000)); } }
 
-        public static Color White { get { return new Color(-1); } }
-
         public static Color Transparent { get { return new Color(0); } }
-
-        public int ToArgb()
-        {
-            return _argb;
-        }
     }
 
     /// <summary>A bitmap is its size; its pixels are not kept.</summary>

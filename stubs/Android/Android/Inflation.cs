@@ -220,21 +220,6 @@ namespace Android
 
         public XElement Element { get; private set; }
 
-        public int AttributeCount
-        {
-            get { return _attributes.Length; }
-        }
-
-        public string GetAttributeName(int index)
-        {
-            return _attributes[index].Name.LocalName;
-        }
-
-        public string GetAttributeValue(int index)
-        {
-            return _attributes[index].Value;
-        }
-
         /// <summary>The res-auto namespace also matches the app's own "apk/res/package" namespace.</summary>
         public string GetAttributeValue(string namespaceName, string name)
         {
@@ -278,7 +263,7 @@ namespace Android.Views
     }
 
     /// <summary>
-    /// Builds views from the app's layout files. For each tag it asks Factory2, Factory and the private
+    /// Builds views from the app's layout files. For each tag it asks Factory and the private
     /// factory (the activity's OnCreateView hooks) in turn, then creates the class the tag names through its
     /// (Context, IAttributeSet) constructor: Android widgets by simple name, others by full class name.
     /// </summary>
@@ -287,7 +272,6 @@ namespace Android.Views
         private static Dictionary<string, Type> _classes;
         private static int _assemblyCount;
         private IFactory _factory;
-        private IFactory2 _factory2;
         private bool _factorySet;
 
         public LayoutInflater(Context context)
@@ -298,7 +282,6 @@ namespace Android.Views
         protected LayoutInflater(LayoutInflater original, Context newContext) : this(newContext)
         {
             _factory = original._factory;
-            _factory2 = original._factory2;
             PrivateFactory = original.PrivateFactory;
         }
 
@@ -327,24 +310,7 @@ namespace Android.Views
             }
         }
 
-        public IFactory2 Factory2
-        {
-            get { return _factory2; }
-            set
-            {
-                if (_factorySet)
-                    throw new Java.Lang.IllegalStateException("A factory has already been set on this LayoutInflater");
-                _factorySet = true;
-                _factory = _factory2 = value;
-            }
-        }
-
         internal IFactory2 PrivateFactory { get; set; }
-
-        public virtual LayoutInflater CloneInContext(Context newContext)
-        {
-            return new LayoutInflater(this, newContext);
-        }
 
         public View Inflate(int resource, ViewGroup root)
         {
@@ -354,13 +320,6 @@ namespace Android.Views
         public View Inflate(int resource, ViewGroup root, bool attachToRoot)
         {
             var element = ResourceTable.Layout(resource);
-            if (element.Name.LocalName == "merge")
-            {
-                if (root == null || !attachToRoot)
-                    throw new InflateException("<merge /> can be used only with a valid ViewGroup root and attachToRoot=true");
-                InflateChildren(element, root);
-                return root;
-            }
             var view = CreateViewFromTag(root, element);
             InflateChildren(element, view);
             if (root != null && attachToRoot)
@@ -375,25 +334,7 @@ namespace Android.Views
         {
             foreach (var child in element.Elements())
             {
-                var name = child.Name.LocalName;
-                if (name == "requestFocus")
-                    continue;
-                var group = parent as ViewGroup ?? throw new InflateException("<" + name + "> in " + parent.GetType().Name + ", which is not a ViewGroup");
-                if (name == "include")
-                {
-                    var attributes = new XmlAttributeSet(child);
-                    var count = group.ChildCount;
-                    Inflate(attributes.GetAttributeResourceValue(null, "layout", 0), group, true);
-                    if (group.ChildCount == count + 1)
-                    {
-                        var included = group.GetChildAt(count);
-                        included.Id = attributes.GetAttributeResourceValue(View.AndroidNamespace, "id", included.Id);
-                        var visibility = new View(Context, attributes).Visibility;
-                        if (attributes.GetAttributeValue(View.AndroidNamespace, "visibility") != null)
-                            included.Visibility = visibility;
-                    }
-                    continue;
-                }
+                var group = parent as ViewGroup ?? throw new InflateException("<" + child.Name.LocalName + "> in " + parent.GetType().Name + ", which is not a ViewGroup");
                 var view = CreateViewFromTag(parent, child);
                 InflateChildren(child, view);
                 if (view.Parent == null)
@@ -403,12 +344,10 @@ namespace Android.Views
 
         private View CreateViewFromTag(View parent, XElement element)
         {
-            var name = element.Name.LocalName == "view" ? (string)element.Attribute("class") : element.Name.LocalName;
+            var name = element.Name.LocalName;
             var attrs = new XmlAttributeSet(element);
             View view = null;
-            if (_factory2 != null)
-                view = _factory2.OnCreateView(parent, name, Context, attrs);
-            else if (_factory != null)
+            if (_factory != null)
                 view = _factory.OnCreateView(name, Context, attrs);
             if (view == null && PrivateFactory != null)
                 view = PrivateFactory.OnCreateView(parent, name, Context, attrs);

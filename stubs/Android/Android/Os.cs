@@ -189,9 +189,6 @@ namespace Android.Util
 {
     public interface IAttributeSet
     {
-        int AttributeCount { get; }
-        string GetAttributeName(int index);
-        string GetAttributeValue(int index);
         string GetAttributeValue(string namespaceName, string name);
         int GetAttributeIntValue(string namespaceName, string attribute, int defaultValue);
         bool GetAttributeBooleanValue(string namespaceName, string attribute, bool defaultValue);

@@ -21,10 +21,7 @@ namespace Android.Views
     [Flags]
     public enum SoftInput
     {
-        StateUnspecified = 0,
         StateHidden = 2,
-        StateAlwaysHidden = 3,
-        AdjustResize = 16,
         AdjustPan = 32
     }
 
@@ -327,16 +324,6 @@ namespace Android.Views
         {
         }
 
-        public void SetBackgroundResource(int resid)
-        {
-            Background = ContextCompatDrawable(resid);
-        }
-
-        public void SetBackgroundColor(Graphics.Color color)
-        {
-            Background = new ColorDrawable(color);
-        }
-
         internal static Drawable ContextCompatDrawable(int resid)
         {
             return resid == 0 ? null : ResourceTable.Drawable(resid);
@@ -455,9 +442,7 @@ namespace Android.Views.InputMethods
 {
     public enum HideSoftInputFlags
     {
-        None = 0,
-        ImplicitOnly = 1,
-        NotAlways = 2
+        None = 0
     }
 
     /// <summary>No soft keyboard is shown; hiding it always succeeds.</summary>

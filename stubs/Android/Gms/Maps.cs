@@ -54,15 +54,13 @@ namespace Android.Gms.Maps
 
         internal IList<Polyline> Polylines
         {
-            get { return _polylines.Where(p => !p.Removed).ToList(); }
+            get { return _polylines; }
         }
 
         internal IList<Marker> Markers
         {
-            get { return _markers.Where(m => !m.Removed).ToList(); }
+            get { return _markers; }
         }
-
-        public event EventHandler<MapClickEventArgs> MapClick;
 
         public void SetOnCameraChangeListener(IOnCameraChangeListener listener)
         {
@@ -85,12 +83,6 @@ namespace Android.Gms.Maps
             return marker;
         }
 
-        public void Clear()
-        {
-            _polylines.Clear();
-            _markers.Clear();
-        }
-
         public void MoveCamera(CameraUpdate update)
         {
             CameraBounds = update.Bounds;
@@ -103,12 +95,6 @@ namespace Android.Gms.Maps
             MoveCamera(update);
         }
 
-        /// <summary>The user taps the map at a point.</summary>
-        internal void Tap(LatLng point)
-        {
-            MapClick?.Invoke(this, new MapClickEventArgs(point));
-        }
-
         private void PostCameraChange()
         {
             var listener = _cameraChangeListener;
@@ -119,14 +105,9 @@ namespace Android.Gms.Maps
             });
         }
 
+        /// <summary>PostTrackingView has a handler for it, which nothing attaches.</summary>
         public class MapClickEventArgs : EventArgs
         {
-            public MapClickEventArgs(LatLng point)
-            {
-                Point = point;
-            }
-
-            public LatLng Point { get; private set; }
         }
     }
 
@@ -162,13 +143,10 @@ namespace Android.Gms.Maps
     public sealed class CameraUpdate : Java.Lang.Object
     {
         internal LatLngBounds Bounds;
-        internal LatLng Target;
-        internal float? Zoom;
 
         internal CameraPosition Apply(CameraPosition current)
         {
-            var target = Bounds != null ? Bounds.Center : Target ?? current.Target;
-            return new CameraPosition(target, Zoom ?? current.Zoom, current.Tilt, current.Bearing);
+            return new CameraPosition(Bounds.Center, current.Zoom, current.Tilt, current.Bearing);
         }
     }
 
@@ -177,16 +155,6 @@ namespace Android.Gms.Maps
         public static CameraUpdate NewLatLngBounds(LatLngBounds bounds, int padding)
         {
             return new CameraUpdate { Bounds = bounds };
-        }
-
-        public static CameraUpdate NewLatLng(LatLng latLng)
-        {
-            return new CameraUpdate { Target = latLng };
-        }
-
-        public static CameraUpdate NewLatLngZoom(LatLng latLng, float zoom)
-        {
-            return new CameraUpdate { Target = latLng, Zoom = zoom };
         }
     }
 }
@@ -349,12 +317,6 @@ namespace Android.Gms.Maps.Model
 
         public IList<LatLng> Points { get; private set; }
         public int Color { get; private set; }
-        internal bool Removed;
-
-        public void Remove()
-        {
-            Removed = true;
-        }
     }
 
     public sealed class Marker : Java.Lang.Object
@@ -367,11 +329,5 @@ namespace Android.Gms.Maps.Model
 
         public LatLng Position { get; private set; }
         public string Title { get; private set; }
-        internal bool Removed;
-
-        public void Remove()
-        {
-            Removed = true;
-        }
     }
 }

@@ -132,10 +132,6 @@ namespace Java.Net
         public UnknownHostException()
         {
         }
-
-        public UnknownHostException(string message) : base(message)
-        {
-        }
     }
 }
 

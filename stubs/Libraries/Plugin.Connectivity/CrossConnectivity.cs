@@ -15,16 +15,11 @@ namespace Plugin.Connectivity.Abstractions
     public enum ConnectionType
     {
         Cellular,
-        WiFi,
-        Desktop,
-        Wimax,
-        Other,
-        Bluetooth
+        WiFi
     }
 
     public interface IConnectivity
     {
-        bool IsConnected { get; }
         IEnumerable<ConnectionType> ConnectionTypes { get; }
         Task<bool> IsReachable(string host, int msTimeout = 5000);
         Task<bool> IsRemoteReachable(string host, int port = 80, int msTimeout = 5000);
@@ -44,11 +39,6 @@ namespace Plugin.Connectivity
 
         private class MachineConnectivity : IConnectivity
         {
-            public bool IsConnected
-            {
-                get { return ConnectionTypes.Any(); }
-            }
-
             public IEnumerable<ConnectionType> ConnectionTypes
             {
                 get

@@ -821,36 +821,6 @@ namespace MvvmCross.Binding.BindingContext
             return To(PathOf(sourceProperty.Body));
         }
 
-        public MvxFluentBindingDescription<TTarget, TSource> WithConversion(string converterName, object converterParameter = null)
-        {
-            _description.ConverterName = converterName;
-            _description.ConverterParameter = converterParameter;
-            return this;
-        }
-
-        public MvxFluentBindingDescription<TTarget, TSource> WithConversion(IMvxValueConverter converter, object converterParameter = null)
-        {
-            _description.Converter = converter;
-            _description.ConverterParameter = converterParameter;
-            return this;
-        }
-
-        public MvxFluentBindingDescription<TTarget, TSource> Mode(MvxBindingMode mode)
-        {
-            _description.Mode = mode;
-            return this;
-        }
-
-        public MvxFluentBindingDescription<TTarget, TSource> TwoWay()
-        {
-            return Mode(MvxBindingMode.TwoWay);
-        }
-
-        public MvxFluentBindingDescription<TTarget, TSource> OneWay()
-        {
-            return Mode(MvxBindingMode.OneWay);
-        }
-
         public override void Apply()
         {
             if (_description.TargetName == null)

@@ -309,19 +309,12 @@ namespace MvvmCross.Core.ViewModels
 
     public interface IMvxCommand : ICommand
     {
-        void RaiseCanExecuteChanged();
         void Execute();
-        bool CanExecute();
     }
 
     public class MvxCommandBase
     {
         public event EventHandler CanExecuteChanged;
-
-        public void RaiseCanExecuteChanged()
-        {
-            MvxMainThreadDispatcher.Run(() => CanExecuteChanged?.Invoke(this, EventArgs.Empty));
-        }
     }
 
     public class MvxCommand : MvxCommandBase, IMvxCommand
@@ -338,11 +331,6 @@ namespace MvvmCross.Core.ViewModels
         public bool CanExecute(object parameter)
         {
             return _canExecute == null || _canExecute();
-        }
-
-        public bool CanExecute()
-        {
-            return CanExecute(null);
         }
 
         public void Execute(object parameter)
@@ -371,11 +359,6 @@ namespace MvvmCross.Core.ViewModels
         public bool CanExecute(object parameter)
         {
             return _canExecute == null || _canExecute(Cast(parameter));
-        }
-
-        public bool CanExecute()
-        {
-            return CanExecute(null);
         }
 
         public void Execute(object parameter)

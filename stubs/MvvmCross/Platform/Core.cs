@@ -73,11 +73,6 @@ namespace MvvmCross.Platform.Core
 
     public abstract class MvxMainThreadDispatchingObject
     {
-        protected IMvxMainThreadDispatcher Dispatcher
-        {
-            get { return MvxMainThreadDispatcher.Instance; }
-        }
-
         protected void InvokeOnMainThread(Action action)
         {
             MvxMainThreadDispatcher.Run(action);

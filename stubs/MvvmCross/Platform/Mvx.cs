@@ -61,11 +61,6 @@ namespace MvvmCross.Platform
             SetResolver(interfaceType, () => IocConstruct(implementationType));
         }
 
-        public static void RegisterType<TInterface>(Func<TInterface> constructor) where TInterface : class
-        {
-            SetResolver(typeof(TInterface), () => constructor());
-        }
-
         public static void RegisterSingleton<TInterface>(TInterface instance) where TInterface : class
         {
             SetResolver(typeof(TInterface), () => instance);
@@ -77,24 +72,9 @@ namespace MvvmCross.Platform
             RegisterLazySingleton(typeof(TInterface), () => constructor());
         }
 
-        public static void RegisterSingleton(Type type, object instance)
-        {
-            SetResolver(type, () => instance);
-        }
-
         public static void LazyConstructAndRegisterSingleton<TInterface>(Func<TInterface> constructor) where TInterface : class
         {
             RegisterLazySingleton(typeof(TInterface), () => constructor());
-        }
-
-        public static void LazyConstructAndRegisterSingleton<TInterface, TType>() where TInterface : class where TType : class, TInterface
-        {
-            RegisterLazySingleton(typeof(TInterface), () => IocConstruct(typeof(TType)));
-        }
-
-        public static void ConstructAndRegisterSingleton<TInterface, TType>() where TInterface : class where TType : class, TInterface
-        {
-            RegisterSingleton<TInterface>((TInterface)IocConstruct(typeof(TType)));
         }
 
         public static void RegisterLazySingleton(Type type, Func<object> constructor)
@@ -109,11 +89,6 @@ namespace MvvmCross.Platform
             var constructor = type.GetConstructors().OrderByDescending(c => c.GetParameters().Length).First();
             var arguments = constructor.GetParameters().Select(p => Resolve(p.ParameterType)).ToArray();
             return constructor.Invoke(arguments);
-        }
-
-        public static T IocConstruct<T>()
-        {
-            return (T)IocConstruct(typeof(T));
         }
 
         /// <summary>Forgets every registration; a new setup starts from nothing.</summary>
@@ -148,19 +123,9 @@ namespace MvvmCross.Platform
             MvxTrace.Trace(level, tag, message, args);
         }
 
-        public static void TaggedTrace(string tag, string message, params object[] args)
-        {
-            MvxTrace.Trace(MvxTraceLevel.Diagnostic, tag, message, args);
-        }
-
         public static void Warning(string message, params object[] args)
         {
             MvxTrace.Trace(MvxTraceLevel.Warning, null, message, args);
-        }
-
-        public static void Error(string message, params object[] args)
-        {
-            MvxTrace.Trace(MvxTraceLevel.Error, null, message, args);
         }
     }
 }

@@ -24,16 +24,6 @@ namespace MvvmCross.Platform.Platform
             Console.Error.WriteLine("mvx:{0}:{1} {2}", level, tag, text);
         }
 
-        public static void Trace(string message, params object[] args)
-        {
-            Trace(MvxTraceLevel.Diagnostic, null, message, args);
-        }
-
-        public static void Warning(string message, params object[] args)
-        {
-            Trace(MvxTraceLevel.Warning, null, message, args);
-        }
-
         public static void Error(string message, params object[] args)
         {
             Trace(MvxTraceLevel.Error, null, message, args);
@@ -54,8 +44,6 @@ namespace MvvmCross.Platform.Platform
 
     public interface IMvxResourceLoader
     {
-        bool ResourceExists(string resourcePath);
-        string GetTextResource(string resourcePath);
         void GetResourceStream(string resourcePath, Action<Stream> streamAction);
     }
 }

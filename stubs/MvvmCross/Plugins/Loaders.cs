@@ -11,34 +11,6 @@ namespace MvvmCross.Plugins.ResourceLoader
     /// <summary>Reads the app's bundled assets, as Android's AssetManager does.</summary>
     public class MvxAssetResourceLoader : IMvxResourceLoader
     {
-        public bool ResourceExists(string resourcePath)
-        {
-            try
-            {
-                using (Android.App.Application.Context.Assets.Open(resourcePath))
-                {
-                    return true;
-                }
-            }
-            catch (IOException)
-            {
-                return false;
-            }
-        }
-
-        public string GetTextResource(string resourcePath)
-        {
-            string text = null;
-            GetResourceStream(resourcePath, stream =>
-            {
-                using (var reader = new StreamReader(stream))
-                {
-                    text = reader.ReadToEnd();
-                }
-            });
-            return text;
-        }
-
         public void GetResourceStream(string resourcePath, Action<Stream> streamAction)
         {
             using (var stream = Android.App.Application.Context.Assets.Open(resourcePath))

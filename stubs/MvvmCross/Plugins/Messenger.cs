@@ -52,10 +52,8 @@ namespace MvvmCross.Plugins.Messenger
     {
         MvxSubscriptionToken Subscribe<TMessage>(Action<TMessage> deliveryAction, MvxReference reference = MvxReference.Weak, string tag = null) where TMessage : MvxMessage;
         MvxSubscriptionToken SubscribeOnMainThread<TMessage>(Action<TMessage> deliveryAction, MvxReference reference = MvxReference.Weak, string tag = null) where TMessage : MvxMessage;
-        MvxSubscriptionToken SubscribeOnThreadPoolThread<TMessage>(Action<TMessage> deliveryAction, MvxReference reference = MvxReference.Weak, string tag = null) where TMessage : MvxMessage;
         void Unsubscribe<TMessage>(MvxSubscriptionToken subscriptionToken) where TMessage : MvxMessage;
         void Publish<TMessage>(TMessage message) where TMessage : MvxMessage;
-        bool HasSubscriptionsFor<TMessage>() where TMessage : MvxMessage;
     }
 
     public class MvxMessengerHub : IMvxMessenger
@@ -63,8 +61,7 @@ namespace MvvmCross.Plugins.Messenger
         private enum Delivery
         {
             Direct,
-            MainThread,
-            ThreadPool
+            MainThread
         }
 
         private class Subscription
@@ -98,21 +95,11 @@ namespace MvvmCross.Plugins.Messenger
             return Add(deliveryAction, reference, Delivery.MainThread);
         }
 
-        public MvxSubscriptionToken SubscribeOnThreadPoolThread<TMessage>(Action<TMessage> deliveryAction, MvxReference reference = MvxReference.Weak, string tag = null) where TMessage : MvxMessage
-        {
-            return Add(deliveryAction, reference, Delivery.ThreadPool);
-        }
-
         public void Unsubscribe<TMessage>(MvxSubscriptionToken subscriptionToken) where TMessage : MvxMessage
         {
             if (subscriptionToken == null)
                 return;
             Remove(typeof(TMessage), subscriptionToken.Id);
-        }
-
-        public bool HasSubscriptionsFor<TMessage>() where TMessage : MvxMessage
-        {
-            return Current(typeof(TMessage)).Any();
         }
 
         public void Publish<TMessage>(TMessage message) where TMessage : MvxMessage
@@ -128,9 +115,6 @@ namespace MvvmCross.Plugins.Messenger
                 {
                     case Delivery.MainThread:
                         MvxMainThreadDispatcher.Run(() => action(message));
-                        break;
-                    case Delivery.ThreadPool:
-                        System.Threading.Tasks.Task.Run(() => action(message));
                         break;
                     default:
                         action(message);
