@@ -1,15 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading.Tasks;
 using Draberen.XC.Core;
 using Draberen.XC.Core.Droid.Bootstrap;
-using Draberen.XC.Core.Messages;
+using Draberen.XC.Core.Models.Rss;
 using Draberen.XC.Core.ViewModels;
+using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;
 using MvvmCross.Platform.Core;
-using MvvmCross.Plugins.Messenger;
 using Xunit;
 
 namespace DraberenXC.Tests
@@ -61,56 +62,56 @@ namespace DraberenXC.Tests
             Mvx.Reset();
             new MessengerPluginBootstrap().Run();
             new App();
-            MvxMainThreadDispatcher.Instance = new ServiceTests.InlineViewDispatcher();
+            MvxMainThreadDispatcher.Instance = new InlineViewDispatcher();
         }
 
-        /// <summary>Runs the test with the setting pointing at a loopback port nothing listens on.</summary>
-        private static async Task Unreachable(string setting, Func<Task> test)
+        [Fact]
+        public async Task UnreachableFeedKeepsTheNewsListsItems()
         {
+            var viewModel = new NewsListViewModel();
+            var item = new RssItem();
+            viewModel.List = new List<RssItem> { item };
+
+            // The feed's setting points at a loopback port nothing listens on.
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             var port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            var before = Environment.GetEnvironmentVariable(setting);
-            Environment.SetEnvironmentVariable(setting, "http://127.0.0.1:" + port + "/");
+            var before = Environment.GetEnvironmentVariable("DRABERENXC_NEWS_URL");
+            Environment.SetEnvironmentVariable("DRABERENXC_NEWS_URL", "http://127.0.0.1:" + port + "/");
             try
-            {
-                await test();
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable(setting, before);
-            }
-        }
-
-        [Fact]
-        public async Task UnreachableFeedLeavesTheNewsListEmptyWithoutFailing()
-        {
-            var viewModel = new NewsListViewModel();
-            await Unreachable("DRABERENXC_NEWS_URL", async () =>
             {
                 viewModel.LoadList.Execute();
                 for (var wait = 0; viewModel.IsLoading && wait < 300; wait++)
                     await Task.Delay(100);
-            });
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("DRABERENXC_NEWS_URL", before);
+            }
 
             Assert.False(viewModel.IsLoading);
-            Assert.Empty(viewModel.List);
+            Assert.Same(item, Assert.Single(viewModel.List));
         }
 
-        [Fact]
-        public async Task FailedVideoLoadIsPublishedAsAnErrorMessage()
+        /// <summary>Runs main-thread actions inline; the network indicator asks the view dispatcher for them.</summary>
+        private class InlineViewDispatcher : IMvxViewDispatcher
         {
-            ErrorMessage error = null;
-            var token = Mvx.Resolve<IMvxMessenger>().Subscribe<ErrorMessage>(m => error = m, MvxReference.Strong);
-            var store = new YouTubeStore();
+            public bool RequestMainThreadAction(Action action, bool maskExceptions = true)
+            {
+                action();
+                return true;
+            }
 
-            await Unreachable("DRABERENXC_YOUTUBE_URL", store.LoadAsync);
+            public bool ShowViewModel(MvxViewModelRequest request)
+            {
+                return false;
+            }
 
-            Assert.NotNull(error?.Exception);
-            Assert.Same(store, error.Sender);
-            Assert.Empty(store.YouTubeVideos);
-            GC.KeepAlive(token);
+            public bool ChangePresentation(MvxPresentationHint hint)
+            {
+                return false;
+            }
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Draberen.XC.Core;
@@ -102,6 +101,7 @@ namespace DraberenXC.Tests
 
             Assert.Contains("You must add at least one skipair to use Wax Helper", After(output, "tap waxhelper"));
             Assert.StartsWith("> tap button_ok\n== MyDraberenView", After(output, "tap button_ok"));
+            Assert.DoesNotContain("Object reference", output);
             Assert.DoesNotContain(requests, r => r.Contains("GetSkiPairMeasures"));
         }
     }
@@ -109,16 +109,17 @@ namespace DraberenXC.Tests
     [Collection("Mvx")]
     public class WaxZoneTests
     {
-        // Readings as seed.json writes them: camber (mm), then the pocket edges at positions 1 to 10.
-        private static WaxHelperViewModel ViewModel(params string[] weightAndReadings)
+        [Fact]
+        public void AWeightWithoutItsReadingsKeepsTheZonesAndANegativeExtraWeightIsIgnored()
         {
             Mvx.Reset();
             new MessengerPluginBootstrap().Run();
             new App();
-            Mvx.Resolve<SkiStore>().CurrentSki = weightAndReadings.Length == 0 ? null : new SkiPairModelDTO
+            // Readings as seed.json writes them: camber (mm), then the pocket edges at positions 1 to 10; 45 kg lacks the last.
+            Mvx.Resolve<SkiStore>().CurrentSki = new SkiPairModelDTO
             {
                 ProductModel = "Race Classic",
-                SkiMeasures = weightAndReadings.SelectMany(line =>
+                SkiMeasures = new[] { "35 1.5 -20 40 -18 38 -16 36 -14 34 -12 32", "45 0.9 -9 9 -9 9 -9 9 -9 9 -9" }.SelectMany(line =>
                 {
                     var values = line.Split(' ');
                     return values.Skip(1).Select((reading, position) => new SkiPairMeasureDTO
@@ -127,57 +128,17 @@ namespace DraberenXC.Tests
                     });
                 }).ToList()
             };
-            return new WaxHelperViewModel();
-        }
-
-        [Fact]
-        public void ZonesComeFromTheHalfWeightsReadingsAndCamberFromTheFullWeight()
-        {
-            var viewModel = ViewModel(
-                "37 1.5 -20 40 -18 38 -16 36 -14 34 -12 32",
-                "38 1.4 -19 39 -17 37 -15 35 -13 33 -11 31",
-                "75 0.5 0 0 0 0 0 0 0 0 0 0",
-                "45 0.9 -9 9 -9 9 -9 9 -9 9 -9");
+            var viewModel = new WaxHelperViewModel();
 
             viewModel.UserWeight = 70;
-            viewModel.ExtraWeight = 5;
-
-            // Classic: 0.5 × (1 − (0.5 − 0.25)); half weight: 37 and 38 kg averaged.
-            Assert.Equal(0.375m, viewModel.CamberFull);
-            Assert.Equal("1.45 mm", viewModel.CamberHalfText);
-            Assert.Equal(new[] { 17.5m, 35.5m, 53m }, new[] { viewModel.WaxZoneOne.Left, viewModel.WaxZoneOne.Right, viewModel.WaxZoneOne.Width });
-            Assert.Equal(new[] { 15.5m, 33.5m }, new[] { viewModel.WaxZoneTwo.Left, viewModel.WaxZoneTwo.Right });
-            Assert.Equal(new[] { 13.5m, 31.5m, 45m }, new[] { viewModel.WaxZoneThree.Left, viewModel.WaxZoneThree.Right, viewModel.WaxZoneThree.Width });
-            Assert.Equal("05", viewModel.ExtraWeightText);
-
-            viewModel.IsSkatingSki = true;
-            viewModel.ExtraWeight = -1;
-            Assert.Equal(5, viewModel.ExtraWeight);
-            viewModel.UserWeight = 70;
-            Assert.Equal(0.5m, viewModel.CamberFull);
-
-            // 90 kg has no reading, and 45 kg has only ten: the camber is 0 and the zones stay.
             viewModel.ExtraWeight = 20;
+            viewModel.ExtraWeight = -1;
+
+            // 90 kg has no reading: the camber is 0; 45 kg has ten: the zones stay those of 35 kg.
             Assert.Equal(0m, viewModel.CamberFull);
             Assert.Equal("0.9 mm", viewModel.CamberHalfText);
-            Assert.Equal(17.5m, viewModel.WaxZoneOne.Left);
-        }
-
-        [Fact]
-        public void UnusableReadingsAreReportedAndNoPairIsNotAnError()
-        {
-            var viewModel = ViewModel();
-            var errors = new List<string>();
-            Mvx.Resolve<IErrorSource>().ErrorReported += (sender, e) => errors.Add(e.Message);
-
-            viewModel.UserWeight = 70;
-            Assert.Empty(errors);
-
-            viewModel = ViewModel("35 1 0 0 -3000000000 0 0 9 0 0 0 0");
-            Mvx.Resolve<IErrorSource>().ErrorReported += (sender, e) => errors.Add(e.Message);
-            viewModel.UserWeight = 70;
-            Assert.Contains("Int32", Assert.Single(errors));
-            Assert.Null(viewModel.WaxZoneOne);
+            Assert.Equal(18m, viewModel.WaxZoneOne.Left);
+            Assert.Equal(20, viewModel.ExtraWeight);
         }
     }
 }

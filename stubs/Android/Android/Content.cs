@@ -54,11 +54,6 @@ namespace Android.Content.Res
             return name.Substring(name.IndexOf('/') + 1);
         }
 
-        public string GetString(int id)
-        {
-            return ResourceTable.String(GetResourceEntryName(id));
-        }
-
         public class NotFoundException : Java.Lang.RuntimeException
         {
             public NotFoundException(string message) : base(message)
@@ -128,11 +123,6 @@ namespace Android.Content
         public virtual object GetSystemService(string name)
         {
             return ActivityThread.GetSystemService(name, this);
-        }
-
-        public string GetString(int resId)
-        {
-            return Resources.GetString(resId);
         }
 
         /// <summary>Outside an activity the intent must start a new task, as on a phone.</summary>

@@ -414,13 +414,6 @@ namespace Android.Views
                 _children.Insert(index, child);
         }
 
-        public virtual void RemoveView(View view)
-        {
-            CheckThread();
-            if (_children.Remove(view))
-                view.Parent = null;
-        }
-
         public virtual void RemoveAllViews()
         {
             CheckThread();

@@ -13,7 +13,7 @@ namespace draberen.xc.app.droid.views.baseviews
     public class TypefaceFactory
     {
         /// <summary>
-        /// The values of the typeface attribute in attrs.xml, in the same order.
+        /// The values of the typeface attribute in attrs.xml.
         /// </summary>
         public enum TypefaceValue
         {
@@ -21,19 +21,7 @@ namespace draberen.xc.app.droid.views.baseviews
             CustomRegular = 0,
             CustomBold,
             CustomItalic,
-            CustomBoldItalic,
-            CustomLight,
-            CustomLightItalic,
-            CustomMedium,
-            CustomMediumItalic,
-            CustomThin,
-            CustomThinItalic,
-            CustomBlack,
-            CustomBlackItalic,
-            CustomCondensed,
-            CustomCondensedBold,
-            CustomCondensedItalic,
-            CustomCondensedBoldItalic
+            CustomLight = 4
         }
 
         /// <summary>
@@ -58,34 +46,16 @@ namespace draberen.xc.app.droid.views.baseviews
             switch (value)
             {
                 case TypefaceValue.CustomBold:
-                case TypefaceValue.CustomBoldItalic:
                     font = "Roboto-Bold"; break;
                 case TypefaceValue.CustomLight:
-                case TypefaceValue.CustomLightItalic:
                     font = "Roboto-Light"; break;
-                case TypefaceValue.CustomMedium:
-                case TypefaceValue.CustomMediumItalic:
-                    font = "Roboto-Medium"; break;
-                case TypefaceValue.CustomThin:
-                case TypefaceValue.CustomThinItalic:
-                    font = "Roboto-Thin"; break;
-                case TypefaceValue.CustomBlack:
-                case TypefaceValue.CustomBlackItalic:
-                    font = "Roboto-Black"; break;
-                case TypefaceValue.CustomCondensed:
-                case TypefaceValue.CustomCondensedBold:
-                case TypefaceValue.CustomCondensedItalic:
-                case TypefaceValue.CustomCondensedBoldItalic:
-                    font = "RobotoCondensed-Regular"; break;
                 default:
                     font = "Roboto-Regular"; break;
             }
 
-            // The condensed family has one file, so its bold comes from the style; italics come
-            // from the style in every family.
-            var italic = value.ToString().EndsWith("Italic");
-            var bold = value == TypefaceValue.CustomCondensedBold || value == TypefaceValue.CustomCondensedBoldItalic;
-            TypefaceStyle = bold && italic ? TypefaceStyle.BoldItalic : bold ? TypefaceStyle.Bold : italic ? TypefaceStyle.Italic : TypefaceStyle.Normal;
+            // Italic comes from the style, over the regular file.
+            var italic = value == TypefaceValue.CustomItalic;
+            TypefaceStyle = italic ? TypefaceStyle.Italic : TypefaceStyle.Normal;
 
             lock (_typefaces)
             {
