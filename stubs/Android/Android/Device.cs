@@ -111,16 +111,9 @@ namespace Android.Locations
 
     public class Location : Java.Lang.Object
     {
-        private double _altitude;
-        private float _speed;
-        private float _accuracy;
-
         public Location(string provider)
         {
-            Provider = provider;
         }
-
-        public string Provider { get; private set; }
 
         public double Latitude { get; set; }
 
@@ -129,43 +122,10 @@ namespace Android.Locations
         /// <summary>Milliseconds since 1970-01-01 UTC.</summary>
         public long Time { get; set; }
 
-        public double Altitude
-        {
-            get { return _altitude; }
-            set
-            {
-                _altitude = value;
-                HasAltitude = true;
-            }
-        }
+        public double Altitude { get; set; }
 
         /// <summary>Metres per second.</summary>
-        public float Speed
-        {
-            get { return _speed; }
-            set
-            {
-                _speed = value;
-                HasSpeed = true;
-            }
-        }
-
-        /// <summary>Metres.</summary>
-        public float Accuracy
-        {
-            get { return _accuracy; }
-            set
-            {
-                _accuracy = value;
-                HasAccuracy = true;
-            }
-        }
-
-        public bool HasAltitude { get; private set; }
-
-        public bool HasSpeed { get; private set; }
-
-        public bool HasAccuracy { get; private set; }
+        public float Speed { get; set; }
 
         /// <summary>The distance in metres along the earth's surface (a sphere of radius 6371 km).</summary>
         public float DistanceTo(Location dest)
@@ -185,9 +145,6 @@ namespace Android.Locations
     {
         public const string GpsProvider = "gps";
         public const string PassiveProvider = "passive";
-
-        /// <summary>The accuracy the GPS reports for a fix, in metres.</summary>
-        public const float GpsAccuracy = 5;
 
         internal static readonly LocationManager Instance = new LocationManager();
 
@@ -221,8 +178,7 @@ namespace Android.Locations
             {
                 Latitude = latitude,
                 Longitude = longitude,
-                Time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(),
-                Accuracy = GpsAccuracy
+                Time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()
             };
             if (altitude.HasValue)
                 location.Altitude = altitude.Value;

@@ -17,18 +17,15 @@ namespace Android.Graphics
 
     public class Typeface : Java.Lang.Object
     {
-        private Typeface(string asset)
+        private Typeface()
         {
-            Asset = asset;
         }
-
-        public string Asset { get; private set; }
 
         public static Typeface CreateFromAsset(Content.Res.AssetManager mgr, string path)
         {
             using (mgr.Open(path))
             {
-                return new Typeface(path);
+                return new Typeface();
             }
         }
     }
@@ -132,10 +129,7 @@ namespace Android.Graphics.Drawables
     {
         public ColorDrawable(Color color)
         {
-            Color = color;
         }
-
-        public Color Color { get; private set; }
     }
 }
 

@@ -214,11 +214,8 @@ namespace Android
 
         public XmlAttributeSet(XElement element)
         {
-            Element = element;
             _attributes = element.Attributes().Where(a => !a.IsNamespaceDeclaration).ToArray();
         }
-
-        public XElement Element { get; private set; }
 
         /// <summary>The res-auto namespace also matches the app's own "apk/res/package" namespace.</summary>
         public string GetAttributeValue(string namespaceName, string name)

@@ -782,13 +782,6 @@ namespace MvvmCross.Binding.BindingContext
 
     public class MvxFluentBindingDescription<TTarget, TSource> : MvxApplicable where TTarget : class
     {
-        private static readonly Tuple<Type, string>[] DefaultNames =
-        {
-            Tuple.Create(typeof(Android.Widget.CompoundButton), "Checked"), Tuple.Create(typeof(Android.Widget.Button), "Click"),
-            Tuple.Create(typeof(Android.Widget.TextView), "Text"), Tuple.Create(typeof(Android.Widget.SeekBar), "Progress"),
-            Tuple.Create(typeof(Android.Views.View), "Click")
-        };
-
         private readonly IMvxBindingContextOwner _owner;
         private readonly TTarget _target;
         private readonly MvxBindingDescription _description = new MvxBindingDescription();
@@ -823,8 +816,6 @@ namespace MvvmCross.Binding.BindingContext
 
         public override void Apply()
         {
-            if (_description.TargetName == null)
-                _description.TargetName = DefaultNames.First(n => n.Item1.IsInstanceOfType(_target)).Item2;
             MvxBinder.Bind(_owner.BindingContext, _target, _description);
         }
 

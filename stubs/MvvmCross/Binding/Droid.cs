@@ -34,27 +34,6 @@ namespace MvvmCross.Binding.Droid.Target
         }
     }
 
-    /// <summary>"Visible" and "Hidden": a boolean shows the view or makes it gone.</summary>
-    public class MvxVisibilityTargetBinding : MvxAndroidTargetBinding
-    {
-        private readonly bool _hidden;
-
-        public MvxVisibilityTargetBinding(View target, bool hidden) : base(target)
-        {
-            _hidden = hidden;
-        }
-
-        public override Type TargetType
-        {
-            get { return typeof(bool); }
-        }
-
-        protected override void SetValueImpl(object target, object value)
-        {
-            ((View)target).Visibility = (bool)value != _hidden ? ViewStates.Visible : ViewStates.Gone;
-        }
-    }
-
     /// <summary>"AssetImagePath": an image view shows the app's asset at that path, or nothing for none.</summary>
     public class MvxAssetImageTargetBinding : MvxAndroidTargetBinding
     {

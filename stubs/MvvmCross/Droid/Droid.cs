@@ -88,15 +88,12 @@ namespace MvvmCross.Droid.Platform
             Mvx.RegisterSingleton(new MvxValueConverterRegistry(ValueConverterAssemblies));
         }
 
-        /// <summary>The Android targets: Text, Checked, Progress two-way, Visible/Hidden, Click to commands, AssetImagePath.</summary>
+        /// <summary>The Android targets: Text, Progress two-way, Click to commands, AssetImagePath.</summary>
         protected virtual void FillTargetFactories(IMvxTargetBindingFactoryRegistry registry)
         {
             registry.RegisterFactory(new MvxCustomBindingFactory<TextView>("Text", view => new MvxPropertyTargetBinding(view, typeof(TextView).GetProperty("Text"),
                 typeof(TextView).GetEvent("AfterTextChanged"), view is EditText ? Binding.MvxBindingMode.TwoWay : Binding.MvxBindingMode.OneWay)));
-            registry.RegisterFactory(new MvxCustomBindingFactory<CompoundButton>("Checked", view => TwoWay(view, "Checked", "CheckedChange")));
             registry.RegisterFactory(new MvxCustomBindingFactory<SeekBar>("Progress", view => TwoWay(view, "Progress", "ProgressChanged")));
-            registry.RegisterFactory(new MvxCustomBindingFactory<View>("Visible", view => new MvxVisibilityTargetBinding(view, false)));
-            registry.RegisterFactory(new MvxCustomBindingFactory<View>("Hidden", view => new MvxVisibilityTargetBinding(view, true)));
             registry.RegisterFactory(new MvxCustomBindingFactory<View>("Click", view => new MvxEventCommandTargetBinding(view, typeof(View).GetEvent("Click"), enabled => view.Enabled = enabled)));
             registry.RegisterFactory(new MvxCustomBindingFactory<ImageView>("AssetImagePath", view => new MvxAssetImageTargetBinding(view)));
         }
