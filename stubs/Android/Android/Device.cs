@@ -13,14 +13,11 @@ namespace Android.Nfc
     public sealed class NfcAdapter : Java.Lang.Object
     {
         public const string ActionNdefDiscovered = "android.nfc.action.NDEF_DISCOVERED";
-        public const string ActionTechDiscovered = "android.nfc.action.TECH_DISCOVERED";
         public const string ActionTagDiscovered = "android.nfc.action.TAG_DISCOVERED";
         public const string ActionAdapterStateChanged = "android.nfc.action.ADAPTER_STATE_CHANGED";
         public const string ExtraTag = "android.nfc.extra.TAG";
         public const string ExtraId = "android.nfc.extra.ID";
         public const string ExtraAdapterState = "android.nfc.extra.ADAPTER_STATE";
-        public const int StateOff = 1;
-        public const int StateOn = 3;
 
         private static readonly NfcAdapter Default = new NfcAdapter();
         private Activity _dispatchActivity;
@@ -102,8 +99,6 @@ namespace Android.Locations
 {
     public enum Availability
     {
-        OutOfService = 0,
-        TemporarilyUnavailable = 1,
         Available = 2
     }
 
@@ -112,21 +107,13 @@ namespace Android.Locations
         void OnLocationChanged(Location location);
         void OnProviderDisabled(string provider);
         void OnProviderEnabled(string provider);
-        void OnStatusChanged(string provider, Availability status, Bundle extras);
     }
 
     public class Location : Java.Lang.Object
     {
-        private double _altitude;
-        private float _speed;
-        private float _accuracy;
-
         public Location(string provider)
         {
-            Provider = provider;
         }
-
-        public string Provider { get; private set; }
 
         public double Latitude { get; set; }
 
@@ -135,43 +122,10 @@ namespace Android.Locations
         /// <summary>Milliseconds since 1970-01-01 UTC.</summary>
         public long Time { get; set; }
 
-        public double Altitude
-        {
-            get { return _altitude; }
-            set
-            {
-                _altitude = value;
-                HasAltitude = true;
-            }
-        }
+        public double Altitude { get; set; }
 
         /// <summary>Metres per second.</summary>
-        public float Speed
-        {
-            get { return _speed; }
-            set
-            {
-                _speed = value;
-                HasSpeed = true;
-            }
-        }
-
-        /// <summary>Metres.</summary>
-        public float Accuracy
-        {
-            get { return _accuracy; }
-            set
-            {
-                _accuracy = value;
-                HasAccuracy = true;
-            }
-        }
-
-        public bool HasAltitude { get; private set; }
-
-        public bool HasSpeed { get; private set; }
-
-        public bool HasAccuracy { get; private set; }
+        public float Speed { get; set; }
 
         /// <summary>The distance in metres along the earth's surface (a sphere of radius 6371 km).</summary>
         public float DistanceTo(Location dest)
@@ -190,17 +144,12 @@ namespace Android.Locations
     public class LocationManager : Java.Lang.Object
     {
         public const string GpsProvider = "gps";
-        public const string NetworkProvider = "network";
         public const string PassiveProvider = "passive";
-
-        /// <summary>The accuracy the GPS reports for a fix, in metres.</summary>
-        public const float GpsAccuracy = 5;
 
         internal static readonly LocationManager Instance = new LocationManager();
 
         private readonly Dictionary<ILocationListener, Tuple<string, float, Location>> _listeners = new Dictionary<ILocationListener, Tuple<string, float, Location>>();
         private bool _gpsEnabled = true;
-        private Location _last;
 
         public void RequestLocationUpdates(string provider, long minTime, float minDistance, ILocationListener listener)
         {
@@ -219,11 +168,6 @@ namespace Android.Locations
             return provider == GpsProvider ? _gpsEnabled : provider == PassiveProvider;
         }
 
-        public Location GetLastKnownLocation(string provider)
-        {
-            return provider == GpsProvider || provider == PassiveProvider ? _last : null;
-        }
-
         /// <summary>The GPS has a fix at this place (speed in metres per second); the time is now.</summary>
         public static void SetLocation(double latitude, double longitude, double? altitude, float? speed)
         {
@@ -234,14 +178,12 @@ namespace Android.Locations
             {
                 Latitude = latitude,
                 Longitude = longitude,
-                Time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(),
-                Accuracy = GpsAccuracy
+                Time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()
             };
             if (altitude.HasValue)
                 location.Altitude = altitude.Value;
             if (speed.HasValue)
                 location.Speed = speed.Value;
-            manager._last = location;
             foreach (var entry in manager._listeners.ToList())
             {
                 var previous = entry.Value.Item3;

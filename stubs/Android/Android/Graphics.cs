@@ -12,27 +12,20 @@ namespace Android.Graphics
     public enum TypefaceStyle
     {
         Normal = 0,
-        Bold = 1,
-        Italic = 2,
-        BoldItalic = 3
+        Italic = 2
     }
 
     public class Typeface : Java.Lang.Object
     {
-        public static readonly Typeface Default = new Typeface(null);
-
-        private Typeface(string asset)
+        private Typeface()
         {
-            Asset = asset;
         }
-
-        public string Asset { get; private set; }
 
         public static Typeface CreateFromAsset(Content.Res.AssetManager mgr, string path)
         {
             using (mgr.Open(path))
             {
-                return new Typeface(path);
+                return new Typeface();
             }
         }
     }
@@ -48,14 +41,7 @@ namespace Android.Graphics
 
         public static Color Black { get { return new Color(unchecked((int)0xFF000000)); } }
 
-        public static Color White { get { return new Color(-1); } }
-
         public static Color Transparent { get { return new Color(0); } }
-
-        public int ToArgb()
-        {
-            return _argb;
-        }
     }
 
     /// <summary>A bitmap is its size; its pixels are not kept.</summary>
@@ -143,10 +129,7 @@ namespace Android.Graphics.Drawables
     {
         public ColorDrawable(Color color)
         {
-            Color = color;
         }
-
-        public Color Color { get; private set; }
     }
 }
 
@@ -155,7 +138,6 @@ namespace Android.Text
     public interface IEditable : Java.Lang.ICharSequence
     {
         IEditable Insert(int where, string text);
-        IEditable Delete(int st, int en);
         IEditable Replace(int st, int en, string text);
         void Clear();
     }
@@ -230,11 +212,6 @@ namespace Android.Text
             public int Length()
             {
                 return _text.Length;
-            }
-
-            public char CharAt(int index)
-            {
-                return _text[index];
             }
 
             public override string ToString()

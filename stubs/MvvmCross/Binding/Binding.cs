@@ -782,13 +782,6 @@ namespace MvvmCross.Binding.BindingContext
 
     public class MvxFluentBindingDescription<TTarget, TSource> : MvxApplicable where TTarget : class
     {
-        private static readonly Tuple<Type, string>[] DefaultNames =
-        {
-            Tuple.Create(typeof(Android.Widget.CompoundButton), "Checked"), Tuple.Create(typeof(Android.Widget.Button), "Click"),
-            Tuple.Create(typeof(Android.Widget.TextView), "Text"), Tuple.Create(typeof(Android.Widget.SeekBar), "Progress"),
-            Tuple.Create(typeof(Android.Views.View), "Click")
-        };
-
         private readonly IMvxBindingContextOwner _owner;
         private readonly TTarget _target;
         private readonly MvxBindingDescription _description = new MvxBindingDescription();
@@ -821,40 +814,8 @@ namespace MvvmCross.Binding.BindingContext
             return To(PathOf(sourceProperty.Body));
         }
 
-        public MvxFluentBindingDescription<TTarget, TSource> WithConversion(string converterName, object converterParameter = null)
-        {
-            _description.ConverterName = converterName;
-            _description.ConverterParameter = converterParameter;
-            return this;
-        }
-
-        public MvxFluentBindingDescription<TTarget, TSource> WithConversion(IMvxValueConverter converter, object converterParameter = null)
-        {
-            _description.Converter = converter;
-            _description.ConverterParameter = converterParameter;
-            return this;
-        }
-
-        public MvxFluentBindingDescription<TTarget, TSource> Mode(MvxBindingMode mode)
-        {
-            _description.Mode = mode;
-            return this;
-        }
-
-        public MvxFluentBindingDescription<TTarget, TSource> TwoWay()
-        {
-            return Mode(MvxBindingMode.TwoWay);
-        }
-
-        public MvxFluentBindingDescription<TTarget, TSource> OneWay()
-        {
-            return Mode(MvxBindingMode.OneWay);
-        }
-
         public override void Apply()
         {
-            if (_description.TargetName == null)
-                _description.TargetName = DefaultNames.First(n => n.Item1.IsInstanceOfType(_target)).Item2;
             MvxBinder.Bind(_owner.BindingContext, _target, _description);
         }
 
