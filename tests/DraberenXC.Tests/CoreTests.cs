@@ -1,6 +1,10 @@
+using System;
+using System.Collections.Generic;
 using Draberen.XC.Core;
 using Draberen.XC.Core.Droid.Bootstrap;
 using Draberen.XC.Core.Helpers;
+using Draberen.XC.Core.Models;
+using Draberen.XC.Core.Stores;
 using Draberen.XC.Core.ViewModels;
 using MvvmCross.Platform;
 using SolteVan.Common.Models.DTO;
@@ -26,6 +30,25 @@ namespace DraberenXC.Tests
             Assert.False(viewModel.ValidSerialNumber);
             viewModel.SerialNumber = "12345_123";
             Assert.False(viewModel.ValidSerialNumber);
+        }
+
+        [Fact]
+        public void ActivityOfUnderASecondIsEvaluatedWithoutSpeedAndPace()
+        {
+            Mvx.Reset();
+            new MessengerPluginBootstrap().Run();
+            new App();
+            var start = new DateTime(2026, 1, 10, 9, 0, 0);
+            Mvx.Resolve<SkiStore>().CurrentSki = new SkiPairModelDTO { Id = 1 };
+            Mvx.Resolve<ActivityStore>().CurrentActivity = new BindableActivityModel
+            {
+                SkiPairId = 1, StartDate = start, EndDate = start.AddMilliseconds(500),
+                RouteInfoList = new List<RouteInfoModelDTO> { new RouteInfoModelDTO { Distance = 20 } }
+            };
+
+            var viewModel = new PostTrackingViewModel();
+
+            Assert.Equal(new[] { "0.02", "0", "0" }, new[] { viewModel.DistanceText, viewModel.AverageSpeedText, viewModel.AveragePaceText });
         }
 
         [Fact]

@@ -299,9 +299,9 @@ namespace Draberen.XC.Core.ViewModels
             // Speed and pace use the span between the activity's start and end, not the summed
             // route durations. So pauses between routes count as time. Seconds are cut to whole
             // seconds first. Example: 10000 m over 3600 s gives 10 km / 1 h = 10 km/h, and pace 60
-            // min / 10 km = 6 min per km. Zero distance or zero time leaves both at 0, which
-            // avoids dividing by zero.
-            if (totalDistance > 0 && activityDuration.TotalSeconds > 0)
+            // min / 10 km = 6 min per km. Zero distance or under one whole second leaves both at
+            // 0, which avoids dividing by zero.
+            if (totalDistance > 0 && (int)activityDuration.TotalSeconds > 0)
             {
                 var kms = decimal.Divide(totalDistance, 1000);
                 var hours = decimal.Divide((int)activityDuration.TotalSeconds, 3600);
