@@ -48,16 +48,8 @@ namespace DraberenXC.Server
                 });
 
             // Users
-            Route("GET", "/api/user/get", false, (context, _, _) =>
-            {
-                string email = context.Request.Query["username"], password = context.Request.Query["password"];
-                if (string.IsNullOrEmpty(email))
-                    return Fail(400, "The username is empty.", UserUserNameEmpty);
-                if (string.IsNullOrEmpty(password))
-                    return Fail(400, "The password is empty.", UserPasswordEmpty);
-                var user = state.FindUser(email, password);
-                return user == null ? Fail(400, "Wrong username or password.", UserLoginUsernamePasswordError) : One(user.Public());
-            });
+            // Logging in: the e-mail and password hash come in the Basic Authorization header.
+            Route("GET", "/api/user/get", true, (_, user, _) => One(user.Public()));
             Route("POST", "/api/user/post", false, (_, _, body) =>
             {
                 var user = body?.Deserialize<User>(State.Json);

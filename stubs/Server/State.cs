@@ -240,8 +240,8 @@ namespace DraberenXC.Server
         public static string FormatOslo(DateTime utc) =>
             TimeZoneInfo.ConvertTimeFromUtc(utc, Oslo).ToString("yyyy-MM-dd'T'HH:mm:ss.FFFFFFF", CultureInfo.InvariantCulture);
 
-        // The app's hash, byte for byte: SHA-256 of the UTF-8 password with the lower-cased e-mail written
-        // from the password's length in characters, the digest read back as ASCII.
+        // The app's hash, byte for byte: SHA-256 of the UTF-8 password followed by the UTF-8 lower-cased
+        // e-mail, the digest read back as ASCII.
         public static string HashPassword(string password, string mailAddress)
         {
             byte[] pass = Encoding.UTF8.GetBytes(password);
@@ -249,7 +249,7 @@ namespace DraberenXC.Server
             byte[] passNmail = new byte[pass.Length + mail.Length];
             pass.CopyTo(passNmail, 0);
             for (int i = 0; i < mail.Length; i++)
-                passNmail[password.Length + i] = mail[i];
+                passNmail[pass.Length + i] = mail[i];
             return Encoding.ASCII.GetString(SHA256.HashData(passNmail));
         }
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Draberen.XC.Core;
+using SolteVan.Common;
 using SolteVan.Common.Models.DTO;
 using Xunit;
 
@@ -139,6 +140,12 @@ namespace DraberenXC.Tests
             Assert.False(validator.Validate(user, UserModelValidator.RulesetCreateUser).IsValid);
             user.BirthDate = DateTime.Now.AddDays(1);
             Assert.False(validator.Validate(user, UserModelValidator.RulesetUserRegistrationPrimary).IsValid);
+        }
+
+        [Fact]
+        public void PasswordsWithLettersOutsideAsciiThatDifferInTheirLastCharactersHashApart()
+        {
+            Assert.NotEqual(Encryption.HashPassword("blåbær12", "per@example.com"), Encryption.HashPassword("blåbær99", "per@example.com"));
         }
     }
 }

@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Threading.Tasks;
 using Draberen.XC.Core;
 using Draberen.XC.Core.Droid.Bootstrap;
 using Draberen.XC.Core.Helpers;
 using Draberen.XC.Core.Models;
+using Draberen.XC.Core.Services;
 using Draberen.XC.Core.Stores;
 using Draberen.XC.Core.ViewModels;
 using MvvmCross.Platform;
@@ -49,6 +53,16 @@ namespace DraberenXC.Tests
             var viewModel = new PostTrackingViewModel();
 
             Assert.Equal(new[] { "0.02", "0", "0" }, new[] { viewModel.DistanceText, viewModel.AverageSpeedText, viewModel.AveragePaceText });
+        }
+
+        [Fact]
+        public async Task OkAnswerWhoseBodyReportsFailureIsAnErrorWithServer()
+        {
+            var response = new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent("{\"Success\":false,\"Message\":\"Refused\"}") };
+
+            var result = await NetworkUtils.DeserializeServerResponse<UserModelDTO, UserModelDTO>(response);
+
+            Assert.Equal(ServiceResponseStatusCode.ErrorWithServer, result.ServiceStatusCode);
         }
 
         [Fact]

@@ -214,21 +214,28 @@ namespace Draberen.XC.Core.Services
                     }
                     else
                     {
-                        var responseMessageDTO = JsonConvert.DeserializeObject<ResponseMessageDTO<string>>(msg);
-                        serviceResponse.ResponseMessageFailure = responseMessageDTO;
+                        try
+                        {
+                            var responseMessageDTO = JsonConvert.DeserializeObject<ResponseMessageDTO<string>>(msg);
+                            serviceResponse.ResponseMessageFailure = responseMessageDTO;
+                        }
+                        catch (JsonException)
+                        {
+                            // A body that is not the JSON envelope leaves no failure message; the status below still tells the error.
+                        }
                         serviceResponse.Error = new Exception(httpResponse.ReasonPhrase);
                     }
 
                     switch (httpResponse.StatusCode)
                     {
-                        // Success code range 
+                        // Success code range: the status is the one the body's Success flag set above
                         case HttpStatusCode.OK:
                         case HttpStatusCode.Created:
                         case HttpStatusCode.Accepted:
                         case HttpStatusCode.NonAuthoritativeInformation:
                         case HttpStatusCode.NoContent:
                         case HttpStatusCode.ResetContent:
-                        case HttpStatusCode.PartialContent: serviceResponse.ServiceStatusCode = ServiceResponseStatusCode.Successful; break;
+                        case HttpStatusCode.PartialContent: break;
                         // Client error range
                         case HttpStatusCode.BadRequest: serviceResponse.ServiceStatusCode = ServiceResponseStatusCode.BadRequest; break;
                         case HttpStatusCode.Unauthorized: serviceResponse.ServiceStatusCode = ServiceResponseStatusCode.Unauthorized; break;
@@ -308,7 +315,7 @@ namespace Draberen.XC.Core.Services
             {
                 if (CheckNetwork(out serviceResponse))
                 {
-                    var httpClient = CreateHttpClient(user);
+                    using var httpClient = CreateHttpClient(user);
 
                     if (postData == null)
                     {

@@ -10,8 +10,9 @@ namespace Draberen.XC.Core.Services
     {
         public static async Task<UserModelDTO> GetUser(object caller, string userName, string password)
         {
-            var api = $"api/user/get?username={WebUtility.UrlEncode(userName)}&password={WebUtility.UrlEncode(password)}";
-            var serviceResult = await NetworkUtils.ExecuteServiceCall<UserModelDTO, UserModelDTO>(caller, api);
+            // The credentials go in the Basic Authorization header, not in the address.
+            var api = "api/user/get";
+            var serviceResult = await NetworkUtils.ExecuteServiceCall<UserModelDTO, UserModelDTO>(caller, api, new UserModelDTO { Email = userName, Password = password });
 
             if (serviceResult.Result == null)
             {

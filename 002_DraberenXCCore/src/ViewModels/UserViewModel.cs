@@ -214,9 +214,8 @@ namespace Draberen.XC.Core.ViewModels
 		{
 			RaisePropertyChanged(() => CurrentUser);
 
-			// Reads this view model's CurrentUser, not UserStore.CurrentUser, so after a login
-			// attempt it is the form object that decides IsLoggedIn.
-			IsLoggedIn = CurrentUser != null;
+			// Reads UserStore.CurrentUser, not this view model's form object, as the constructor does.
+			IsLoggedIn = UserStore.CurrentUser != null;
 			if (IsLoggedIn)
 			{
 				if (SignupSecondRequested || LoginRequested)
@@ -351,8 +350,9 @@ namespace Draberen.XC.Core.ViewModels
 					}
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				AlertMessage.Publish(this, ex.Message, "Login failed.");
 			}
 		}
 
@@ -413,7 +413,14 @@ namespace Draberen.XC.Core.ViewModels
 		{
 			if (DoValidateUpdateProfile())
 			{
-				Task.Run(() => UserStore.UpdateCurrentUserAsync(CurrentUser));
+				Task.Run(async () =>
+				{
+					var result = (await UserStore.UpdateCurrentUserAsync(CurrentUser)).GetViewModelResultFromServiceResponse(string.Empty);
+					if (!result.IsSuccess)
+					{
+						AlertMessage.Publish(this, result.Message, string.Empty);
+					}
+				});
 				return true;
 			}
 

@@ -26,7 +26,7 @@ namespace SolteVan.Common {
 				passNmail[i] = pass[i];
 			}
 			for (int i = 0; i < mail.Length; i++) {
-				passNmail[password.Length + i] = mail[i];
+				passNmail[pass.Length + i] = mail[i];
 			}
 
 			byte[] ps = sha.ComputeHash(passNmail);
