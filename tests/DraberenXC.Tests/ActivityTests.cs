@@ -75,6 +75,23 @@ namespace DraberenXC.Tests
         }
 
         [Fact]
+        public void PhonesActivityTheServerDoesNotTakeStaysOnThePhone()
+        {
+            const string email = "activities-kept@example.com";
+            HostSession.RegisterUser(email, Password);
+            var pair = HostSession.AddSkiPair(email, Password, "E00401508A3C217F");
+            var morning = new DateTime(2024, 2, 3, 9, 0, 0, DateTimeKind.Local);
+            // Another device already sent an activity of the pair with the same start, so the server refuses the phone's.
+            CreateActivity(email, Activity(0, "Watch", morning, TimeSpan.FromHours(2), pair));
+
+            var (output, requests) = HostSession.Run(OnThePhone(Activity(-1, "Phone", morning, TimeSpan.FromHours(1), pair)),
+                HostSession.LogIn(email, Password).Concat(new[] { "tap activities" }).ToArray());
+
+            Assert.Contains("POST /api/activity/CreateActivity 400", requests);
+            Assert.Contains("MvxListView #activitieslist (2 items)", output.Substring(output.LastIndexOf("> tap activities")));
+        }
+
+        [Fact]
         public void OnlyActivitiesWithANegativeIdShowTheNotSavedIcon()
         {
             var converter = new IsSavedIconValueConverter();

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading.Tasks;
+using System.Xml.Linq;
 using Draberen.XC.Core;
 using Draberen.XC.Core.Droid.Bootstrap;
 using Draberen.XC.Core.Models.Rss;
@@ -92,6 +93,16 @@ namespace DraberenXC.Tests
 
             Assert.False(viewModel.IsLoading);
             Assert.Same(item, Assert.Single(viewModel.List));
+        }
+
+        [Fact]
+        public void FeedThatSkipsDaysAndHoursIsReadWithThem()
+        {
+            var channel = RssParser.GetTypedElementValue<RssChannel>(XElement.Parse("<channel><title>News</title><link>http://news.example/</link>"
+                + "<skipDays><day>Saturday</day><day>Sunday</day></skipDays><skipHours><hour>0</hour><hour>1</hour></skipHours></channel>"));
+
+            Assert.Equal(new[] { "Saturday", "Sunday" }, channel.SkipDays);
+            Assert.Equal(new[] { "0", "1" }, channel.SkipHours);
         }
 
         /// <summary>Runs main-thread actions inline; the network indicator asks the view dispatcher for them.</summary>

@@ -85,10 +85,9 @@ namespace DraberenXC.Tests
             Assert.Single(requests, "GET /api/ski/FindFactorySkiByRFID 200");
         }
 
-        [Fact]
-        public void ChosenPairOpensSkiDetailsWithItsStatisticsAndBackReturns()
+        /// <summary>Registers the user with one pair that has a grind recorded on another device.</summary>
+        private static void RegisterWithAGrind(string email)
         {
-            const string email = "ski-details@example.com";
             HostSession.RegisterUser(email, "secret123");
             var id = HostSession.AddSkiPair(email, "secret123", "E00401508A3C217F");
             // A grind recorded on another device.
@@ -98,6 +97,13 @@ namespace DraberenXC.Tests
             };
             grind.Headers.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes(email + ":" + Encryption.HashPassword("secret123", email))));
             Assert.True(new HttpClient().Send(grind).IsSuccessStatusCode);
+        }
+
+        [Fact]
+        public void ChosenPairOpensSkiDetailsWithItsStatisticsAndBackReturns()
+        {
+            const string email = "ski-details@example.com";
+            RegisterWithAGrind(email);
 
             var (output, _) = Run(email, "pick skilist 0", "back");
 
@@ -108,6 +114,17 @@ namespace DraberenXC.Tests
             Assert.Contains("[0] \"Spring\" | \"FRI 1 MAR 2024\" | \"Fine\"", details);
             Assert.Contains("MvxListView #activitieslist (0 items)", details);
             Assert.StartsWith("> back\n== MyDraberenView", After(output, "back"));
+        }
+
+        [Fact]
+        public void PairTheWaxHelperSelectedShowsItsGrindsInSkiDetails()
+        {
+            const string email = "ski-first@example.com";
+            RegisterWithAGrind(email);
+
+            var (output, _) = Run(email, "tap waxhelper", "tap profile", "pick skilist 0");
+
+            Assert.Contains("[0] \"Spring\" | \"FRI 1 MAR 2024\" | \"Fine\"", After(output, "pick skilist 0"));
         }
 
         [Fact]

@@ -1,7 +1,9 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Xml.Linq;
+using Newtonsoft.Json;
 using Xunit;
 
 namespace DraberenXC.Tests
@@ -32,6 +34,25 @@ namespace DraberenXC.Tests
             Assert.Matches("== WeatherDetailsView \"Weather\"\n.*\n  TextView \"" + symbol + "\"\n  TextView \"" + temperature + "°\"\n  SeekBar #seekBar1 "
                 + (50 + temperature) + "/100\n", details);
             Assert.Contains("SeekBar #seekBar1 60/100", details.Substring(details.IndexOf("> type seekBar1")));
+        }
+
+        [Fact]
+        public void ForecastKeptOnThePhoneIsFetchedAgainForTheSamePlaceAfterAStart()
+        {
+            const string email = "weather-kept@example.com";
+            HostSession.RegisterUser(email, "secret123");
+            HostSession.AddSkiPair(email, "secret123", "E00401508A3C217F");
+            // The phone kept the forecast of its last use there, days ago.
+            var kept = new weatherdata { product = new[] { new productType { time = new[] { new timeType
+            {
+                from = DateTime.Now.AddDays(-3), to = DateTime.Now.AddDays(-3).AddHours(1),
+                location = new[] { new locationType { latitude = "59.9100", longitude = "10.7500" } }
+            } } } } };
+            var (_, requests) = HostSession.Run(data => File.WriteAllText(Path.Combine(Directory.CreateDirectory(Path.Combine(data, "Documents")).FullName,
+                    typeof(weatherdata).FullName + ".json"), JsonConvert.SerializeObject(new[] { kept })),
+                HostSession.LogIn(email, "secret123").Concat(new[] { "tap tracking", "gps 59.91 10.75 120" }).ToArray());
+
+            Assert.Contains(requests, r => r.StartsWith("GET /weatherapi/locationforecast/1.9"));
         }
     }
 }

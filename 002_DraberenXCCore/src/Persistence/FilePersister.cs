@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -21,14 +22,14 @@ namespace Draberen.XC.Core.Persistence
         private readonly Dictionary<Type, bool> _persisterChangesDictionary = new Dictionary<Type, bool>();
 
         private static readonly Dictionary<Type, object> StaticAccessDictionary;
-        private static readonly Dictionary<Type, ArrayList> StaticItemsDictionary;
+        private static readonly ConcurrentDictionary<Type, ArrayList> StaticItemsDictionary;
         private static readonly IMvxFileStore FileStore;
         private string _persistenceFolderPath;
 
         static FilePersister()
         {
             StaticAccessDictionary = new Dictionary<Type, object>();
-            StaticItemsDictionary = new Dictionary<Type, ArrayList>();
+            StaticItemsDictionary = new ConcurrentDictionary<Type, ArrayList>();
 
             FileStore = Mvx.Resolve<IMvxFileStore>();
         }
@@ -98,13 +99,13 @@ namespace Draberen.XC.Core.Persistence
 
                     if (!forceLoad)
                     {
-                        StaticItemsDictionary.Add(typeof(T), list);
+                        StaticItemsDictionary[typeof(T)] = list;
                     }
                 }
 
-                // OfType drops any item that is not a T and returns a lazy view over the shared
-                // list, so it reflects later inserts and deletes.
-                return list.OfType<T>();
+                // OfType drops any item that is not a T; the items are copied while the lock is
+                // held, so later inserts and deletes do not change what the caller enumerates.
+                return list.OfType<T>().ToList();
             }
         }
 

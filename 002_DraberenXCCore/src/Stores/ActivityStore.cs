@@ -159,6 +159,8 @@ namespace Draberen.XC.Core.Stores
 					mergedActivities.Where(a => (a.Id < 0 && a.Duration > TimeSpan.FromSeconds(1))).ToList());
 
 			var newCurrentActivity = CurrentActivity;
+			// Activities not yet on the server; each is taken off once it is found there or sent.
+			var unsentActivities = newLocalActivities.ToList();
 
 			IsAddingNewActivities = true;
 			try
@@ -174,6 +176,7 @@ namespace Draberen.XC.Core.Stores
 						savedActivities.FirstOrDefault(oldActivity => CompareActivity(oldActivity, newActivity));
 					if (existingActivity != null)
 					{
+						unsentActivities.Remove(newActivity);
 						if (isCurrentActivity)
 						{
 							newCurrentActivity = existingActivity;
@@ -185,6 +188,7 @@ namespace Draberen.XC.Core.Stores
 					var serviceResponse = await ActivityService.CreateActivityAsync(this, newActivity, CurrentUser);
 					if (serviceResponse.IsSuccessful && serviceResponse.Result != null)
 					{
+						unsentActivities.Remove(newActivity);
 						// The server may return an id that is already in the saved list. In that
 						// case the existing entry is kept and no duplicate is added.
 						var alreadySavedActivity =
@@ -211,14 +215,18 @@ namespace Draberen.XC.Core.Stores
 					}
 
 					// No network or unauthorized would fail the same way for every remaining
-					// upload, so the loop stops. Unsent activities are then left out of the saved
-					// list.
+					// upload, so the loop stops. Unsent activities are then kept with their local
+					// ids, so a later load sends them again.
 					if (serviceResponse.IsSuccessful == false &&
 					    (serviceResponse.ServiceStatusCode == ServiceResponseStatusCode.NoNetwork ||
 					     serviceResponse.ServiceStatusCode == ServiceResponseStatusCode.Unauthorized))
 					{
 						break;
 					}
+				}
+				foreach (var unsentActivity in unsentActivities)
+				{
+					savedActivities.Add(unsentActivity);
 				}
 				// The merged list is persisted before it is published, so local storage and
 				// Activities hold the same ids.

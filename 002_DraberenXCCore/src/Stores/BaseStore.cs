@@ -71,7 +71,7 @@ namespace Draberen.XC.Core.Stores
 
         protected static bool FileStoreExists()
         {
-            return File.Exists(GetFolderPath());
+            return Directory.Exists(GetFolderPath());
         }
 
         private static CompareLogic CompareLogic

@@ -48,11 +48,11 @@ namespace Draberen.XC.Core.Stores
 		{
 			get
 			{
-				// Reading CurrentSki with nothing selected selects the first loaded ski, so the
-				// getter returns null only when Skis is empty.
+				// Reading CurrentSki with nothing selected selects the first loaded ski through the
+				// setter, so the getter returns null only when Skis is empty.
 				if (_currentSki == null && _skis != null)
 				{
-					_currentSki = _skis.FirstOrDefault();
+					CurrentSki = _skis.FirstOrDefault();
 				}
 				return _currentSki;
 			}

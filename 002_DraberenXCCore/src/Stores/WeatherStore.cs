@@ -72,13 +72,18 @@ namespace Draberen.XC.Core.Stores
 
         /// <summary>
         /// Only a store holding exactly one forecast is used; zero or several entries leave the
-        /// current forecast untouched.
+        /// current forecast untouched. The stored forecast keeps the fetch time of the one held
+        /// before, and with none held it counts as old, so the next position fetches a fresh one.
         /// </summary>
         public void Load()
         {
             SimpleObservableCollection<weatherdata> weatherDataCollection = LoadFromLocalStore<weatherdata>();
             if (weatherDataCollection.Count == 1)
+            {
+                DateTime refreshTime = this._weatherdata != null ? this._weatherDataRefreshTime : DateTime.MinValue;
                 this.WeatherData = weatherDataCollection.FirstOrDefault();
+                this._weatherDataRefreshTime = refreshTime;
+            }
         }
 
         DateTime WeatherDataRefreshTime
@@ -304,7 +309,7 @@ namespace Draberen.XC.Core.Stores
                 {
                     // Matching against the symbol types is by upper-cased name, so the forecast id
                     // is normalised first.
-                    string symbolFromYr = symbol.id.ToUpper();
+                    string symbolFromYr = symbol.id.ToUpperInvariant();
                     var symbolType = Mvx.Resolve<TypesStore>().WeatherSymbolTypes?.FirstOrDefault(st => st.SymbolTypeName == symbolFromYr);
                     if (symbolType != null)
                     {

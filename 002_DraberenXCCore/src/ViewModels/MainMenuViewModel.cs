@@ -35,7 +35,7 @@ namespace Draberen.XC.Core.ViewModels
                 menuItems.Add("My Draberen");
                 menuItems.Add("Tracking");
                 menuItems.Add("Wax Helper");
-                menuItems.Add("My Activities" + "Loading");
+                menuItems.Add("My Activities");
                 menuItems.Add("Products");
                 menuItems.Add("News");
                 menuItems.Add("Settings");

@@ -45,8 +45,8 @@ namespace Draberen.XC.Core.Models.Rss
 					ManagingEditor = RssParser.GetTypedElementValue<string>(element, "managingEditor", true),
 					PubDate = RssParser.GetTypedElementValue<string>(element, "pubDate", true),
 					Rating = RssParser.GetTypedElementValue<string>(element, "rating", true),
-					SkipDays = RssParser.GetTypedElementValueList<string>(element, "skipDays", true),
-					SkipHours = RssParser.GetTypedElementValueList<string>(element, "skipHours", true),
+					SkipDays = RssParser.GetTypedElementValueList<string>(element.Element("skipDays") ?? new XElement("skipDays"), "day", true),
+					SkipHours = RssParser.GetTypedElementValueList<string>(element.Element("skipHours") ?? new XElement("skipHours"), "hour", true),
 					TimeToLive = RssParser.GetTypedElementValue<string>(element, "ttl", true),
 					WebMaster = RssParser.GetTypedElementValue<string>(element, "webMaster", true),
 					SyndicationUpdatePeriod = RssParser.GetTypedElementValue<string>(element, RssParser.NameSyndicationUpdatePeriod.ToString(), true),
@@ -116,11 +116,11 @@ namespace Draberen.XC.Core.Models.Rss
 
 				if (!String.IsNullOrEmpty(this.Abstract))
 				{
-					// Cuts back to the last space so the abstract does not end mid-word; text with
-					// no space after the first character is left as it is.
+					// Cuts a capped abstract back to the last space so it does not end mid-word; a
+					// whole body, or text with no space after the first character, is left as it is.
 					int abstRun = this.Abstract.LastIndexOf(" ");
 
-					if (abstRun > 0)
+					if (abstRun > 0 && this.Abstract.Length < doc.DocumentNode.InnerText.Length)
 					{
 						this.Abstract = this.Abstract.Substring(0, abstRun);
 
