@@ -3,10 +3,12 @@ using System.Collections.Generic;
 using Draberen.XC.Core;
 using Draberen.XC.Core.Droid.Bootstrap;
 using Draberen.XC.Core.Helpers;
+using Draberen.XC.Core.Interfaces;
 using Draberen.XC.Core.Models;
 using Draberen.XC.Core.Stores;
 using Draberen.XC.Core.ViewModels;
 using MvvmCross.Platform;
+using SolteVan.Common.Models;
 using SolteVan.Common.Models.DTO;
 using Xunit;
 
@@ -49,6 +51,38 @@ namespace DraberenXC.Tests
             var viewModel = new PostTrackingViewModel();
 
             Assert.Equal(new[] { "0.02", "0", "0" }, new[] { viewModel.DistanceText, viewModel.AverageSpeedText, viewModel.AveragePaceText });
+        }
+
+        [Fact]
+        public void StopwatchStartedAfterAPauseNotifiesAllThreeStates()
+        {
+            var stopWatch = new StopWatchViewModel();
+            stopWatch.PauseCommand.Execute(null);
+            var changed = new List<string>();
+            stopWatch.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
+
+            stopWatch.StartCommand.Execute(null);
+            stopWatch.Timer.Stop();
+
+            Assert.Equal(new[] { "IsStarted", "IsPaused", "IsStopped" }, changed);
+        }
+
+        [Fact]
+        public void TrackingStartsAndTakesItsFirstFixOnAnActivityWithoutARouteList()
+        {
+            Mvx.Reset();
+            new MessengerPluginBootstrap().Run();
+            new App();
+            Mvx.RegisterSingleton<ILocationProvider>((ILocationProvider)null);
+            Mvx.Resolve<ActivityStore>().CurrentTrackingActivity = new BindableActivityModel();
+            var viewModel = new TrackingViewModel();
+            var fix = new Coordinate { Latitude = 59.91, Longitude = 10.75, Speed = 3, TimeStamp = DateTime.Now };
+
+            viewModel.StartCommand.Execute(null);
+            viewModel.StopWatchViewModel.Timer.Stop();
+            viewModel.DoAddCoordinate(fix);
+
+            Assert.Same(fix, viewModel.PreviousCoordinate);
         }
 
         [Fact]

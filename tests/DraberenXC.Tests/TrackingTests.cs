@@ -73,6 +73,19 @@ namespace DraberenXC.Tests
         }
 
         [Fact]
+        public void PreparingLeftBeforeAFixGetsTheWeatherWithTheNextFix()
+        {
+            HostSession.RegisterUser("prepare-left@example.com", "secret123");
+            HostSession.AddSkiPair("prepare-left@example.com", "secret123", "E00401508A3C217F");
+            var commands = HostSession.LogIn("prepare-left@example.com", "secret123").ToList();
+            commands.AddRange(new[] { "tap tracking", "tap waxbutton", "gps 59.91 10.75 100 3" });
+
+            var (_, requests) = HostSession.Run(commands.ToArray());
+
+            Assert.Contains(requests, r => r.StartsWith("GET /weatherapi/locationforecast/1.9") && r.EndsWith(" 200"));
+        }
+
+        [Fact]
         public void WithoutAPairPreparingLeadsToMyDraberen()
         {
             HostSession.RegisterUser("prepare-nopair@example.com", "secret123");
@@ -97,15 +110,15 @@ namespace DraberenXC.Tests
             var (output, _) = HostSession.Run(commands.ToArray());
 
             Assert.DoesNotContain("crash:", output);
-            // The first fix seeds the route; the fourth is the first smoothed one, 3 steps on, at 3 m/s (10.8 km/h).
+            // The first fix seeds the route; the fourth fills the first pocket, whose median, the third, is stored: 2 steps on, at 3 m/s (10.8 km/h).
             var moved = output.Substring(output.IndexOf("> gps 59.9120"));
-            Assert.Matches("TextView \"00:00:0[1-9]\"\n  TextView \"0.19\"\n  TextView \"10.80\"\n  TextView \"[1-9][0-9.]*\"\n  TextView \"0.[0-9]+\"", moved);
+            Assert.Matches("TextView \"00:00:0[1-9]\"\n  TextView \"0.12\"\n  TextView \"10.80\"\n  TextView \"[1-9][0-9.]*\"\n  TextView \"0.[0-9]+\"", moved);
             Assert.Contains("#tracking_pausePlayButton @tracking_pauseicon (selected)", moved.Substring(moved.IndexOf("> tap tracking_pausePlayButton")));
             Assert.Contains("#tracking_pausePlayButton @tracking_pauseicon\n", moved.Substring(moved.LastIndexOf("> tap tracking_pausePlayButton")));
             var evaluation = output.Substring(output.IndexOf("> tap tracking_startStopButton"));
             Assert.Contains("== PostTrackingView \"Evaluate Tracking\"", evaluation);
             Assert.Contains("EditText #edit_activity_name \"", evaluation);
-            Assert.Contains("TextView \"0.19\"", evaluation);
+            Assert.Contains("TextView \"0.12\"", evaluation);
         }
 
         [Fact]
@@ -117,8 +130,8 @@ namespace DraberenXC.Tests
 
             var (output, _) = HostSession.Run(commands.ToArray());
 
-            // Every third fix after the first two is kept: the route ends with the tenth.
-            Assert.Contains("MapView #map (1 lines (3 points), marker \"Start\" (59.912,10.752), marker \"Stop\" (59.915,10.755), camera (59.9135,10.7535) showing (59.912,10.752)-(59.915,10.755))",
+            // After the first two fixes each pocket of three gives its smoothed fix: the third, the sixth and the tenth.
+            Assert.Contains("MapView #map (1 lines (3 points), marker \"Start\" (59.9115,10.7515), marker \"Stop\" (59.915,10.755), camera (59.91325,10.75325) showing (59.9115,10.7515)-(59.915,10.755))",
                 output.Substring(output.IndexOf("> tap mapIcon")));
         }
 

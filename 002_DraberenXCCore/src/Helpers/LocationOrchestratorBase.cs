@@ -108,7 +108,7 @@ namespace Draberen.XC.Core.Helpers
                 _isPreTrackingWatching = value;
                 // Location updates stop only when nothing else needs them.
                 if (!_isPreTrackingWatching && !IsStarting && !IsTracking) {
-                    StopLocationServiceIfStarted();
+                    StartOrStopNavigationServices();
                 }
             }
         }
@@ -311,9 +311,8 @@ namespace Draberen.XC.Core.Helpers
                     if (IsTracking) {
                         if (!IsTrackingPaused) {
                             if (TrackingViewModel != null) {
-                                // The smoothed result only gates when a fix is added; the raw fix
-                                // is the one stored.
-                                TrackingViewModel.DoAddCoordinate(coord);
+                                // The smoothed fix, the pocket's median, is the one stored.
+                                TrackingViewModel.DoAddCoordinate(smoothedCoordinate);
                             } else {
                                 Mvx.Trace(MvxTraceLevel.Warning, "TrackingViewModel is null.");
                                 // Without a view model there is nowhere to store fixes, so

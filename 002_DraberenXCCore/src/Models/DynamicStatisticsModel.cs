@@ -116,6 +116,7 @@ namespace Draberen.XC.Core.Models
             set
             {
                 _averageTemperature = value;
+                RaisePropertyChanged(() => AverageTemperature);
             }
         }
 

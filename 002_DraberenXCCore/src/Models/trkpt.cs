@@ -41,6 +41,7 @@ namespace Draberen.XC.Core.Models
             set
             {
                 _lon = value;
+                RaisePropertyChanged(() => lon);
             }
         }
 

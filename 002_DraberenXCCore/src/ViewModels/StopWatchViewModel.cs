@@ -41,11 +41,13 @@ namespace Draberen.XC.Core.ViewModels
             private set
             {
                 _isStarted = value;
-                // Setting one state flag clears the other two, but only the changed property
-                // raises a change notification.
+                // Setting one state flag clears the other two, and all three raise a change
+                // notification.
                 _isPaused = !value;
                 _isStopped = !value;
                 RaisePropertyChanged(() => IsStarted);
+                RaisePropertyChanged(() => IsPaused);
+                RaisePropertyChanged(() => IsStopped);
             }
         }
         public bool IsPaused
@@ -60,6 +62,8 @@ namespace Draberen.XC.Core.ViewModels
                 _isStarted = !value;
                 _isStopped = !value;
                 RaisePropertyChanged(() => IsPaused);
+                RaisePropertyChanged(() => IsStarted);
+                RaisePropertyChanged(() => IsStopped);
             }
         }
         public bool IsStopped
@@ -74,6 +78,8 @@ namespace Draberen.XC.Core.ViewModels
                 _isStarted = !value;
                 _isPaused = !value;
                 RaisePropertyChanged(() => IsStopped);
+                RaisePropertyChanged(() => IsStarted);
+                RaisePropertyChanged(() => IsPaused);
             }
         }
         public StopWatchViewModel()

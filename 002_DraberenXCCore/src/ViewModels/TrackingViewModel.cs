@@ -330,7 +330,7 @@ namespace Draberen.XC.Core.ViewModels
             {
                 PreviousCoordinate = coordinate;
                 // StartTime is set here only while the activity has no route segments yet.
-                if (ActivityStore.CurrentTrackingActivity.RouteInfoList.Count == 0)
+                if ((ActivityStore.CurrentTrackingActivity.RouteInfoList?.Count ?? 0) == 0)
                 {
                     StartTime = DateTime.Now;
                 }
@@ -376,7 +376,7 @@ namespace Draberen.XC.Core.ViewModels
 
             var elapsedTime = StopWatchViewModel.TheTime;
             var totalDuration = new TimeSpan();
-            foreach (var routeInfo in ActivityStore.CurrentTrackingActivity.RouteInfoList)
+            foreach (var routeInfo in ActivityStore.CurrentTrackingActivity.RouteInfoList ?? new List<RouteInfoModelDTO>())
             {
                 distance += routeInfo.Distance;
                 totalDuration += routeInfo.Duration;

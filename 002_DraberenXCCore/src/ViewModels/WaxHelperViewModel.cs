@@ -31,7 +31,7 @@ namespace Draberen.XC.Core.ViewModels
 
         public WaxHelperViewModel()
         {
-            Counter++;
+            System.Threading.Interlocked.Increment(ref Counter);
 
             // The messenger drops a subscription once its token is collected, so the token is kept
             // in a field for the life of the view model.
@@ -40,7 +40,7 @@ namespace Draberen.XC.Core.ViewModels
 
         ~WaxHelperViewModel()
         {
-            Counter--;
+            System.Threading.Interlocked.Decrement(ref Counter);
         }
 
         public async Task<ViewModelResult> LoadAsync()
@@ -219,7 +219,16 @@ namespace Draberen.XC.Core.ViewModels
         }
 
 
-        public string UserWeightText { get; set; }
+        private string _userWeightText;
+        public string UserWeightText
+        {
+            get { return _userWeightText; }
+            set
+            {
+                _userWeightText = value;
+                RaisePropertyChanged(() => UserWeightText);
+            }
+        }
 
 
         private bool _hideHardWaxZones;
