@@ -59,8 +59,9 @@ namespace draberen.xc.app.droid.Helpers
                     double ratioHeight = (double)viewHeight / (double)origHeight;
                     double biggestRatio = Math.Max(ratioWidth, ratioHeight);
 
-                    int scaledWidth = (int)(origWidth * biggestRatio);
-                    int scaledHeight = (int)(origHeight * biggestRatio);
+                    // Rounded up, so a product just below the view's size still covers it.
+                    int scaledWidth = (int)Math.Ceiling(origWidth * biggestRatio);
+                    int scaledHeight = (int)Math.Ceiling(origHeight * biggestRatio);
 
                     using (Bitmap scaledBitmap = Bitmap.CreateScaledBitmap(origImg, scaledWidth, scaledHeight, false))
                     using (Bitmap croppedBitmap = Bitmap.CreateBitmap(scaledBitmap, 0, scaledHeight - viewHeight, viewWidth, viewHeight))

@@ -68,11 +68,16 @@ namespace draberen.xc.app.droid.Helpers
                     _infoDialog.SetCancelable(showCancel);
                     _infoDialog.SetCanceledOnTouchOutside(false);
                     // Cancelling with Back bypasses the button handlers, so the flag is cleared
-                    // here too; otherwise no later dialog would show.
-                    _infoDialog.CancelEvent += (s, a) =>
+                    // and the cancel callback awaited here too; otherwise no later dialog would
+                    // show and the caller's cancel handling would be skipped.
+                    _infoDialog.CancelEvent += async (s, a) =>
                     {
                         _showingInfo = false;
                         _infoDialog = null;
+                        if (cancel != null)
+                        {
+                            await cancel();
+                        }
                     };
                     _infoDialog.Show();
                 }

@@ -103,8 +103,8 @@ namespace draberen.xc.app.droid.views
         }
 
         /// <summary>
-        /// With no routes the map fragment is made invisible; otherwise it is shown and the camera
-        /// animates to the combined extent with 100 px padding.
+        /// With no routes, or none of more than two points, the map fragment is made invisible;
+        /// otherwise it is shown and the camera animates to the combined extent with 100 px padding.
         /// </summary>
         public void RedrawMap(ICollection<RouteInfoModelDTO> routes)
         {
@@ -154,6 +154,13 @@ namespace draberen.xc.app.droid.views
                         _map.AddMarker(markerStart);
                         _map.AddMarker(markerStop);
                     }
+                }
+
+                // With no route drawn the map is hidden, as with no routes.
+                if (minLat > maxLat)
+                {
+                    mapFrag.View.Visibility = Android.Views.ViewStates.Invisible;
+                    return;
                 }
 
                 // The four corners of the min/max box are included so the bounds cover every point

@@ -49,6 +49,7 @@ namespace draberen.xc.app.droid.views
         private UserPromptFragment _userPrompt;
         private SerialNumberDialogFragment _serialNumberDialog;
         private RfidDialogFragment _rfidNumberDialog;
+        private NfcAdapterChangedBroadcastReceiver _adapterChangedReceiver;
 
         private void OnAddSkisClick(object sender, EventArgs e)
         {
@@ -194,9 +195,8 @@ namespace draberen.xc.app.droid.views
                     if (BitConverter.IsLittleEndian) Array.Reverse(id);
                     var rfidString = BitConverter.ToString(id);
 
-                    // SingleOrDefault throws if two skis share this tag id; the surrounding catch
-                    // then swallows it and nothing is selected or shown.
-                    var ski = ViewModel.SkiStore.Skis.SingleOrDefault(s => s.RFID1 == rfidString || s.RFID2 == rfidString);
+                    // If two skis share this tag id, the first of them is selected.
+                    var ski = ViewModel.SkiStore.Skis.FirstOrDefault(s => s.RFID1 == rfidString || s.RFID2 == rfidString);
 
                     if (ski != null)
                     {
@@ -256,13 +256,13 @@ namespace draberen.xc.app.droid.views
             RegisterForContextMenu(listView);
 
             // The state-change receiver is registered only when the device has an adapter; it is
-            // never unregistered in this class.
+            // unregistered in OnDestroy.
             _nfcAdapter = NfcAdapter.GetDefaultAdapter(this);
             if (_nfcAdapter != null)
             {
                 IntentFilter adapterChangedIntentFilter = new IntentFilter(NfcAdapter.ActionAdapterStateChanged);
-                NfcAdapterChangedBroadcastReceiver receiver = new NfcAdapterChangedBroadcastReceiver(ViewModel);
-                RegisterReceiver(receiver, adapterChangedIntentFilter);
+                _adapterChangedReceiver = new NfcAdapterChangedBroadcastReceiver(ViewModel);
+                RegisterReceiver(_adapterChangedReceiver, adapterChangedIntentFilter);
             }
 
             var addskis = FindViewById<RelativeLayout>(Resource.Id.AddSkisLayout);
@@ -300,6 +300,10 @@ namespace draberen.xc.app.droid.views
 
             UserViewModel.PropertyChanged -= UserViewModel_PropertyChanged;
             ViewModel.PropertyChanged -= ViewModel_PropertyChanged;
+            if (_adapterChangedReceiver != null)
+            {
+                UnregisterReceiver(_adapterChangedReceiver);
+            }
         }
 
         public override void OnBackPressed()

@@ -147,10 +147,10 @@ namespace draberen.xc.app.droid.views
             var result = await ViewModel.DoSaveNewActivityAsync();
             if (!result.IsSuccess)
             {
-                // The cached-locally note is chosen only when the activity is not recently
-                // tracked; otherwise the plain server message is shown.
+                // The cached-locally note is shown for a recently tracked activity, the only
+                // one that has this save button; otherwise the plain server message is shown.
                 var message = $"{result.Message}{System.Environment.NewLine}The activity is cached locally. You may proceed without loss of data.";
-                DialogHelper.ShowInfoDialog(this, "Create activity", ViewModel.IsRecentlyTracked ? result.Message : message);
+                DialogHelper.ShowInfoDialog(this, "Create activity", ViewModel.IsRecentlyTracked ? message : result.Message);
             }
 
             // After any save attempt, success or not, the activity stops counting as recently

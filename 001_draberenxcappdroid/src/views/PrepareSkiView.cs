@@ -107,10 +107,13 @@ namespace draberen.xc.app.droid.views
             // The view model is cached and OnDestroy detaches it, so each visit attaches it again.
             ViewModel.Attach();
             // The orchestrator is resolved from the container and shared; warm-up and location
-            // updates start here and are restarted on each resume.
+            // updates start here, unless there are no skis, and are restarted on each resume.
             Orchestrator = Mvx.Resolve<LocationOrchestratorBase>();
-            Orchestrator.IsPreTrackingWatching = true;
-            Orchestrator.StartWarmup(ViewModel);
+            if (!ViewModel.NoSkiExistsMode)
+            {
+                Orchestrator.IsPreTrackingWatching = true;
+                Orchestrator.StartWarmup(ViewModel);
+            }
             Orchestrator.UpdateWeatherStoreLocation();
         }
 

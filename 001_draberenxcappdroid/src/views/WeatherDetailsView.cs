@@ -8,6 +8,8 @@ using Android.Widget;
 using Android.Views;
 using Draberen.XC.Core.ViewModels;
 using Android.Locations;
+using Draberen.XC.Core;
+using MvvmCross.Platform;
 
 namespace draberen.xc.app.droid.views
 {
@@ -15,8 +17,8 @@ namespace draberen.xc.app.droid.views
     public class WeatherDetailsView : BaseView<WeatherDetailsViewModel>
     {
         /// <summary>
-        /// If an exception occurs before base.OnCreate has set the view model, ViewModel may be
-        /// null inside the catch.
+        /// The error is reported through the app's error reporter, which needs no view model, so
+        /// it is reported even when base.OnCreate throws before the view model is set.
         /// </summary>
         protected override void OnCreate(Bundle bundle)
         {
@@ -27,7 +29,7 @@ namespace draberen.xc.app.droid.views
             }
             catch (Exception exc)
             {
-                ViewModel.ReportError(exc.Message);
+                Mvx.Resolve<IErrorReporter>().ReportError(exc.Message);
             }
         }
     }

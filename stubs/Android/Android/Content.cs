@@ -66,6 +66,7 @@ namespace Android.Content.Res
     public class TypedArray : Java.Lang.Object
     {
         private readonly string[] _values;
+        private bool _recycled;
 
         internal TypedArray(string[] values)
         {
@@ -74,8 +75,18 @@ namespace Android.Content.Res
 
         public int GetResourceId(int index, int defValue)
         {
+            if (_recycled)
+                throw new Java.Lang.RuntimeException("Cannot make calls to a recycled instance!");
             var value = _values[index];
             return value != null && value.StartsWith("@") ? ResourceTable.Reference(value) : defValue;
+        }
+
+        /// <summary>Gives the array back to the pool; as on a phone, it is not to be used or recycled again.</summary>
+        public void Recycle()
+        {
+            if (_recycled)
+                throw new Java.Lang.RuntimeException(this + " recycled twice!");
+            _recycled = true;
         }
     }
 }
@@ -148,10 +159,20 @@ namespace Android.Content
             return new Res.TypedArray(values);
         }
 
-        /// <summary>Nothing on this host sends a broadcast, so the receiver is not kept.</summary>
+        private readonly HashSet<BroadcastReceiver> _receivers = new HashSet<BroadcastReceiver>();
+
+        /// <summary>Nothing on this host sends a broadcast, so the receiver is only kept until it is unregistered.</summary>
         public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter)
         {
+            _receivers.Add(receiver);
             return null;
+        }
+
+        /// <summary>As on a phone, a receiver that is not registered here throws.</summary>
+        public virtual void UnregisterReceiver(BroadcastReceiver receiver)
+        {
+            if (!_receivers.Remove(receiver))
+                throw new Java.Lang.IllegalArgumentException("Receiver not registered: " + receiver);
         }
     }
 

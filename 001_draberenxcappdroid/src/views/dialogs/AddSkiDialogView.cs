@@ -13,13 +13,13 @@ namespace draberen.xc.app.droid.views.dialogs
 {
     public class AddSkiDialogView : DialogFragment
     {
-        private readonly MyDraberenViewModel _viewModel;
+        private MyDraberenViewModel _viewModel;
         private View _view;
         private CustomFontEditTextView _enteredName;
 
         /// <summary>
-        /// The view model is kept only in a field, so a fragment rebuilt by the system through the
-        /// default constructor would not have it.
+        /// The view model is kept only in a field; a fragment rebuilt by the system through the
+        /// empty constructor takes it from its MyDraberenView in OnCreateView.
         /// </summary>
         public AddSkiDialogView(MyDraberenViewModel viewModel)
             : base()
@@ -27,8 +27,14 @@ namespace draberen.xc.app.droid.views.dialogs
             _viewModel = viewModel;
         }
 
+        public AddSkiDialogView()
+            : base()
+        {
+        }
+
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
+            _viewModel = _viewModel ?? ((MyDraberenView)Activity).ViewModel;
             _view = inflater.Inflate(Resource.Layout.dialog_add_ski, container, false);
             // RequestFeature must come before the window content is set, so it stays inside
             // OnCreateView before the view is returned.

@@ -64,7 +64,9 @@ namespace draberen.xc.app.droid.views.frags
             // built.
             TypedArray a = activity.ObtainStyledAttributes(attrs, Resource.Styleable.ToolbarFragment);
             _selectedButtonId = a.GetResourceId(Resource.Styleable.ToolbarFragment_selectedButton, -1);
-            // The TypedArray is disposed at once so the styled attribute buffer is released.
+            // The TypedArray is recycled and disposed at once so the styled attribute buffer is
+            // returned to the pool.
+            a.Recycle();
             a.Dispose();
         }
     }
