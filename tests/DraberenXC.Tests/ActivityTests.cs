@@ -40,16 +40,6 @@ namespace DraberenXC.Tests
             }
         }
 
-        /// <summary>The activities the app keeps on the phone, in the file its persister reads.</summary>
-        private static Action<string> OnThePhone(params BindableActivityModel[] activities)
-        {
-            return data =>
-            {
-                var folder = Directory.CreateDirectory(Path.Combine(data, "Documents")).FullName;
-                File.WriteAllText(Path.Combine(folder, typeof(BindableActivityModel).FullName + ".json"), JsonConvert.SerializeObject(activities));
-            };
-        }
-
         [Fact]
         public void MyActivitiesSendsThePhonesOwnActivitiesListsNewestFirstAndOpensTheChosenOne()
         {
@@ -60,7 +50,7 @@ namespace DraberenXC.Tests
             CreateActivity(email, Activity(0, "Evening classic", evening, TimeSpan.FromHours(1), pair));
 
             // Only the first is new to the server: the second is the server's own again, the third lasted a second.
-            var (output, requests) = HostSession.Run(OnThePhone(
+            var (output, requests) = HostSession.Run(HostSession.OnThePhone(
                     Activity(-1, "Phone only", new DateTime(2024, 1, 15, 10, 0, 0, DateTimeKind.Local), TimeSpan.FromMinutes(30), pair),
                     Activity(-2, "Evening classic", evening, TimeSpan.FromHours(1), pair),
                     Activity(-3, "Too short", new DateTime(2024, 1, 16, 10, 0, 0, DateTimeKind.Local), TimeSpan.FromSeconds(1), pair)),
@@ -84,7 +74,7 @@ namespace DraberenXC.Tests
             // Another device already sent an activity of the pair with the same start, so the server refuses the phone's.
             CreateActivity(email, Activity(0, "Watch", morning, TimeSpan.FromHours(2), pair));
 
-            var (output, requests) = HostSession.Run(OnThePhone(Activity(-1, "Phone", morning, TimeSpan.FromHours(1), pair)),
+            var (output, requests) = HostSession.Run(HostSession.OnThePhone(Activity(-1, "Phone", morning, TimeSpan.FromHours(1), pair)),
                 HostSession.LogIn(email, Password).Concat(new[] { "tap activities" }).ToArray());
 
             Assert.Contains("POST /api/activity/CreateActivity 400", requests);

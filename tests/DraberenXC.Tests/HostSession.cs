@@ -112,6 +112,16 @@ namespace DraberenXC.Tests
 
         private static Action<string> _prepare;
 
+        /// <summary>Fills the app's data folder with the items as its store of their type, as an earlier use of the phone left it.</summary>
+        public static Action<string> OnThePhone<T>(params T[] items)
+        {
+            return data =>
+            {
+                var folder = Directory.CreateDirectory(Path.Combine(data, "Documents")).FullName;
+                File.WriteAllText(Path.Combine(folder, typeof(T).FullName + ".json"), JsonConvert.SerializeObject(items));
+            };
+        }
+
         /// <summary>As Run, with the app's data folder filled first by prepare, as an earlier use of the phone left it.</summary>
         public static (string Output, string[] Requests) Run(Action<string> prepare, params string[] commands)
         {

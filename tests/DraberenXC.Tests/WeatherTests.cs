@@ -1,9 +1,7 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Xml.Linq;
-using Newtonsoft.Json;
 using Xunit;
 
 namespace DraberenXC.Tests
@@ -48,8 +46,7 @@ namespace DraberenXC.Tests
                 from = DateTime.Now.AddDays(-3), to = DateTime.Now.AddDays(-3).AddHours(1),
                 location = new[] { new locationType { latitude = "59.9100", longitude = "10.7500" } }
             } } } } };
-            var (_, requests) = HostSession.Run(data => File.WriteAllText(Path.Combine(Directory.CreateDirectory(Path.Combine(data, "Documents")).FullName,
-                    typeof(weatherdata).FullName + ".json"), JsonConvert.SerializeObject(new[] { kept })),
+            var (_, requests) = HostSession.Run(HostSession.OnThePhone(kept),
                 HostSession.LogIn(email, "secret123").Concat(new[] { "tap tracking", "gps 59.91 10.75 120" }).ToArray());
 
             Assert.Contains(requests, r => r.StartsWith("GET /weatherapi/locationforecast/1.9"));
