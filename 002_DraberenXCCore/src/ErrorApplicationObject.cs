@@ -64,9 +64,9 @@ namespace Draberen.XC.Core
             Mvx.RegisterSingleton<Network.INetworkStatusProvider>(new Network.NetworkStatusProvider());
 
             // Setup Error Reporting
-            ErrorApplicationObject e = new ErrorApplicationObject();
-            Mvx.RegisterSingleton<IErrorReporter>(e);
-            Mvx.RegisterSingleton<IErrorSource>(e);
+            ErrorApplicationObject errorApplicationObject = new ErrorApplicationObject();
+            Mvx.RegisterSingleton<IErrorReporter>(errorApplicationObject);
+            Mvx.RegisterSingleton<IErrorSource>(errorApplicationObject);
 
             // stores
             Mvx.LazyConstructAndRegisterSingleton(() => new TypesStore());
@@ -328,11 +328,11 @@ namespace Draberen.XC.Core
             try
             {
                 var timeSpan = System.Xml.XmlConvert.ToTimeSpan(durationString);
-                var s = @"m\:ss";
+                var format = @"m\:ss";
                 if (timeSpan.Hours > 0) 
-                    s = @"h\:mm\:ss";
+                    format = @"h\:mm\:ss";
                 
-                return timeSpan.ToString(s);
+                return timeSpan.ToString(format);
             }
             catch (Exception)
             {
