@@ -118,11 +118,11 @@ namespace Draberen.XC.Core.Models.Rss
 				{
 					// Cuts a capped abstract back to the last space so it does not end mid-word; a
 					// whole body, or text with no space after the first character, is left as it is.
-					int abstRun = this.Abstract.LastIndexOf(" ");
+					int lastSpaceIndex = this.Abstract.LastIndexOf(" ");
 
-					if (abstRun > 0 && this.Abstract.Length < doc.DocumentNode.InnerText.Length)
+					if (lastSpaceIndex > 0 && this.Abstract.Length < doc.DocumentNode.InnerText.Length)
 					{
-						this.Abstract = this.Abstract.Substring(0, abstRun);
+						this.Abstract = this.Abstract.Substring(0, lastSpaceIndex);
 
 						// The ellipsis is added only when the trimmed text is longer than one
 						// character.
@@ -150,20 +150,20 @@ namespace Draberen.XC.Core.Models.Rss
 
 					if (h != 0 && w != 0)
 					{
-						int f;
+						int ratio;
 
 						// Integer division, so a 300 high by 200 wide image gives 1 and a 100 by
 						// 200 image gives 0; only images at least as tall as wide can be picked.
-						f = h / w;
+						ratio = h / w;
 
-						if (f < minRatio && f >= 1)
+						if (ratio < minRatio && ratio >= 1)
 						{
-							minRatio = f;
+							minRatio = ratio;
 							imageNode = item;
 						}
 
 						// A ratio of 1 is the lowest that can qualify, so the search stops there.
-						if (f == 1)
+						if (ratio == 1)
 						{
 							break;
 						}
@@ -376,16 +376,16 @@ namespace Draberen.XC.Core.Models.Rss
 				return (T)converter.ConvertFromString(element.Value);
 			}
 
-			var converter2 = TypeDescriptor.GetConverter(type);
+			var typeConverter = TypeDescriptor.GetConverter(type);
 
 			// Leaf elements convert from their text; elements with children go to the type's
 			// converter as an XElement, which is how RssChannel, RssItem and RssImage get built.
 			if (!element.HasElements)
 			{
-				return (T)converter2.ConvertFromString(element.Value);
+				return (T)typeConverter.ConvertFromString(element.Value);
 			}
 
-			return (T)converter2.ConvertFrom(element);
+			return (T)typeConverter.ConvertFrom(element);
 		}
 	}
 }
