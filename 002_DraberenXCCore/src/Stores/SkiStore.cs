@@ -27,7 +27,7 @@ namespace Draberen.XC.Core.Stores
 
 		private SkiPairModelDTO _currentSki;
 
-		private IObservableCollection<GrindDTO> _currentGrids;
+		private IObservableCollection<GrindDTO> _currentGrinds;
 
 		private FactorySkiModelDTO _currentFactorySki;
 
@@ -86,10 +86,10 @@ namespace Draberen.XC.Core.Stores
 
 		public IObservableCollection<GrindDTO> CurrentGrinds
 		{
-			get { return _currentGrids; }
+			get { return _currentGrinds; }
 			protected set
 			{
-				_currentGrids = value;
+				_currentGrinds = value;
 				RaisePropertyChanged(() => CurrentGrinds);
 			}
 		}
