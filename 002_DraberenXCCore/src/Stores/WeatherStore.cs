@@ -117,13 +117,13 @@ namespace Draberen.XC.Core.Stores
                     locationType weatherDataLocation = timeType?.location.FirstOrDefault();
                     if (weatherDataLocation != null)
                     {
-                        double latitude = Math.Abs(Convert.ToDouble(weatherDataLocation.latitude, CultureInfo.InvariantCulture) - this.Lat);
-                        double longitude = Math.Abs(Convert.ToDouble(weatherDataLocation.longitude, CultureInfo.InvariantCulture) - this.Lon);
+                        double latitudeDifference = Math.Abs(Convert.ToDouble(weatherDataLocation.latitude, CultureInfo.InvariantCulture) - this.Lat);
+                        double longitudeDifference = Math.Abs(Convert.ToDouble(weatherDataLocation.longitude, CultureInfo.InvariantCulture) - this.Lon);
 
                         // Drift is the sum of absolute degree differences, so 0.006 north plus
                         // 0.005 east (0.011) triggers a refetch while 0.005 plus 0.004 (0.009)
                         // does not.
-                        if (latitude + longitude > 0.01)
+                        if (latitudeDifference + longitudeDifference > 0.01)
                         {
                             await RefreshWeatherFromYrAsync();
                             return;
@@ -259,8 +259,8 @@ namespace Draberen.XC.Core.Stores
                     // hent nærmeste periode som kan gi oss symbol -> hent symbol
                     {
                         var validTimes = WeatherData.product[0].time
-                                    .Select(time => new { time, firstOrDefault = time.location.FirstOrDefault() })
-                                    .Where(a => a.firstOrDefault != null && (a.time?.location != null && a.time?.to > weatherDate && a.firstOrDefault.symbol != null))
+                                    .Select(time => new { time, firstLocation = time.location.FirstOrDefault() })
+                                    .Where(a => a.firstLocation != null && (a.time?.location != null && a.time?.to > weatherDate && a.firstLocation.symbol != null))
                                     .Select(a => a.time)
                                     .ToList();
 
@@ -268,8 +268,8 @@ namespace Draberen.XC.Core.Stores
                             weatherAtDate = validTimes.OrderBy(p => p.to).First().location.FirstOrDefault();
                         else
                             weatherAtDate = WeatherData.product[0].time
-                                            .Select(time => new { time, firstOrDefault = time.location.FirstOrDefault() })
-                                            .Where(a => a.firstOrDefault?.symbol != null)
+                                            .Select(time => new { time, firstLocation = time.location.FirstOrDefault() })
+                                            .Where(a => a.firstLocation?.symbol != null)
                                             .Select(a => a.time)
                                             .OrderBy(p => p.to)
                                             .Last<timeType>().location.FirstOrDefault();
@@ -289,8 +289,8 @@ namespace Draberen.XC.Core.Stores
                             temperatureAtDate = validTimes.OrderBy(p => p.to).First().location.FirstOrDefault();
                         else
                             temperatureAtDate = WeatherData.product[0].time
-                                                    .Select(time => new { time, firstOrDefault = time.location.FirstOrDefault() })
-                                                    .Where(a => a.firstOrDefault?.temperature != null)
+                                                    .Select(time => new { time, firstLocation = time.location.FirstOrDefault() })
+                                                    .Where(a => a.firstLocation?.temperature != null)
                                                     .Select(a => a.time)
                                                     .OrderBy(p => p.to)
                                                     .Last<timeType>().location.FirstOrDefault();
