@@ -264,10 +264,8 @@ namespace Draberen.XC.Core.Helpers
         /// <summary>
         /// async void: exceptions from the weather update are not returned to any caller.
         /// </summary>
-        protected async void HandleLocationChanged(object sender, Coordinate e)
+        protected async void HandleLocationChanged(object sender, Coordinate coord)
         {
-            var coord = e;
-
             UpdateWarmupStatus();
             RestartLocationServicesIfNeccessary();
 

@@ -176,9 +176,7 @@ namespace Draberen.XC.Core.Persistence
 
         public string GetFileName<T>() where T : IPersistableObject
         {
-            var filename = Path.Combine(this._persistenceFolderPath, typeof(T).FullName + ".json");
-
-            return filename;
+            return Path.Combine(this._persistenceFolderPath, typeof(T).FullName + ".json");
         }
 
         /// <summary>

@@ -78,8 +78,7 @@ namespace Draberen.XC.Core.Stores
 		/// <param name="id">SkiPair id</param>
 		public void SetCurrentSki(int id)
 		{
-			var selectedSki = Skis.FirstOrDefault(s => s.Id == id);
-			CurrentSki = selectedSki;
+			CurrentSki = Skis.FirstOrDefault(s => s.Id == id);
 		}
 
 		public int LastAddedSki { get; set; }

@@ -301,8 +301,7 @@ namespace Draberen.XC.Core.Models.Rss
 				var myStream = await responseMessage.Content.ReadAsStreamAsync();
 				XDocument doc = XDocument.Load(myStream);
 				// The channel element is required; a root without one throws.
-				RssChannel retVal = GetTypedElementValue<RssChannel>(doc.Root, "channel", false);
-				return retVal;
+				return GetTypedElementValue<RssChannel>(doc.Root, "channel", false);
 			}
 		}
 
