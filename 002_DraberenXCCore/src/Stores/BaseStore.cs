@@ -239,7 +239,7 @@ namespace Draberen.XC.Core.Stores
             var createNewInstance = !mainThreadService.IsOnMainThread() && mainThreadService.ObservableCollectionStrategy == ObservableCollectionStrategies.CreateNewInstance;
             var runChangeOnMainThread = !mainThreadService.IsOnMainThread() && mainThreadService.ObservableCollectionStrategy == ObservableCollectionStrategies.ChangeOnMainThread;
 
-            var localStore = createNewInstance ? (IObservableCollection<T>)new SimpleObservableCollection<T>(localItems.ToList()) : localItems;
+            var localStore = createNewInstance ? new SimpleObservableCollection<T>(localItems.ToList()) : localItems;
 
             // Has no effect, since empty remote input already returned above.
             if (!remoteItems.Any()) return localStore;

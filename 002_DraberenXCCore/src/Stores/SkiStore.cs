@@ -241,7 +241,7 @@ namespace Draberen.XC.Core.Stores
                 IObservableCollection<SkiPairMeasureDTO> skiPairMeasures = LoadSkiMeasuresFromLocalStore(CurrentSki.Id);
 			    // The cached measures are shown first; the server copy replaces them only if that
 			    // call succeeds.
-			    CurrentSki.SkiMeasures = (ICollection<SkiPairMeasureDTO>)skiPairMeasures;
+			    CurrentSki.SkiMeasures = skiPairMeasures;
                   
                 // Get newest data from the server
                 var serviceResults = await SkiService.GetSkiMeasuresAsync(this, CurrentSki.Id, user);
@@ -251,7 +251,7 @@ namespace Draberen.XC.Core.Stores
 					// The store holds every pair's measures, so the other pairs' are saved again with these.
 					SaveToLocalStore(new SimpleObservableCollection<SkiPairMeasureDTO>(LoadFromLocalStore<SkiPairMeasureDTO>().Where(measure => measure.SkiPairId != CurrentSki.Id).Concat(skiPairMeasures)));
 					SkiPairModelDTO updatedSki = CurrentSki;
-					updatedSki.SkiMeasures = (ICollection<SkiPairMeasureDTO>)skiPairMeasures;
+					updatedSki.SkiMeasures = skiPairMeasures;
 					// The same object is assigned back, so the setter sees no change and raises no
 					// notification.
 					CurrentSki = updatedSki;
