@@ -325,7 +325,7 @@ namespace Draberen.XC.Core.ViewModels
 
 
 
-        private void OnCurrentSkiChanged(CurrentSkiChangedMessage obj)
+        private void OnCurrentSkiChanged(CurrentSkiChangedMessage message)
         {
             SkiForActivity = SkiStore.CurrentSki;
         }
