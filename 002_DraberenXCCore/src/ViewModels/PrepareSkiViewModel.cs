@@ -82,10 +82,10 @@ namespace Draberen.XC.Core.ViewModels
             }
         }
 
-        private void HandleGpsEnabledChanged(object sender, bool e)
+        private void HandleGpsEnabledChanged(object sender, bool isEnabled)
         {
-            // e is the new GPS-enabled state.
-            IsGpsEnabled = e;
+            // isEnabled is the new GPS-enabled state.
+            IsGpsEnabled = isEnabled;
         }
 
         public void Setup()

@@ -78,14 +78,14 @@ namespace Draberen.XC.Core.ViewModels
             }
         }
 
-        private void _locationProvider_GpsFixedStatusChanged(object sender, bool e)
+        private void _locationProvider_GpsFixedStatusChanged(object sender, bool isFixed)
         {
-            HasGpsFix = e;
+            HasGpsFix = isFixed;
         }
 
-        private void _locationProvider_GpsEnabledStatusChanged(object sender, bool e)
+        private void _locationProvider_GpsEnabledStatusChanged(object sender, bool isEnabled)
         {
-            IsGpsEnabled = e;
+            IsGpsEnabled = isEnabled;
         }
 
         public RouteInfoModelDTO CurrentRouteInfo
