@@ -368,10 +368,10 @@ namespace Draberen.XC.Core.ViewModels
             if (SkiStore.CurrentSki?.SkiMeasures != null && SkiStore.CurrentSki.SkiMeasures.Count > 0)
             {
                 // The Position 0 reading is the camber height; without one the result is 0.
-                SkiPairMeasureDTO skiPair = SkiStore.CurrentSki.SkiMeasures.FirstOrDefault(x => x.Weight == weight && x.Position == 0);
-                if (skiPair != null)
+                SkiPairMeasureDTO camberMeasure = SkiStore.CurrentSki.SkiMeasures.FirstOrDefault(x => x.Weight == weight && x.Position == 0);
+                if (camberMeasure != null)
                 {
-                    return skiPair.Reading;
+                    return camberMeasure.Reading;
                 }
             }
             return 0;
