@@ -461,11 +461,11 @@ namespace Draberen.XC.Core.ViewModels
 					// generic failure alert.
 					if ((int)httpResponse.StatusCode == 200 && httpResponse.Content != null)
 					{
-						var jObjError = await httpResponse.Content.ReadAsStringAsync();
+						var responseBody = await httpResponse.Content.ReadAsStringAsync();
 
 						// A 200 can still mean the address is unknown; the Success flag in the
 						// body tells the two apart.
-						if (JsonConvert.DeserializeObject<ResponseMessageDTO<string>>(jObjError).Success)
+						if (JsonConvert.DeserializeObject<ResponseMessageDTO<string>>(responseBody).Success)
 						{
 							await GuiUtils.Alert("Reset password request sent successfully", "", "OK");
 							return true;
