@@ -197,11 +197,11 @@ namespace Draberen.XC.Core.ViewModels
             if (text.Length >= 7 && text.Contains("_"))
             {
                 // Empty parts are removed, so "12345__7" splits the same as "12345_7".
-                var arr = text.Split(new string[] { "_" }, StringSplitOptions.RemoveEmptyEntries);
+                var parts = text.Split(new string[] { "_" }, StringSplitOptions.RemoveEmptyEntries);
                 int val;
                 // int.TryParse also accepts a sign or surrounding spaces, e.g. "-1234" counts as
                 // five characters.
-                if (arr.Length >= 2 && arr[0].Length == 5 && arr[1].Length >= 1 && arr[1].Length <= 2 && int.TryParse(arr[0], out val) && int.TryParse(arr[1], out val))
+                if (parts.Length >= 2 && parts[0].Length == 5 && parts[1].Length >= 1 && parts[1].Length <= 2 && int.TryParse(parts[0], out val) && int.TryParse(parts[1], out val))
                 {
                     return true;
                 }
