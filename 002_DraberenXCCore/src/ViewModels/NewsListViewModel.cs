@@ -13,15 +13,15 @@ namespace Draberen.XC.Core.ViewModels
     public class NewsListViewModel : BaseNavigationViewModel
     {
         /// <summary>
-        /// Reads and writes List1; only setting List raises the change notification.
+        /// Reads and writes NewsItems; only setting List raises the change notification.
         /// </summary>
         public List<RssItem> List
         {
-            get { return List1; }
-            set { List1 = value; RaisePropertyChanged(() => List); }
+            get { return NewsItems; }
+            set { NewsItems = value; RaisePropertyChanged(() => List); }
         }
 
-        public List<RssItem> List1 { get; set; } = new List<RssItem>();
+        public List<RssItem> NewsItems { get; set; } = new List<RssItem>();
 
         public MvxCommand<RssItem> ShowNewsItemCommand
         {
