@@ -244,7 +244,6 @@ namespace Draberen.XC.Core.ViewModels
 			}
 			catch (Exception ex)
 			{
-				ServiceResponseBasic retVal = null;
 				// On failure, a T with a public parameterless constructor comes back carrying the
 				// exception and InternalClientException, so callers get a result rather than an
 				// exception.
@@ -252,11 +251,10 @@ namespace Draberen.XC.Core.ViewModels
 
 				if (instance is ServiceResponseBasic serviceResponse)
 				{
-					retVal = serviceResponse;
-					retVal.Error = ex;
-					retVal.ServiceStatusCode = ServiceResponseStatusCode.InternalClientException;
+					serviceResponse.Error = ex;
+					serviceResponse.ServiceStatusCode = ServiceResponseStatusCode.InternalClientException;
 
-					return (T)retVal;
+					return (T)serviceResponse;
 				}
 			}
 			finally

@@ -443,8 +443,7 @@ namespace Draberen.XC.Core.ViewModels
 					Password = Encryption.HashPassword(CurrentUser.Password, CurrentUser.Email.ToLower()),
 					PasswordIsEncrypted = true
 				};
-				var t = UserStore.AddUserAsync(userModel);
-				var serviceResponse = await this.ExecuteServiceResponseTaskAsync(t);
+				var serviceResponse = await this.ExecuteServiceResponseTaskAsync(UserStore.AddUserAsync(userModel));
 				Result = serviceResponse.GetViewModelResultFromServiceResponse("UserLoading created");
 			}
 		}
