@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
 using System.Windows.Input;
@@ -458,7 +459,7 @@ namespace Draberen.XC.Core.ViewModels
 				{
 					// Only a 200 with a body is parsed; any other status falls through to the
 					// generic failure alert.
-					if ((int)httpResponse.StatusCode == 200 && httpResponse.Content != null)
+					if (httpResponse.StatusCode == HttpStatusCode.OK && httpResponse.Content != null)
 					{
 						var responseBody = await httpResponse.Content.ReadAsStringAsync();
 
