@@ -195,14 +195,14 @@ namespace Draberen.XC.Core.ViewModels
         {
             // The range is 120% of the user's weight, truncated, so 77 kg gives 92; without a user
             // it is 200.
-            get { return UserStore.CurrentUser != null ? (int)(UserStore.CurrentUser.Weight * 1.2) : 200; }
+            get { return UserStore.CurrentUser != null ? (int)(UserStore.CurrentUser.Weight * 1.2) : UserModelValidator.MaxWeight; }
         }
 
         public int WeightMin
         {
             // The floor is 80% of the user's weight, truncated, so 77 kg gives 61; without a user
             // it is 10.
-            get { return UserStore.CurrentUser != null ? (int)(UserStore.CurrentUser.Weight * 0.8) : 10; }
+            get { return UserStore.CurrentUser != null ? (int)(UserStore.CurrentUser.Weight * 0.8) : UserModelValidator.MinWeight; }
         }
         
 
