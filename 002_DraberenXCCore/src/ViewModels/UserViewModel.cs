@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
 using System.Windows.Input;
@@ -443,8 +444,7 @@ namespace Draberen.XC.Core.ViewModels
 					Password = Encryption.HashPassword(CurrentUser.Password, CurrentUser.Email.ToLower()),
 					PasswordIsEncrypted = true
 				};
-				var t = UserStore.AddUserAsync(userModel);
-				var serviceResponse = await this.ExecuteServiceResponseTaskAsync(t);
+				var serviceResponse = await this.ExecuteServiceResponseTaskAsync(UserStore.AddUserAsync(userModel));
 				Result = serviceResponse.GetViewModelResultFromServiceResponse("UserLoading created");
 			}
 		}
@@ -459,13 +459,13 @@ namespace Draberen.XC.Core.ViewModels
 				{
 					// Only a 200 with a body is parsed; any other status falls through to the
 					// generic failure alert.
-					if ((int)httpResponse.StatusCode == 200 && httpResponse.Content != null)
+					if (httpResponse.StatusCode == HttpStatusCode.OK && httpResponse.Content != null)
 					{
-						var jObjError = await httpResponse.Content.ReadAsStringAsync();
+						var responseBody = await httpResponse.Content.ReadAsStringAsync();
 
 						// A 200 can still mean the address is unknown; the Success flag in the
 						// body tells the two apart.
-						if (JsonConvert.DeserializeObject<ResponseMessageDTO<string>>(jObjError).Success)
+						if (JsonConvert.DeserializeObject<ResponseMessageDTO<string>>(responseBody).Success)
 						{
 							await GuiUtils.Alert("Reset password request sent successfully", "", "OK");
 							return true;

@@ -195,14 +195,14 @@ namespace Draberen.XC.Core.ViewModels
         {
             // The range is 120% of the user's weight, truncated, so 77 kg gives 92; without a user
             // it is 200.
-            get { return UserStore.CurrentUser != null ? (int)(UserStore.CurrentUser.Weight * 1.2) : 200; }
+            get { return UserStore.CurrentUser != null ? (int)(UserStore.CurrentUser.Weight * 1.2) : UserModelValidator.MaxWeight; }
         }
 
         public int WeightMin
         {
             // The floor is 80% of the user's weight, truncated, so 77 kg gives 61; without a user
             // it is 10.
-            get { return UserStore.CurrentUser != null ? (int)(UserStore.CurrentUser.Weight * 0.8) : 10; }
+            get { return UserStore.CurrentUser != null ? (int)(UserStore.CurrentUser.Weight * 0.8) : UserModelValidator.MinWeight; }
         }
         
 
@@ -368,10 +368,10 @@ namespace Draberen.XC.Core.ViewModels
             if (SkiStore.CurrentSki?.SkiMeasures != null && SkiStore.CurrentSki.SkiMeasures.Count > 0)
             {
                 // The Position 0 reading is the camber height; without one the result is 0.
-                SkiPairMeasureDTO skiPair = SkiStore.CurrentSki.SkiMeasures.FirstOrDefault(x => x.Weight == weight && x.Position == 0);
-                if (skiPair != null)
+                SkiPairMeasureDTO camberMeasure = SkiStore.CurrentSki.SkiMeasures.FirstOrDefault(x => x.Weight == weight && x.Position == 0);
+                if (camberMeasure != null)
                 {
-                    return skiPair.Reading;
+                    return camberMeasure.Reading;
                 }
             }
             return 0;
