@@ -41,8 +41,7 @@ namespace draberen.xc.app.droid
         protected override IMvxApplication CreateApp()
         {
             base.InitializeViewDispatcher();
-            var app = new Draberen.XC.Core.App();
-            return app;
+            return new Draberen.XC.Core.App();
         }
 
         protected override void InitializeFirstChance()

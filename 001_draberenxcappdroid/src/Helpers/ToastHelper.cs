@@ -8,10 +8,9 @@ namespace draberen.xc.app.droid.Helpers
     {
         public static void MakeText(string text, ToastLength toastLength = ToastLength.Short)
         {
-            var SynchronizationContext = Application.SynchronizationContext;
             // Posting to the application's main-thread context lets callers on any thread show a
             // toast. The toast appears after this method returns.
-            SynchronizationContext.Post(_ => Toast.MakeText(Application.Context, text, toastLength).Show(), null);
+            Application.SynchronizationContext.Post(_ => Toast.MakeText(Application.Context, text, toastLength).Show(), null);
         }
     }
 }

@@ -25,9 +25,7 @@ namespace draberen.xc.app.droid.views.adapters
 
             // Every item uses the ski row layout whatever template was asked for.
             templateId = Resource.Layout.skipair_list_skipair_row;
-            var view = base.GetBindableView(convertView, source, templateId);
-
-            return view;
+            return base.GetBindableView(convertView, source, templateId);
         }
     }
 }

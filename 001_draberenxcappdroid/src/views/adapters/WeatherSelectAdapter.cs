@@ -21,8 +21,7 @@ namespace draberen.xc.app.droid.views.adapters
         protected override View GetBindableView(View convertView, object source, int templateId)
         {
             // The template id passed in is ignored in favour of the station row layout.
-            var view = base.GetBindableView(convertView, source, Resource.Layout.waxhelper_weather_select_station_list_row);
-            return view;
+            return base.GetBindableView(convertView, source, Resource.Layout.waxhelper_weather_select_station_list_row);
         }
     }
 }
