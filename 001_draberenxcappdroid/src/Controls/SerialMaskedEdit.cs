@@ -39,14 +39,14 @@ namespace Controls
             if (start == 4 && before == 0 && count == 1)
             {
                 Text += "_";
-                SetSelection((start + 2));
+                SetSelection(start + 2);
             }
             else if (start == 5 && before == 0 && count == 1)
             {
                 // A character typed into the separator's slot at index 5 is shifted to 6 by
                 // inserting the separator first. The cursor lands at 7.
                 Text = Text.Insert(start, "_");
-                SetSelection((start + 2));
+                SetSelection(start + 2);
             }
         }
         #endregion

@@ -81,7 +81,7 @@ namespace draberen.xc.app.droid.views
             var datePicker = new DatePickerDialogFragment(this)
             {
                 Cancelable = true,
-                ViewModel = this.ViewModel as IMvxViewModel
+                ViewModel = this.ViewModel
             };
             datePicker.Show(SupportFragmentManager, "datePickerDialogFragment");
         }

@@ -160,7 +160,7 @@ namespace draberen.xc.app.droid.views
             // becomes the initial progress.
             weightSeekbar.Max = ViewModel.WeightMax;
             if (ViewModel.UserStore.CurrentUser != null)
-                ViewModel.WeightProgress = (double)ViewModel.UserStore.CurrentUser.Weight;
+                ViewModel.WeightProgress = ViewModel.UserStore.CurrentUser.Weight;
         }
 
         private ImageView _skiZonesImageView;
