@@ -25,7 +25,7 @@ namespace draberen.xc.app.droid.Helpers
         {
             // Reads the custom typeface attribute as an integer, using -1 when the attribute is
             // absent.
-            var typefaceValue = (TypefaceFactory.TypefaceValue)attrs.GetAttributeIntValue("http://schemas.android.com/apk/res-auto", "typeface", -1);
+            var typefaceValue = (TypefaceFactory.TypefaceValue)attrs.GetAttributeIntValue("http://schemas.android.com/apk/res-auto", "typeface", (int)TypefaceFactory.TypefaceValue.Uninitialized);
             // Returning null makes LayoutInflater fall back to creating the view itself.
             if (typefaceValue == TypefaceFactory.TypefaceValue.Uninitialized)
             {

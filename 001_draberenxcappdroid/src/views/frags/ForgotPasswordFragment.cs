@@ -42,10 +42,10 @@ namespace draberen.xc.app.droid.views.frags
 			dialog.SetCustomTitle(title);
 			dialog.Show();
 
-			// GetButton(-1) and GetButton(-2) return the positive and negative buttons, and they
+			// GetButton(ButtonPositive) and GetButton(ButtonNegative) return the positive and negative buttons, and they
 			// exist only after Show, so these lookups must stay after dialog.Show().
-			Button okButton = dialog.GetButton(-1);
-			Button cancelButton = dialog.GetButton(-2);
+			Button okButton = dialog.GetButton(AlertDialog.ButtonPositive);
+			Button cancelButton = dialog.GetButton(AlertDialog.ButtonNegative);
 		    var emailEdit = customView.FindViewById<TextView>(Resource.Id.edit_email);
 
             // This code prevents the dialog from being closed when we enter incorrect password data.

@@ -55,7 +55,7 @@ namespace draberen.xc.app.droid.views.frags
             dialog.Show();
 
             // The OK button exists only after Show; it is enabled while the serial is valid.
-            Button okButton = dialog.GetButton(-1);
+            Button okButton = dialog.GetButton(AlertDialog.ButtonPositive);
             this.CreateBindingSet<SerialNumberDialogFragment, MyDraberenViewModel>()
                 .Bind(okButton).For(b => b.Enabled).To(vm => vm.ValidSerialNumber)
                 .Apply();

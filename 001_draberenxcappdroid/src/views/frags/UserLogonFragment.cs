@@ -44,7 +44,7 @@ namespace draberen.xc.app.droid.views.frags
             dialog.SetCustomTitle(title);
             dialog.Show();
 
-            Button okButton = dialog.GetButton(-1);
+            Button okButton = dialog.GetButton(AlertDialog.ButtonPositive);
 
             // The dialog stays open after a failed login; MyDraberenView dismisses it when the user
             // has logged in.

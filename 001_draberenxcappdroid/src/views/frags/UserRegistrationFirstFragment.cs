@@ -53,7 +53,7 @@ namespace draberen.xc.app.droid.views.frags
 
 			// The positive button exists only after Show, so the Next handler is attached
 			// afterwards and replaces the default close-on-click.
-			Button okButton = dialog.GetButton(-1);
+			Button okButton = dialog.GetButton(AlertDialog.ButtonPositive);
 
 			// This code prevents the dialog from being closed when we enter incorrect password data.
 			okButton.Click += (sender, args) =>

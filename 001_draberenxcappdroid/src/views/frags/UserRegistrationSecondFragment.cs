@@ -47,7 +47,7 @@ namespace draberen.xc.app.droid.views.frags
 
             // The OK handler is attached after Show so a failed DoAddUserAsync leaves the dialog
             // open.
-            Button okButton = dialog.GetButton(-1);
+            Button okButton = dialog.GetButton(AlertDialog.ButtonPositive);
 
 			// This code prevents the dialog from being closed when we enter incorrect password data.
 			okButton.Click += async (sender, args) =>
@@ -60,7 +60,7 @@ namespace draberen.xc.app.droid.views.frags
                     await UserViewModel.DoAddUserAsync();
 			};
 
-            Button cancelButton = dialog.GetButton(-2);
+            Button cancelButton = dialog.GetButton(AlertDialog.ButtonNegative);
             // Back hands validation alerts to the first step again before this dialog goes away.
             cancelButton.Click += (sender, e) =>
             {
