@@ -35,7 +35,7 @@ namespace draberen.xc.app.droid.Helpers
             _view = view;
         }
 
-        public void OnLayoutChange(object param, View.LayoutChangeEventArgs e)
+        public void OnLayoutChange(object sender, View.LayoutChangeEventArgs e)
         {
             // Rebuilds the background only when the bounds actually change.
             if (e.Bottom != e.OldBottom || e.Top != e.OldTop || e.Left != e.OldLeft || e.Right != e.OldRight)

@@ -26,9 +26,9 @@ namespace draberen.xc.app.droid.Presenters
             }
 
             var url = Android.Net.Uri.Parse(playerUrl);
-            var i = new Intent(Intent.ActionView, url);
+            var intent = new Intent(Intent.ActionView, url);
             var parent = (Activity)Parent;
-            parent.StartActivity(i);
+            parent.StartActivity(intent);
         }
     }
 }

@@ -115,15 +115,15 @@ namespace draberen.xc.app.droid.views
                 // Counter starts numbering at 1 and also picks the colour, so the first route uses
                 // _colors[1]; with 10 colours the 10th route wraps to _colors[0].
                 int counter = 0;
-                var bounds = LatLngBounds.InvokeBuilder();
+                var boundsBuilder = LatLngBounds.InvokeBuilder();
                 double minLat = double.MaxValue, maxLat = double.MinValue, minLong = double.MaxValue, maxLong = double.MinValue;
                 var startMarker = BitmapDescriptorFactory.FromResource(Resource.Drawable.point_start_gray_2);
                 var stopMarker = BitmapDescriptorFactory.FromResource(Resource.Drawable.point_stop);
 
-                foreach (RouteInfoModelDTO dto in routes)
+                foreach (RouteInfoModelDTO route in routes)
                 {
                     counter++;
-                    var points = dto.ExtractCoordinates();
+                    var points = route.ExtractCoordinates();
                     // Routes with two or fewer points are skipped, though they still advance the
                     // counter, colour and numbering.
                     if (points.Count > 2)
@@ -165,16 +165,16 @@ namespace draberen.xc.app.droid.views
 
                 // The four corners of the min/max box are included so the bounds cover every point
                 // of every drawn route.
-                bounds.Include(new LatLng(minLat, minLong));
-                bounds.Include(new LatLng(minLat, maxLong));
-                bounds.Include(new LatLng(maxLat, maxLong));
-                bounds.Include(new LatLng(maxLat, minLong));
+                boundsBuilder.Include(new LatLng(minLat, minLong));
+                boundsBuilder.Include(new LatLng(minLat, maxLong));
+                boundsBuilder.Include(new LatLng(maxLat, maxLong));
+                boundsBuilder.Include(new LatLng(maxLat, minLong));
 
-                var builder = bounds.Build();
-                var cu = CameraUpdateFactory.NewLatLngBounds(builder, 100);
+                var bounds = boundsBuilder.Build();
+                var cameraUpdate = CameraUpdateFactory.NewLatLngBounds(bounds, 100);
 
                 mapFrag.View.Visibility = Android.Views.ViewStates.Visible;
-                _map.AnimateCamera(cu);
+                _map.AnimateCamera(cameraUpdate);
             }
             else
             {

@@ -135,10 +135,10 @@ namespace draberen.xc.app.droid.views
             var currentFocus = CurrentFocus;
             if (currentFocus != null)
             {
-                var currviewInputMethodManager = (Android.Views.InputMethods.InputMethodManager)GetSystemService(
+                var inputMethodManager = (Android.Views.InputMethods.InputMethodManager)GetSystemService(
                    Activity.InputMethodService
                   );
-                currviewInputMethodManager.HideSoftInputFromWindow(currentFocus.WindowToken, 0);
+                inputMethodManager.HideSoftInputFromWindow(currentFocus.WindowToken, 0);
             }
         }
 

@@ -62,17 +62,17 @@ namespace draberen.xc.app.droid.views
             twitter.SetColorFilter(Android.Graphics.Color.Black);
             fb.SetColorFilter(Android.Graphics.Color.Black);
 
-            twitter.Click += (a, d) =>
+            twitter.Click += (sender, e) =>
             {
                 OpenUrl(this, "https://twitter.com/ExampleTeam");
             };
 
-            fb.Click += (a, d) =>
+            fb.Click += (sender, e) =>
             {
                 OpenUrl(this, "https://www.facebook.com/ExamplePage");
             };
 
-            youtube.Click += (a, d) =>
+            youtube.Click += (sender, e) =>
             {
                 OpenUrl(this, "https://www.youtube.com/channel/EXAMPLE_CHANNEL_ID");
             };

@@ -24,8 +24,8 @@ namespace draberen.xc.app.droid.views.adapters
             // Rows are reused when Android passes one back; only a fresh row is inflated.
             if (currentView == null)
             {
-                LayoutInflater vi = (LayoutInflater)_context.GetSystemService(Context.LayoutInflaterService);
-                currentView = vi.Inflate(Resource.Layout.waxhelper_weather_list_row, null);
+                LayoutInflater inflater = (LayoutInflater)_context.GetSystemService(Context.LayoutInflaterService);
+                currentView = inflater.Inflate(Resource.Layout.waxhelper_weather_list_row, null);
             }
 
             var dayText = currentView.FindViewById<TextView>(Resource.Id.dayText);

@@ -25,7 +25,7 @@ namespace draberen.xc.app.droid.views.frags
             var birthdateText = view.FindViewById<TextView>(Resource.Id.edit_birthdate);
             // Tapping the birth date field opens a picker that shares this dialog's ViewModel, so
             // the chosen date lands on the same CurrentUser.
-            birthdateText.Click += (a, d) =>
+            birthdateText.Click += (sender, e) =>
             {
                 var datePickerDialogFragment = new DatePickerDialogFragment(Activity) { Cancelable = true, ViewModel = ViewModel };
                 // The picker uses ChildFragmentManager, so it belongs to this dialog rather than
