@@ -40,7 +40,7 @@ namespace draberen.xc.app.droid.views
         private readonly string _rfidString = string.Empty;
         private NfcAdapter _nfcAdapter;
 
-        private MvxSubscriptionToken _token;
+        private MvxSubscriptionToken _currentUserToken;
         private MvxSubscriptionToken _currentFactorySkiToken;
         private UserLogonFragment _logonDialog;
         private UserRegistrationFirstFragment _registrationFirstDialog;
@@ -276,7 +276,7 @@ namespace draberen.xc.app.droid.views
             // handled only while the screen is in the foreground.
             GC.Collect();
 
-            _token = Messenger.SubscribeOnMainThread<CurrentUserChangedMessage>(OnCurrentUserChanged);
+            _currentUserToken = Messenger.SubscribeOnMainThread<CurrentUserChangedMessage>(OnCurrentUserChanged);
             _currentFactorySkiToken = Messenger.SubscribeOnMainThread<CurrentFactorySkiChangedMessage>(OnCurrentFactorySkiChanged);
 
             this.OverridePendingTransition(Resource.Animation.pull_in_right, Resource.Animation.push_out_left);
@@ -289,7 +289,7 @@ namespace draberen.xc.app.droid.views
         protected override void OnPause()
         {
             base.OnPause();
-            Messenger.Unsubscribe<CurrentUserChangedMessage>(_token);
+            Messenger.Unsubscribe<CurrentUserChangedMessage>(_currentUserToken);
             Messenger.Unsubscribe<CurrentFactorySkiChangedMessage>(_currentFactorySkiToken);
             _nfcAdapter?.DisableForegroundDispatch(this);
         }
@@ -323,8 +323,8 @@ namespace draberen.xc.app.droid.views
                 var filterArrays = new[] { firstFilter };
                 Intent intent = new Intent(this, GetType()).AddFlags(ActivityFlags.SingleTop);
                 // Request code 0 and no flags, so repeated calls reuse the same pending intent.
-                PendingIntent pi = PendingIntent.GetActivity(this, 0, intent, 0);
-                _nfcAdapter?.EnableForegroundDispatch(this, pi, filterArrays, null);
+                PendingIntent pendingIntent = PendingIntent.GetActivity(this, 0, intent, 0);
+                _nfcAdapter?.EnableForegroundDispatch(this, pendingIntent, filterArrays, null);
             }
             catch
             {

@@ -27,7 +27,7 @@ namespace draberen.xc.app.droid.views
     public class PrepareSkiView : BaseFragmentActivity<PrepareSkiViewModel>
     {
         private InfoDialogView _infoDialog;
-        private string _currentTemperture;
+        private string _currentTemperature;
         private WeatherModel _currentWeatherModel;
 
         public int CurrentWeatherSymbolTypeId
@@ -50,12 +50,12 @@ namespace draberen.xc.app.droid.views
 
         public string CurrentTemperature
         {
-            get { return _currentTemperture; }
+            get { return _currentTemperature; }
             set
             {
-                _currentTemperture = value;
+                _currentTemperature = value;
                 var txt = FindViewById<CustomFontTextView>(Resource.Id.txtTemperature);
-                txt.Text = _currentTemperture;
+                txt.Text = _currentTemperature;
             }
         }
 
